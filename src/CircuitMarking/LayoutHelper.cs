@@ -1,0 +1,9 @@
+using System;
+
+namespace App.Placeholders
+{
+    internal class LayoutHelper
+    {
+        public static Tuple<string, double, double, string, string, string, string>[,] tBlocks2 { get; set; }
+    }
+}

@@ -1,0 +1,3409 @@
+using System;
+using System.Collections.Generic;
+using Autodesk.AutoCAD.Runtime;
+using Autodesk.AutoCAD.ApplicationServices;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
+using Autodesk.AutoCAD.EditorInput;
+using AcAp  = Autodesk.AutoCAD.ApplicationServices.Application;
+
+
+namespace App.Placeholders
+
+{
+    internal class CircuitMarker
+    {
+        public static void Marking()
+        {
+            Document document = AcAp.DocumentManager.MdiActiveDocument;
+            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            List<ObjectId> list = new List<ObjectId>();
+            List<BlockReference> list2 = new List<BlockReference>();
+            List<BlockReference> list3 = new List<BlockReference>();
+            List<BlockReference> list4 = new List<BlockReference>();
+            List<BlockReference> list5 = new List<BlockReference>();
+            List<BlockReference> list6 = new List<BlockReference>();
+            List<BlockReference> list7 = new List<BlockReference>();
+            List<BlockReference> list8 = new List<BlockReference>();
+            List<BlockReference> list9 = new List<BlockReference>();
+            List<BlockReference> list10 = new List<BlockReference>();
+            List<BlockReference> list11 = new List<BlockReference>();
+            List<BlockReference> list12 = new List<BlockReference>();
+            List<BlockReference> list13 = new List<BlockReference>();
+            List<BlockReference> list14 = new List<BlockReference>();
+            List<BlockReference> list15 = new List<BlockReference>();
+            List<BlockReference> list16 = new List<BlockReference>();
+            List<BlockReference> list17 = new List<BlockReference>();
+            List<BlockReference> list18 = new List<BlockReference>();
+            List<BlockReference> list19 = new List<BlockReference>();
+            List<BlockReference> list20 = new List<BlockReference>();
+            List<BlockReference> list21 = new List<BlockReference>();
+            List<BlockReference> list22 = new List<BlockReference>();
+            List<BlockReference> list23 = new List<BlockReference>();
+            List<BlockReference> list24 = new List<BlockReference>();
+            List<BlockReference> list25 = new List<BlockReference>();
+            List<BlockReference> list26 = new List<BlockReference>();
+            List<BlockReference> list27 = new List<BlockReference>();
+            List<BlockReference> list28 = new List<BlockReference>();
+            List<BlockReference> list29 = new List<BlockReference>();
+            CircuitMarker circuitMarker = new CircuitMarker();
+            using (document.LockDocument())
+            {
+                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                {
+                    Autodesk.AutoCAD.DatabaseServices.BlockTable blockTable = (Autodesk.AutoCAD.DatabaseServices.BlockTable)databaseDatabase.BlockTableId.GetObject(OpenMode.ForRead);
+                    BlockTableRecord blockTableRecord = (BlockTableRecord)blockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace].GetObject(OpenMode.ForRead);
+                    foreach (ObjectId objectId in blockTableRecord)
+                    {
+                        BlockReference blockReference = transaction.GetObject(objectId, OpenMode.ForRead) as BlockReference;
+                        bool flag = blockReference != null;
+                        if (flag)
+                        {
+                            list2.Add(blockReference);
+                            list.Add(objectId);
+                        }
+                    }
+                    BlockReference[] array = list2.ToArray();
+                    for (int i = 0; i < array.GetLength(0); i++)
+                    {
+                        bool flag2 = array[i].Name == "PG_CD" || array[i].Name == "PG_CD_R" || array[i].Name == "PG_CD_2R";
+                        if (flag2)
+                        {
+                            list3.Add(array[i]);
+                        }
+                        bool flag3 = array[i].Name == "QS" || array[i].Name == "QS1F";
+                        if (flag3)
+                        {
+                            list13.Add(array[i]);
+                        }
+                        bool flag4 = array[i].Name == "FU" || array[i].Name == "FU1";
+                        if (flag4)
+                        {
+                            list14.Add(array[i]);
+                        }
+                        bool flag5 = array[i].Name == "K4P" || array[i].Name == "K2P" || array[i].Name == "K2P2" || array[i].Name == "K2P3" || array[i].Name == "K2P4" || array[i].Name == "K2P5" || array[i].Name == "K2P31";
+                        if (flag5)
+                        {
+                            list4.Add(array[i]);
+                        }
+                        bool flag6 = array[i].Name == "K4P" || array[i].Name == "K2P" || array[i].Name == "K2P2" || array[i].Name == "K2P3" || array[i].Name == "K2P4" || array[i].Name == "K2P5" || array[i].Name == "KM" || array[i].Name == "K2P31";
+                        if (flag6)
+                        {
+                            list5.Add(array[i]);
+                        }
+                        bool flag7 = array[i].Name == "KM";
+                        if (flag7)
+                        {
+                            list6.Add(array[i]);
+                        }
+                        bool flag8 = array[i].Name == "K1NO" || array[i].Name == "K1NC" || array[i].Name == "K1NOC" || array[i].Name == "K1NOC1" || array[i].Name == "K1NOC2" || array[i].Name == "KM_3NO" || array[i].Name == "K2NONC";
+                        if (flag8)
+                        {
+                            list15.Add(array[i]);
+                        }
+                        bool flag9 = array[i].Name == "KM_3NO";
+                        if (flag9)
+                        {
+                            list16.Add(array[i]);
+                        }
+                        bool flag10 = array[i].Name == "SA_HL";
+                        if (flag10)
+                        {
+                            list21.Add(array[i]);
+                        }
+                        bool flag11 = array[i].Name == "HL_AL" || array[i].Name == "HLG" || array[i].Name == "HLR" || array[i].Name == "HL_ALEH";
+                        if (flag11)
+                        {
+                            list22.Add(array[i]);
+                        }
+                        bool flag12 = array[i].Name == "QFM" || array[i].Name == "QF1P" || array[i].Name == "QF3P";
+                        if (flag12)
+                        {
+                            list18.Add(array[i]);
+                        }
+                        bool flag13 = array[i].Name == "QF1P" || array[i].Name == "QF3P";
+                        if (flag13)
+                        {
+                            list17.Add(array[i]);
+                        }
+                        bool flag14 = array[i].Name == "KLEMX1" || array[i].Name == "KLEMX2" || array[i].Name == "KLEMX3" || array[i].Name == "KLEMX4";
+                        if (flag14)
+                        {
+                            list7.Add(array[i]);
+                        }
+                        bool flag15 = array[i].Name == "KLEMX1";
+                        if (flag15)
+                        {
+                            list8.Add(array[i]);
+                        }
+                        bool flag16 = array[i].Name == "KLEMX2";
+                        if (flag16)
+                        {
+                            list9.Add(array[i]);
+                        }
+                        bool flag17 = array[i].Name == "KLEMX3";
+                        if (flag17)
+                        {
+                            list10.Add(array[i]);
+                        }
+                        bool flag18 = array[i].Name == "KLEMX4";
+                        if (flag18)
+                        {
+                            list11.Add(array[i]);
+                        }
+                        bool flag19 = array[i].Name == "KLEMX5";
+                        if (flag19)
+                        {
+                            list12.Add(array[i]);
+                        }
+                        bool flag20 = array[i].Name == "MOTOR3F_FC" || array[i].Name == "MOTOR1F1L_FC" || array[i].Name == "MOTOR1F2L_FC" || array[i].Name == "MOTOR1F3L_FC" || array[i].Name == "PG_CD" || array[i].Name == "PG_CD_R" || array[i].Name == "PG_CD_2R" || array[i].Name == "MOTOR3F" || array[i].Name == "MOTOR1F1L" || array[i].Name == "MOTOR1F2L" || array[i].Name == "MOTOR1F3L" || array[i].Name == "DAMPER1" || array[i].Name == "DAMPER1R" || array[i].Name == "DAMPER2" || array[i].Name == "DAMPER24" || array[i].Name == "DAMPER2_24" || array[i].Name == "DAMPER24R" || array[i].Name == "DAMPER2R220" || array[i].Name == "DAMPER2R24" || array[i].Name == "THERMOSTAT" || array[i].Name == "CHAIN_AL1" || array[i].Name == "CHAIN_AL2" || array[i].Name == "CHAIN_AL3" || array[i].Name == "CHAIN_AL1P" || array[i].Name == "CHAIN_AL21" || array[i].Name == "HL_AL" || array[i].Name == "HL_ALEH" || array[i].Name == "PG_EH1S1L" || array[i].Name == "PG_EH1S2L" || array[i].Name == "PG_EH1S3L" || array[i].Name == "PG_EH1S" || array[i].Name == "PG_EH2S" || array[i].Name == "PG_EH3S" || array[i].Name == "PG_REC3F" || array[i].Name == "PG_REC1L" || array[i].Name == "PG_REC2L" || array[i].Name == "PG_REC3L" || array[i].Name == "DAMPER2";
+                        if (flag20)
+                        {
+                            list23.Add(array[i]);
+                        }
+                        bool flag21 = array[i].Name == "MOTOR3F_FC" || array[i].Name == "MOTOR1F1L_FC" || array[i].Name == "MOTOR1F2L_FC" || array[i].Name == "MOTOR1F3L_FC" || array[i].Name == "MOTOR3F" || array[i].Name == "MOTOR1F1L" || array[i].Name == "MOTOR1F2L" || array[i].Name == "MOTOR1F3L" || array[i].Name == "PG_REC3F" || array[i].Name == "PG_REC1L" || array[i].Name == "PG_REC2L" || array[i].Name == "PG_REC3L";
+                        if (flag21)
+                        {
+                            list24.Add(array[i]);
+                        }
+                        bool flag22 = array[i].Name == "FC3F_DF" || array[i].Name == "FC1F_DF" || array[i].Name == "FC3F_OV" || array[i].Name == "FC1F_OV" || array[i].Name == "FC3F_DFR" || array[i].Name == "FC1F_DFR";
+                        if (flag22)
+                        {
+                            list27.Add(array[i]);
+                        }
+                        bool flag23 = array[i].Name == "bl_AO_FC1";
+                        if (flag23)
+                        {
+                            list26.Add(array[i]);
+                        }
+                        bool flag24 = array[i].Name == "MOTOR3F_FC" || array[i].Name == "MOTOR1F1L_FC" || array[i].Name == "MOTOR1F2L_FC" || array[i].Name == "MOTOR1F3L_FC" || array[i].Name == "PG_REC3F" || array[i].Name == "PG_REC1L" || array[i].Name == "PG_REC2L" || array[i].Name == "PG_REC3L" || array[i].Name == "PG_EH3F" || array[i].Name == "PG_EH1L1" || array[i].Name == "PG_EH1L2" || array[i].Name == "PG_EH1L3";
+                        if (flag24)
+                        {
+                            list28.Add(array[i]);
+                        }
+                        bool flag25 = array[i].Name == "DAMPER1R";
+                        if (flag25)
+                        {
+                            list29.Add(array[i]);
+                        }
+                        bool flag26 = array[i].Name == "KV";
+                        if (flag26)
+                        {
+                            list19.Add(array[i]);
+                        }
+                    }
+                    circuitMarker.Fu_MarkCHN(list23);
+                    transaction.Commit();
+                }
+            }
+            bool flag27 = list4 != null;
+            if (flag27)
+            {
+                circuitMarker.Fu_MarkEQ(list4, "K");
+            }
+            bool flag28 = list6 != null;
+            if (flag28)
+            {
+                circuitMarker.Fu_MarkEQ(list6, "KM");
+            }
+            bool flag29 = list18 != null;
+            if (flag29)
+            {
+                circuitMarker.Fu_MarkEQ(list18, "QF");
+            }
+            bool flag30 = list21 != null;
+            if (flag30)
+            {
+                circuitMarker.Fu_MarkEQ(list21, "SA");
+            }
+            bool flag31 = list22 != null;
+            if (flag31)
+            {
+                circuitMarker.Fu_MarkEQ(list22, "HL");
+            }
+            bool flag32 = list13 != null;
+            if (flag32)
+            {
+                circuitMarker.Fu_MarkEQ(list13, "QS");
+            }
+            bool flag33 = list14 != null;
+            if (flag33)
+            {
+                circuitMarker.Fu_MarkEQ(list14, "FU");
+            }
+            bool flag34 = list17 != null && list15 != null;
+            if (flag34)
+            {
+                circuitMarker.Fu_MarkContact(list17, list15);
+            }
+            bool flag35 = list5 != null && list15 != null;
+            if (flag35)
+            {
+                circuitMarker.Fu_MarkContact(list5, list15);
+            }
+            bool flag36 = list8 != null;
+            if (flag36)
+            {
+                circuitMarker.Fu_MarkKlemm(list8);
+            }
+            bool flag37 = list9 != null;
+            if (flag37)
+            {
+                circuitMarker.Fu_MarkKlemm(list9);
+            }
+            bool flag38 = list11 != null;
+            if (flag38)
+            {
+                circuitMarker.Fu_MarkKlemm(list11);
+            }
+            int lastNumber = 0;
+            double num = 0.0;
+            for (int j = 1; j <= 50; j++)
+            {
+                int num2 = 0;
+                bool flag39 = list10 != null;
+                if (flag39)
+                {
+                    circuitMarker.Fu_MarkKlemm3(list10, num, 150.0, 287.0, lastNumber, out num2);
+                    bool flag40 = num2 > 0;
+                    if (flag40)
+                    {
+                        lastNumber = num2;
+                    }
+                }
+                bool flag41 = list12 != null;
+                if (flag41)
+                {
+                    circuitMarker.Fu_MarkKlemm3(list12, num, 0.0, 140.0, lastNumber, out num2);
+                    bool flag42 = num2 > 0;
+                    if (flag42)
+                    {
+                        lastNumber = num2;
+                    }
+                }
+                num += 450.0;
+            }
+        }
+
+
+        public void Fu_MarkCHN(List<BlockReference> CHN_List)
+        {
+            Document document = AcAp.DocumentManager.MdiActiveDocument;
+            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            using (document.LockDocument())
+            {
+                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                {
+                    BlockReference[] array = CHN_List.ToArray();
+                    int n = 0;
+                    double[] array2 = new double[array.GetLength(0)];
+                    List<BlockReference> list = new List<BlockReference>();
+                    string b = "1";
+                    double num = 0.0;
+                    for (int i = 1; i <= 40; i++)
+                    {
+                        list.Clear();
+                        n = 0;
+                        for (int j = 0; j < array.GetLength(0); j++)
+                        {
+                            array2[j] = Convert.ToDouble(array[j].Position.X);
+                            bool flag = array2[j] > num - 1.0 && array2[j] < num + 1.0;
+                            if (flag)
+                            {
+                                list.Add(array[j]);
+                            }
+                        }
+                        num += 450.0;
+                        b = Convert.ToString(i);
+                        BlockReference[] array3 = list.ToArray();
+                        bool flag2 = array3.GetLength(0) > 0;
+                        if (flag2)
+                        {
+                            for (int k = 0; k < array3.GetLength(0); k++)
+                            {
+                                bool flag3 = array3[k].Name == "MOTOR1F1L" || array3[k].Name == "MOTOR1F2L" || array3[k].Name == "MOTOR1F3L" || array3[k].Name == "MOTOR3F";
+                                if (flag3)
+                                {
+                                    foreach (ObjectId objectId in array3[k].AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference = (AttributeReference)transaction.GetObject(objectId, OpenMode.ForWrite);
+                                        bool flag4 = attributeReference != null;
+                                        if (flag4)
+                                        {
+                                            bool flag5 = attributeReference.Tag == "N1";
+                                            if (flag5)
+                                            {
+                                                attributeReference.TextString = b + "-" + Convert.ToString(n + 1);
+                                            }
+                                            bool flag6 = attributeReference.Tag == "N2";
+                                            if (flag6)
+                                            {
+                                                attributeReference.TextString = b + "-" + Convert.ToString(n + 2);
+                                            }
+                                        }
+                                    }
+                                    n += 2;
+                                }
+                            }
+                            for (int l = 0; l < array3.GetLength(0); l++)
+                            {
+                                bool flag7 = array3[l].Name == "MOTOR1F1L_FC" || array3[l].Name == "MOTOR1F2L_FC" || array3[l].Name == "MOTOR1F3L_FC" || array3[l].Name == "MOTOR3F_FC";
+                                if (flag7)
+                                {
+                                    foreach (ObjectId objectId2 in array3[l].AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference2 = (AttributeReference)transaction.GetObject(objectId2, OpenMode.ForWrite);
+                                        bool flag8 = attributeReference2 != null;
+                                        if (flag8)
+                                        {
+                                            bool flag9 = attributeReference2.Tag == "N1";
+                                            if (flag9)
+                                            {
+                                                attributeReference2.TextString = b + "-" + Convert.ToString(n + 1);
+                                            }
+                                            bool flag10 = attributeReference2.Tag == "N2";
+                                            if (flag10)
+                                            {
+                                                attributeReference2.TextString = b + "-" + Convert.ToString(n + 2);
+                                            }
+                                            bool flag11 = attributeReference2.Tag == "N3";
+                                            if (flag11)
+                                            {
+                                                attributeReference2.TextString = b + "-" + Convert.ToString(n + 3);
+                                            }
+                                            bool flag12 = attributeReference2.Tag == "N4";
+                                            if (flag12)
+                                            {
+                                                attributeReference2.TextString = b + "-" + Convert.ToString(n + 4);
+                                            }
+                                            bool flag13 = attributeReference2.Tag == "N5";
+                                            if (flag13)
+                                            {
+                                                attributeReference2.TextString = b + "-" + Convert.ToString(n + 5);
+                                            }
+                                            bool flag14 = attributeReference2.Tag == "N6";
+                                            if (flag14)
+                                            {
+                                                attributeReference2.TextString = b + "-" + Convert.ToString(n + 6);
+                                            }
+                                        }
+                                    }
+                                    n += 6;
+                                }
+                            }
+                            for (int m = 0; m < array3.GetLength(0); m++)
+                            {
+                                bool flag15 = array3[m].Name == "PG_CD";
+                                if (flag15)
+                                {
+                                    foreach (ObjectId objectId3 in array3[m].AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference3 = (AttributeReference)transaction.GetObject(objectId3, OpenMode.ForWrite);
+                                        bool flag16 = attributeReference3 != null;
+                                        if (flag16)
+                                        {
+                                            bool flag17 = attributeReference3.Tag == "N1";
+                                            if (flag17)
+                                            {
+                                                attributeReference3.TextString = b + "-" + Convert.ToString(n + 1);
+                                            }
+                                            bool flag18 = attributeReference3.Tag == "N2";
+                                            if (flag18)
+                                            {
+                                                attributeReference3.TextString = b + "-" + Convert.ToString(n + 2);
+                                            }
+                                            bool flag19 = attributeReference3.Tag == "N3";
+                                            if (flag19)
+                                            {
+                                                attributeReference3.TextString = b + "-" + Convert.ToString(n + 3);
+                                            }
+                                        }
+                                    }
+                                    n += 3;
+                                }
+                            }
+                            for (int num2 = 0; num2 < array3.GetLength(0); num2++)
+                            {
+                                bool flag20 = array3[num2].Name == "PG_CD_R" || array3[num2].Name == "PG_CD_2R";
+                                if (flag20)
+                                {
+                                    foreach (ObjectId objectId4 in array3[num2].AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference4 = (AttributeReference)transaction.GetObject(objectId4, OpenMode.ForWrite);
+                                        bool flag21 = attributeReference4 != null;
+                                        if (flag21)
+                                        {
+                                            bool flag22 = attributeReference4.Tag == "N1";
+                                            if (flag22)
+                                            {
+                                                attributeReference4.TextString = b + "-" + Convert.ToString(n + 1);
+                                            }
+                                            bool flag23 = attributeReference4.Tag == "N2";
+                                            if (flag23)
+                                            {
+                                                attributeReference4.TextString = b + "-" + Convert.ToString(n + 2);
+                                            }
+                                            bool flag24 = attributeReference4.Tag == "N3";
+                                            if (flag24)
+                                            {
+                                                attributeReference4.TextString = b + "-" + Convert.ToString(n + 3);
+                                            }
+                                            bool flag25 = attributeReference4.Tag == "N4";
+                                            if (flag25)
+                                            {
+                                                attributeReference4.TextString = b + "-" + Convert.ToString(n + 4);
+                                            }
+                                        }
+                                    }
+                                    n += 4;
+                                }
+                            }
+                            for (int num3 = 0; num3 < array3.GetLength(0); num3++)
+                            {
+                                bool flag26 = array3[num3].Name == "PG_EH1S" || array3[num3].Name == "PG_EH1S1L" || array3[num3].Name == "PG_EH1S2L" || array3[num3].Name == "PG_EH1S3L";
+                                if (flag26)
+                                {
+                                    foreach (ObjectId objectId5 in array3[num3].AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference5 = (AttributeReference)transaction.GetObject(objectId5, OpenMode.ForWrite);
+                                        bool flag27 = attributeReference5 != null;
+                                        if (flag27)
+                                        {
+                                            bool flag28 = attributeReference5.Tag == "N1";
+                                            if (flag28)
+                                            {
+                                                attributeReference5.TextString = b + "-" + Convert.ToString(n + 1);
+                                            }
+                                            bool flag29 = attributeReference5.Tag == "N2";
+                                            if (flag29)
+                                            {
+                                                attributeReference5.TextString = b + "-" + Convert.ToString(n + 2);
+                                            }
+                                            bool flag30 = attributeReference5.Tag == "N3";
+                                            if (flag30)
+                                            {
+                                                attributeReference5.TextString = b + "-" + Convert.ToString(n + 3);
+                                            }
+                                        }
+                                    }
+                                    n += 3;
+                                }
+                            }
+                            for (int num4 = 0; num4 < array3.GetLength(0); num4++)
+                            {
+                                bool flag31 = array3[num4].Name == "PG_EH2S";
+                                if (flag31)
+                                {
+                                    foreach (ObjectId objectId6 in array3[num4].AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference6 = (AttributeReference)transaction.GetObject(objectId6, OpenMode.ForWrite);
+                                        bool flag32 = attributeReference6 != null;
+                                        if (flag32)
+                                        {
+                                            bool flag33 = attributeReference6.Tag == "N1";
+                                            if (flag33)
+                                            {
+                                                attributeReference6.TextString = b + "-" + Convert.ToString(n + 1);
+                                            }
+                                            bool flag34 = attributeReference6.Tag == "N2";
+                                            if (flag34)
+                                            {
+                                                attributeReference6.TextString = b + "-" + Convert.ToString(n + 2);
+                                            }
+                                            bool flag35 = attributeReference6.Tag == "N3";
+                                            if (flag35)
+                                            {
+                                                attributeReference6.TextString = b + "-" + Convert.ToString(n + 3);
+                                            }
+                                            bool flag36 = attributeReference6.Tag == "N4";
+                                            if (flag36)
+                                            {
+                                                attributeReference6.TextString = b + "-" + Convert.ToString(n + 4);
+                                            }
+                                            bool flag37 = attributeReference6.Tag == "N5";
+                                            if (flag37)
+                                            {
+                                                attributeReference6.TextString = b + "-" + Convert.ToString(n + 5);
+                                            }
+                                            bool flag38 = attributeReference6.Tag == "N6";
+                                            if (flag38)
+                                            {
+                                                attributeReference6.TextString = b + "-" + Convert.ToString(n + 6);
+                                            }
+                                        }
+                                    }
+                                    n += 6;
+                                }
+                            }
+                            for (int num5 = 0; num5 < array3.GetLength(0); num5++)
+                            {
+                                bool flag39 = array3[num5].Name == "PG_EH3S";
+                                if (flag39)
+                                {
+                                    foreach (ObjectId objectId7 in array3[num5].AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference7 = (AttributeReference)transaction.GetObject(objectId7, OpenMode.ForWrite);
+                                        bool flag40 = attributeReference7 != null;
+                                        if (flag40)
+                                        {
+                                            bool flag41 = attributeReference7.Tag == "N1";
+                                            if (flag41)
+                                            {
+                                                attributeReference7.TextString = b + "-" + Convert.ToString(n + 1);
+                                            }
+                                            bool flag42 = attributeReference7.Tag == "N2";
+                                            if (flag42)
+                                            {
+                                                attributeReference7.TextString = b + "-" + Convert.ToString(n + 2);
+                                            }
+                                            bool flag43 = attributeReference7.Tag == "N3";
+                                            if (flag43)
+                                            {
+                                                attributeReference7.TextString = b + "-" + Convert.ToString(n + 3);
+                                            }
+                                            bool flag44 = attributeReference7.Tag == "N4";
+                                            if (flag44)
+                                            {
+                                                attributeReference7.TextString = b + "-" + Convert.ToString(n + 4);
+                                            }
+                                            bool flag45 = attributeReference7.Tag == "N5";
+                                            if (flag45)
+                                            {
+                                                attributeReference7.TextString = b + "-" + Convert.ToString(n + 5);
+                                            }
+                                            bool flag46 = attributeReference7.Tag == "N6";
+                                            if (flag46)
+                                            {
+                                                attributeReference7.TextString = b + "-" + Convert.ToString(n + 6);
+                                            }
+                                            bool flag47 = attributeReference7.Tag == "N7";
+                                            if (flag47)
+                                            {
+                                                attributeReference7.TextString = b + "-" + Convert.ToString(n + 7);
+                                            }
+                                            bool flag48 = attributeReference7.Tag == "N8";
+                                            if (flag48)
+                                            {
+                                                attributeReference7.TextString = b + "-" + Convert.ToString(n + 8);
+                                            }
+                                        }
+                                    }
+                                    n += 8;
+                                }
+                            }
+                            for (int num6 = 0; num6 < array3.GetLength(0); num6++)
+                            {
+                                bool flag49 = array3[num6].Name == "PG_REC1L" || array3[num6].Name == "PG_REC2L" || array3[num6].Name == "PG_REC3L" || array3[num6].Name == "PG_REC3F";
+                                if (flag49)
+                                {
+                                    foreach (ObjectId objectId8 in array3[num6].AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference8 = (AttributeReference)transaction.GetObject(objectId8, OpenMode.ForWrite);
+                                        bool flag50 = attributeReference8 != null;
+                                        if (flag50)
+                                        {
+                                            bool flag51 = attributeReference8.Tag == "N1";
+                                            if (flag51)
+                                            {
+                                                attributeReference8.TextString = b + "-" + Convert.ToString(n + 1);
+                                            }
+                                            bool flag52 = attributeReference8.Tag == "N2";
+                                            if (flag52)
+                                            {
+                                                attributeReference8.TextString = b + "-" + Convert.ToString(n + 2);
+                                            }
+                                            bool flag53 = attributeReference8.Tag == "N3";
+                                            if (flag53)
+                                            {
+                                                attributeReference8.TextString = b + "-" + Convert.ToString(n + 3);
+                                            }
+                                            bool flag54 = attributeReference8.Tag == "N4";
+                                            if (flag54)
+                                            {
+                                                attributeReference8.TextString = b + "-" + Convert.ToString(n + 4);
+                                            }
+                                            bool flag55 = attributeReference8.Tag == "N5";
+                                            if (flag55)
+                                            {
+                                                attributeReference8.TextString = b + "-" + Convert.ToString(n + 5);
+                                            }
+                                            bool flag56 = attributeReference8.Tag == "N6";
+                                            if (flag56)
+                                            {
+                                                attributeReference8.TextString = b + "-" + Convert.ToString(n + 6);
+                                            }
+                                            bool flag57 = attributeReference8.Tag == "N7";
+                                            if (flag57)
+                                            {
+                                                attributeReference8.TextString = b + "-" + Convert.ToString(n + 7);
+                                            }
+                                        }
+                                    }
+                                    n += 7;
+                                }
+                            }
+                            for (int num7 = 0; num7 < array3.GetLength(0); num7++)
+                            {
+                                bool flag58 = array3[num7].Name == "DAMPER1" || array3[num7].Name == "DAMPER1R" || array3[num7].Name == "DAMPER24" || array3[num7].Name == "DAMPER24R";
+                                if (flag58)
+                                {
+                                    foreach (ObjectId objectId9 in array3[num7].AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference9 = (AttributeReference)transaction.GetObject(objectId9, OpenMode.ForWrite);
+                                        bool flag59 = attributeReference9 != null;
+                                        if (flag59)
+                                        {
+                                            bool flag60 = attributeReference9.Tag == "N1";
+                                            if (flag60)
+                                            {
+                                                attributeReference9.TextString = b + "-" + Convert.ToString(n + 1);
+                                            }
+                                        }
+                                    }
+                                    n++;
+                                }
+                                bool flag61 = array3[num7].Name == "DAMPER2" || array3[num7].Name == "DAMPER2_24";
+                                if (flag61)
+                                {
+                                    foreach (ObjectId objectId10 in array3[num7].AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference10 = (AttributeReference)transaction.GetObject(objectId10, OpenMode.ForWrite);
+                                        bool flag62 = attributeReference10 != null;
+                                        if (flag62)
+                                        {
+                                            bool flag63 = attributeReference10.Tag == "N1";
+                                            if (flag63)
+                                            {
+                                                attributeReference10.TextString = b + "-" + Convert.ToString(n + 1);
+                                            }
+                                            bool flag64 = attributeReference10.Tag == "N2";
+                                            if (flag64)
+                                            {
+                                                attributeReference10.TextString = b + "-" + Convert.ToString(n + 2);
+                                            }
+                                        }
+                                    }
+                                    n += 2;
+                                }
+                            }
+                            for (int num8 = 0; num8 < array3.GetLength(0); num8++)
+                            {
+                                bool flag65 = array3[num8].Name == "DAMPER2R220" || array3[num8].Name == "DAMPER2R24";
+                                if (flag65)
+                                {
+                                    foreach (ObjectId objectId11 in array3[num8].AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference11 = (AttributeReference)transaction.GetObject(objectId11, OpenMode.ForWrite);
+                                        bool flag66 = attributeReference11 != null;
+                                        if (flag66)
+                                        {
+                                            bool flag67 = attributeReference11.Tag == "N1";
+                                            if (flag67)
+                                            {
+                                                attributeReference11.TextString = b + "-" + Convert.ToString(n + 1);
+                                            }
+                                        }
+                                    }
+                                    n++;
+                                }
+                            }
+                            for (int num9 = 0; num9 < array3.GetLength(0); num9++)
+                            {
+                                bool flag68 = array3[num9].Name == "THERMOSTAT";
+                                if (flag68)
+                                {
+                                    foreach (ObjectId objectId12 in array3[num9].AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference12 = (AttributeReference)transaction.GetObject(objectId12, OpenMode.ForWrite);
+                                        bool flag69 = attributeReference12 != null;
+                                        if (flag69)
+                                        {
+                                            bool flag70 = attributeReference12.Tag == "N1";
+                                            if (flag70)
+                                            {
+                                                attributeReference12.TextString = b + "-" + Convert.ToString(n + 1);
+                                            }
+                                        }
+                                    }
+                                    n++;
+                                }
+                            }
+                            for (int num10 = 0; num10 < array3.GetLength(0); num10++)
+                            {
+                                bool flag71 = array3[num10].Name == "CHAIN_AL1" || array3[num10].Name == "CHAIN_AL1P";
+                                if (flag71)
+                                {
+                                    foreach (ObjectId objectId13 in array3[num10].AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference13 = (AttributeReference)transaction.GetObject(objectId13, OpenMode.ForWrite);
+                                        bool flag72 = attributeReference13 != null;
+                                        if (flag72)
+                                        {
+                                            bool flag73 = attributeReference13.Tag == "N1";
+                                            if (flag73)
+                                            {
+                                                attributeReference13.TextString = b + "-" + Convert.ToString(n + 1);
+                                            }
+                                        }
+                                    }
+                                    n++;
+                                }
+                            }
+                            for (int num11 = 0; num11 < array3.GetLength(0); num11++)
+                            {
+                                bool flag74 = array3[num11].Name == "CHAIN_AL2" || array3[num11].Name == "CHAIN_AL21";
+                                if (flag74)
+                                {
+                                    foreach (ObjectId objectId14 in array3[num11].AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference14 = (AttributeReference)transaction.GetObject(objectId14, OpenMode.ForWrite);
+                                        bool flag75 = attributeReference14 != null;
+                                        if (flag75)
+                                        {
+                                            bool flag76 = attributeReference14.Tag == "N1";
+                                            if (flag76)
+                                            {
+                                                attributeReference14.TextString = b + "-" + Convert.ToString(n + 1);
+                                            }
+                                            bool flag77 = attributeReference14.Tag == "N2";
+                                            if (flag77)
+                                            {
+                                                attributeReference14.TextString = b + "-" + Convert.ToString(n + 2);
+                                            }
+                                        }
+                                    }
+                                    n += 2;
+                                }
+                            }
+                            for (int num12 = 0; num12 < array3.GetLength(0); num12++)
+                            {
+                                bool flag78 = array3[num12].Name == "CHAIN_AL3";
+                                if (flag78)
+                                {
+                                    foreach (ObjectId objectId15 in array3[num12].AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference15 = (AttributeReference)transaction.GetObject(objectId15, OpenMode.ForWrite);
+                                        bool flag79 = attributeReference15 != null;
+                                        if (flag79)
+                                        {
+                                            bool flag80 = attributeReference15.Tag == "N1";
+                                            if (flag80)
+                                            {
+                                                attributeReference15.TextString = b + "-" + Convert.ToString(n + 1);
+                                            }
+                                            bool flag81 = attributeReference15.Tag == "N2";
+                                            if (flag81)
+                                            {
+                                                attributeReference15.TextString = b + "-" + Convert.ToString(n + 2);
+                                            }
+                                            bool flag82 = attributeReference15.Tag == "N3";
+                                            if (flag82)
+                                            {
+                                                attributeReference15.TextString = b + "-" + Convert.ToString(n + 3);
+                                            }
+                                        }
+                                    }
+                                    n += 3;
+                                }
+                            }
+                            for (int num13 = 0; num13 < array3.GetLength(0); num13++)
+                            {
+                                bool flag83 = array3[num13].Name == "HL_AL" || array3[num13].Name == "HL_ALEH";
+                                if (flag83)
+                                {
+                                    foreach (ObjectId objectId16 in array3[num13].AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference16 = (AttributeReference)transaction.GetObject(objectId16, OpenMode.ForWrite);
+                                        bool flag84 = attributeReference16 != null;
+                                        if (flag84)
+                                        {
+                                            bool flag85 = attributeReference16.Tag == "N1";
+                                            if (flag85)
+                                            {
+                                                attributeReference16.TextString = b + "-" + Convert.ToString(n + 1);
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    transaction.Commit();
+                }
+            }
+        }
+        public void Fu_MarkEQ(List<BlockReference> EQ_List, string Name)
+        {
+            Document document = AcAp.DocumentManager.MdiActiveDocument;
+            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            using (document.LockDocument())
+            {
+                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                {
+                    BlockReference[] array = EQ_List.ToArray();
+                    double[] array2 = new double[array.GetLength(0)];
+                    for (int i = 0; i < array.GetLength(0); i++)
+                    {
+                        array2[i] = Convert.ToDouble(array[i].Position.X);
+                    }
+                    Array.Sort(array2);
+                    List<BlockReference> list = new List<BlockReference>();
+                    for (int j = 0; j < array.GetLength(0); j++)
+                    {
+                        if (j > 0 && array2[j] == array2[j - 1])
+                        {
+                            continue;
+                        }
+                        for (int k = 0; k < array.GetLength(0); k++)
+                        {
+                            bool flag = array2[j] == Convert.ToDouble(array[k].Position.X);
+                            if (flag)
+                            {
+                                list.Add(array[k]);
+                            }
+                        }
+                    }
+                    BlockReference[] array3 = list.ToArray();
+                    int num = 1;
+                    int num2 = 1;
+                    double[] array4 = new double[array3.GetLength(0)];
+                    for (int l = 0; l < array3.GetLength(0); l++)
+                    {
+                        array4[l] = Convert.ToDouble(array3[l].Position[0]);
+                        int m = 1;
+                        double num3 = 0.0;
+                        for (int n = 1; n <= 50; n++)
+                        {
+                            bool flag2 = array4[l] > num3 - 1.0 && array4[l] < 395.0 + num3;
+                            if (flag2)
+                            {
+                                m = n;
+                            }
+                            num3 += 450.0;
+                        }
+                        bool flag3 = l > 0 && m != num2;
+                        if (flag3)
+                        {
+                            num = 1;
+                        }
+                        foreach (ObjectId objectId in array3[l].AttributeCollection)
+                        {
+                            AttributeReference attributeReference = (AttributeReference)transaction.GetObject(objectId, OpenMode.ForWrite);
+                            bool flag4 = Name == "K" && attributeReference != null;
+                            if (flag4)
+                            {
+                                bool flag5 = attributeReference.Tag == "K";
+                                if (flag5)
+                                {
+                                    attributeReference.TextString = Convert.ToString(m) + "K" + Convert.ToString(num);
+                                }
+                                bool flag6 = attributeReference.Tag == "LAB1";
+                                if (flag6)
+                                {
+                                    attributeReference.TextString = "-NO-:11,14";
+                                }
+                                bool flag7 = attributeReference.Tag == "LAB2";
+                                if (flag7)
+                                {
+                                    attributeReference.TextString = "-NO-:21,24";
+                                }
+                                bool flag8 = attributeReference.Tag == "LAB3";
+                                if (flag8)
+                                {
+                                    attributeReference.TextString = "-NO-:31,34";
+                                }
+                                bool flag9 = attributeReference.Tag == "LAB4";
+                                if (flag9)
+                                {
+                                    attributeReference.TextString = "-NO-:41,44";
+                                }
+                            }
+                            bool flag10 = attributeReference != null && attributeReference.Tag == "KM";
+                            if (flag10)
+                            {
+                                attributeReference.TextString = Convert.ToString(m) + "KM" + Convert.ToString(num);
+                            }
+                            bool flag11 = attributeReference != null && attributeReference.Tag == "QF";
+                            if (flag11)
+                            {
+                                attributeReference.TextString = Convert.ToString(m) + "QF" + Convert.ToString(num);
+                            }
+                            bool flag12 = attributeReference != null && attributeReference.Tag == "SA";
+                            if (flag12)
+                            {
+                                attributeReference.TextString = Convert.ToString(m) + "SA" + Convert.ToString(num);
+                            }
+                            bool flag13 = attributeReference != null && attributeReference.Tag == "HL";
+                            if (flag13)
+                            {
+                                attributeReference.TextString = Convert.ToString(m) + "HL" + Convert.ToString(num);
+                            }
+                            bool flag14 = attributeReference != null && attributeReference.Tag == "QS";
+                            if (flag14)
+                            {
+                                attributeReference.TextString = Convert.ToString(m) + "QS" + Convert.ToString(num);
+                            }
+                            bool flag15 = attributeReference != null && attributeReference.Tag == "FU";
+                            if (flag15)
+                            {
+                                attributeReference.TextString = Convert.ToString(m) + "FU" + Convert.ToString(num);
+                            }
+                        }
+                        num2 = m;
+                        num++;
+                    }
+                    transaction.Commit();
+                }
+            }
+        }
+        public void Fu_MarkKlemm(List<BlockReference> Klemm_List)
+        {
+            Document document = AcAp.DocumentManager.MdiActiveDocument;
+            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            using (document.LockDocument())
+            {
+                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                {
+                    BlockReference[] array = Klemm_List.ToArray();
+                    double[] array2 = new double[array.GetLength(0)];
+                    for (int i = 0; i < array.GetLength(0); i++)
+                    {
+                        array2[i] = Convert.ToDouble(array[i].Position.X);
+                    }
+                    Array.Sort(array2);
+                    List<BlockReference> list = new List<BlockReference>();
+                    for (int j = 0; j < array.GetLength(0); j++)
+                    {
+                        if (j > 0 && array2[j] == array2[j - 1])
+                        {
+                            continue;
+                        }
+                        for (int k = 0; k < array.GetLength(0); k++)
+                        {
+                            bool flag = array2[j] == Convert.ToDouble(array[k].Position.X);
+                            if (flag)
+                            {
+                                list.Add(array[k]);
+                            }
+                        }
+                    }
+                    BlockReference[] array3 = list.ToArray();
+                    int num = 1;
+                    double num2 = 0.0;
+                    for (int l = 1; l <= 50; l++)
+                    {
+                        List<BlockReference> list2 = new List<BlockReference>();
+                        List<BlockReference> list3 = new List<BlockReference>();
+                        for (int m = 0; m < array3.GetLength(0); m++)
+                        {
+                            bool flag2 = array3[m].Position.X > num2 - 1.0 && array3[m].Position.X < 395.0 + num2 && array3[m].Position.Y > 143.0 && array3[m].Position.Y < 287.0;
+                            if (flag2)
+                            {
+                                list2.Add(array3[m]);
+                            }
+                            bool flag3 = array3[m].Position.X > num2 - 1.0 && array3[m].Position.X < 395.0 + num2 && array3[m].Position.Y > 0.0 && array3[m].Position.Y <= 143.0;
+                            if (flag3)
+                            {
+                                list3.Add(array3[m]);
+                            }
+                        }
+                        bool flag4 = list2 != null;
+                        if (flag4)
+                        {
+                            BlockReference[] array4 = list2.ToArray();
+                            for (int n = 0; n < array4.GetLength(0); n++)
+                            {
+                                foreach (ObjectId objectId in array4[n].AttributeCollection)
+                                {
+                                    AttributeReference attributeReference = (AttributeReference)transaction.GetObject(objectId, OpenMode.ForWrite);
+                                    bool flag5 = attributeReference != null;
+                                    if (flag5)
+                                    {
+                                        bool flag6 = attributeReference.Tag == "XN";
+                                        if (flag6)
+                                        {
+                                            attributeReference.TextString = Convert.ToString(num);
+                                            num++;
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                        bool flag7 = list3 != null;
+                        if (flag7)
+                        {
+                            BlockReference[] array5 = list3.ToArray();
+                            for (int num3 = 0; num3 < array5.GetLength(0); num3++)
+                            {
+                                foreach (ObjectId objectId2 in array5[num3].AttributeCollection)
+                                {
+                                    AttributeReference attributeReference2 = (AttributeReference)transaction.GetObject(objectId2, OpenMode.ForWrite);
+                                    bool flag8 = attributeReference2 != null;
+                                    if (flag8)
+                                    {
+                                        bool flag9 = attributeReference2.Tag == "XN";
+                                        if (flag9)
+                                        {
+                                            attributeReference2.TextString = Convert.ToString(num);
+                                            num++;
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                        num2 += 450.0;
+                    }
+                    transaction.Commit();
+                }
+            }
+        }
+        public void Fu_MarkKlemm3(List<BlockReference> Klemm_List, double Pg, double pY1, double pY2, int inN, out int outN)
+        {
+            outN = 0;
+            int num = inN;
+            double num2 = Pg;
+            Document document = AcAp.DocumentManager.MdiActiveDocument;
+            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            using (document.LockDocument())
+            {
+                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                {
+                    BlockReference[] array = Klemm_List.ToArray();
+                    double[] array2 = new double[array.GetLength(0)];
+                    for (int i = 0; i < array.GetLength(0); i++)
+                    {
+                        array2[i] = Convert.ToDouble(array[i].Position.X);
+                    }
+                    Array.Sort(array2);
+                    List<BlockReference> list = new List<BlockReference>();
+                    for (int j = 0; j < array.GetLength(0); j++)
+                    {
+                        if (j > 0 && array2[j] == array2[j - 1])
+                        {
+                            continue;
+                        }
+                        for (int k = 0; k < array.GetLength(0); k++)
+                        {
+                            bool flag = array2[j] == Convert.ToDouble(array[k].Position.X);
+                            if (flag)
+                            {
+                                list.Add(array[k]);
+                            }
+                        }
+                    }
+                    BlockReference[] array3 = list.ToArray();
+                    List<BlockReference> list2 = new List<BlockReference>();
+                    for (int l = 0; l < array3.GetLength(0); l++)
+                    {
+                        bool flag2 = array3[l].Position.X > num2 && array3[l].Position.X < 395.0 + num2 && array3[l].Position.Y > pY1 && array3[l].Position.Y < pY2;
+                        if (flag2)
+                        {
+                            list2.Add(array3[l]);
+                        }
+                    }
+                    bool flag3 = list2 != null;
+                    if (flag3)
+                    {
+                        foreach (BlockReference blockReference in list2)
+                        {
+                            foreach (ObjectId objectId in blockReference.AttributeCollection)
+                            {
+                                AttributeReference attributeReference = (AttributeReference)transaction.GetObject(objectId, OpenMode.ForWrite);
+                                bool flag4 = attributeReference != null;
+                                if (flag4)
+                                {
+                                    bool flag5 = attributeReference.Tag == "XN";
+                                    if (flag5)
+                                    {
+                                        num++;
+                                        attributeReference.TextString = Convert.ToString(num);
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    outN = num;
+                    transaction.Commit();
+                }
+            }
+        }
+        public void Fu_MarkContact(List<BlockReference> K_List, List<BlockReference> Cont_List)
+        {
+            Document document = AcAp.DocumentManager.MdiActiveDocument;
+            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            using (document.LockDocument())
+            {
+                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                {
+                    BlockReference[] array = K_List.ToArray();
+                    double[] array2 = new double[array.GetLength(0)];
+                    for (int i = 0; i < array.GetLength(0); i++)
+                    {
+                        array2[i] = Convert.ToDouble(array[i].Position.X);
+                    }
+                    Array.Sort(array2);
+                    List<BlockReference> list = new List<BlockReference>();
+                    for (int j = 0; j < array.GetLength(0); j++)
+                    {
+                        if (j > 0 && array2[j] == array2[j - 1])
+                        {
+                            continue;
+                        }
+                        for (int k = 0; k < array.GetLength(0); k++)
+                        {
+                            bool flag = array2[j] == Convert.ToDouble(array[k].Position.X);
+                            if (flag)
+                            {
+                                list.Add(array[k]);
+                            }
+                        }
+                    }
+                    BlockReference[] array3 = list.ToArray();
+                    BlockReference[] array4 = Cont_List.ToArray();
+                    double[] array5 = new double[array4.GetLength(0)];
+                    for (int l = 0; l < array4.GetLength(0); l++)
+                    {
+                        array5[l] = Convert.ToDouble(array4[l].Position.X);
+                    }
+                    Array.Sort(array5);
+                    List<BlockReference> list2 = new List<BlockReference>();
+                    for (int m = 0; m < array4.GetLength(0); m++)
+                    {
+                        if (m > 0 && array5[m] == array5[m - 1])
+                        {
+                            continue;
+                        }
+                        for (int n = 0; n < array4.GetLength(0); n++)
+                        {
+                            bool flag2 = array5[m] == Convert.ToDouble(array4[n].Position.X);
+                            if (flag2)
+                            {
+                                list2.Add(array4[n]);
+                            }
+                        }
+                    }
+                    foreach (BlockReference blockReference in list2)
+                    {
+                        double x = blockReference.Position.X;
+                        double y = blockReference.Position.Y;
+                        bool flag3 = y >= 0.0 && y <= 287.0 && x > 0.0;
+                        if (flag3)
+                        {
+                            double num = Math.Truncate(x / 450.0);
+                            double num2 = x - num * 450.0;
+                            int num3 = Convert.ToInt32(num) + 1;
+                            string name = blockReference.Name;
+                            string text = Convert.ToString(num3);
+                            string text2 = "";
+                            bool flag4 = name == "K1NO" || name == "KM_3NO";
+                            if (flag4)
+                            {
+                                text2 = "NO";
+                            }
+                            bool flag5 = name == "K1NC";
+                            if (flag5)
+                            {
+                                text2 = "NC";
+                            }
+                            bool flag6 = name == "K1NOC" || name == "K1NOC1" || name == "K1NOC2";
+                            if (flag6)
+                            {
+                                text2 = "NCO";
+                            }
+                            string text3 = "0";
+                            bool flag7 = num2 < 20.0;
+                            if (flag7)
+                            {
+                                text3 = "0";
+                            }
+                            bool flag8 = num2 >= 0.0 && num2 < 39.5;
+                            if (flag8)
+                            {
+                                text3 = "1";
+                            }
+                            bool flag9 = num2 >= 39.5 && num2 < 79.0;
+                            if (flag9)
+                            {
+                                text3 = "2";
+                            }
+                            bool flag10 = num2 >= 79.0 && num2 < 118.5;
+                            if (flag10)
+                            {
+                                text3 = "3";
+                            }
+                            bool flag11 = num2 >= 118.5 && num2 < 158.0;
+                            if (flag11)
+                            {
+                                text3 = "4";
+                            }
+                            bool flag12 = num2 >= 158.0 && num2 < 197.5;
+                            if (flag12)
+                            {
+                                text3 = "5";
+                            }
+                            bool flag13 = num2 >= 197.5 && num2 < 237.0;
+                            if (flag13)
+                            {
+                                text3 = "6";
+                            }
+                            bool flag14 = num2 >= 237.0 && num2 < 276.5;
+                            if (flag14)
+                            {
+                                text3 = "7";
+                            }
+                            bool flag15 = num2 >= 276.5 && num2 < 316.0;
+                            if (flag15)
+                            {
+                                text3 = "8";
+                            }
+                            bool flag16 = num2 >= 316.0 && num2 < 355.5;
+                            if (flag16)
+                            {
+                                text3 = "9";
+                            }
+                            bool flag17 = num2 >= 355.0 && num2 < 395.0;
+                            if (flag17)
+                            {
+                                text3 = "10";
+                            }
+                            string text4 = "";
+                            string text5 = "";
+                            string text6 = "";
+                            foreach (ObjectId objectId in blockReference.AttributeCollection)
+                            {
+                                AttributeReference attributeReference = (AttributeReference)transaction.GetObject(objectId, OpenMode.ForWrite);
+                                bool flag18 = attributeReference != null;
+                                if (flag18)
+                                {
+                                    bool flag19 = attributeReference.Tag == "PG";
+                                    if (flag19)
+                                    {
+                                        text4 = attributeReference.TextString;
+                                    }
+                                    bool flag20 = attributeReference.Tag == "INDEX";
+                                    if (flag20)
+                                    {
+                                        text5 = attributeReference.TextString;
+                                    }
+                                    bool flag21 = attributeReference.Tag == "Z";
+                                    if (flag21)
+                                    {
+                                        text6 = attributeReference.TextString;
+                                    }
+                                }
+                            }
+                            string text7 = "";
+                            bool flag22 = text6 == "1" && text2 == "NO";
+                            if (flag22)
+                            {
+                                text7 = ":11,14";
+                            }
+                            bool flag23 = text6 == "1" && text2 == "NC";
+                            if (flag23)
+                            {
+                                text7 = ":11,12";
+                            }
+                            bool flag24 = text6 == "1" && text2 == "NCO";
+                            if (flag24)
+                            {
+                                text7 = ":11,12,14";
+                            }
+                            bool flag25 = text6 == "2" && text2 == "NO";
+                            if (flag25)
+                            {
+                                text7 = ":21,24";
+                            }
+                            bool flag26 = text6 == "2" && text2 == "NC";
+                            if (flag26)
+                            {
+                                text7 = ":21,22";
+                            }
+                            bool flag27 = text6 == "2" && text2 == "NCO";
+                            if (flag27)
+                            {
+                                text7 = ":21,22,24";
+                            }
+                            bool flag28 = text6 == "3" && text2 == "NO";
+                            if (flag28)
+                            {
+                                text7 = ":31,34";
+                            }
+                            bool flag29 = text6 == "3" && text2 == "NC";
+                            if (flag29)
+                            {
+                                text7 = ":31,32";
+                            }
+                            bool flag30 = text6 == "3" && text2 == "NCO";
+                            if (flag30)
+                            {
+                                text7 = ":31,32,34";
+                            }
+                            bool flag31 = text6 == "4" && text2 == "NO";
+                            if (flag31)
+                            {
+                                text7 = ":41,44";
+                            }
+                            bool flag32 = text6 == "4" && text2 == "NC";
+                            if (flag32)
+                            {
+                                text7 = ":41,42";
+                            }
+                            bool flag33 = text6 == "4" && text2 == "NCO";
+                            if (flag33)
+                            {
+                                text7 = ":41,42,44";
+                            }
+                            bool flag34 = text6 == "11" && text2 == "NO";
+                            if (flag34)
+                            {
+                                text7 = ":13,14";
+                            }
+                            bool flag35 = text6 == "12" && text2 == "NO";
+                            if (flag35)
+                            {
+                                text7 = ":13,14";
+                            }
+                            bool flag36 = text6 == "13" && text2 == "NC";
+                            if (flag36)
+                            {
+                                text7 = ":21,22";
+                            }
+                            string text8 = text4.Replace(",", ".");
+                            double num4 = 0.0;
+                            double num5;
+                            bool flag37 = double.TryParse(text8, out num5);
+                            if (flag37)
+                            {
+                                num4 = num5;
+                            }
+                            else
+                            {
+                                num4 = 0.0;
+                            }
+                            double num6 = 0.0;
+                            bool flag38 = num4 > 0.0;
+                            if (flag38)
+                            {
+                                num6 = (num4 - 1.0) * 450.0;
+                            }
+                            List<BlockReference> list3 = new List<BlockReference>();
+                            foreach (BlockReference blockReference2 in array3)
+                            {
+                                double num7 = Convert.ToDouble(blockReference2.Position.X);
+                                bool flag39 = num7 > num6 && num7 < num6 + 450.0;
+                                if (flag39)
+                                {
+                                    list3.Add(blockReference2);
+                                }
+                            }
+                            BlockReference blockReference3 = null;
+                            bool flag40 = false;
+                            foreach (BlockReference blockReference4 in list3)
+                            {
+                                foreach (ObjectId objectId2 in blockReference4.AttributeCollection)
+                                {
+                                    AttributeReference attributeReference2 = (AttributeReference)transaction.GetObject(objectId2, OpenMode.ForWrite);
+                                    bool flag41 = attributeReference2 != null;
+                                    if (flag41)
+                                    {
+                                        bool flag42 = attributeReference2.Tag == "INDEX";
+                                        if (flag42)
+                                        {
+                                            bool flag43 = attributeReference2.TextString == text5;
+                                            if (flag43)
+                                            {
+                                                flag40 = true;
+                                            }
+                                        }
+                                    }
+                                }
+                                bool flag44 = flag40;
+                                if (flag44)
+                                {
+                                    blockReference3 = blockReference4;
+                                    break;
+                                }
+                            }
+                            bool flag45 = blockReference3 != null;
+                            if (flag45)
+                            {
+                                string text9 = "";
+                                string b = "";
+                                b = blockReference3.Name;
+                                bool flag46 = b != "" && b != "KM" && b != "QF1P" && b != "QF3P";
+                                if (flag46)
+                                {
+                                    foreach (ObjectId objectId3 in blockReference3.AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference3 = (AttributeReference)transaction.GetObject(objectId3, OpenMode.ForWrite);
+                                        bool flag47 = attributeReference3 != null;
+                                        if (flag47)
+                                        {
+                                            bool flag48 = attributeReference3.Tag == "K";
+                                            if (flag48)
+                                            {
+                                                text9 = attributeReference3.TextString;
+                                            }
+                                            bool flag49 = text6 == "1";
+                                            if (flag49)
+                                            {
+                                                bool flag50 = attributeReference3.Tag == "LAB1";
+                                                if (flag50)
+                                                {
+                                                    attributeReference3.TextString = text + text2 + text3 + text7;
+                                                }
+                                            }
+                                            bool flag51 = text6 == "2";
+                                            if (flag51)
+                                            {
+                                                bool flag52 = attributeReference3.Tag == "LAB2";
+                                                if (flag52)
+                                                {
+                                                    attributeReference3.TextString = text + text2 + text3 + text7;
+                                                }
+                                            }
+                                            bool flag53 = text6 == "3";
+                                            if (flag53)
+                                            {
+                                                bool flag54 = attributeReference3.Tag == "LAB3";
+                                                if (flag54)
+                                                {
+                                                    attributeReference3.TextString = text + text2 + text3 + text7;
+                                                }
+                                            }
+                                            bool flag55 = text6 == "4";
+                                            if (flag55)
+                                            {
+                                                bool flag56 = attributeReference3.Tag == "LAB4";
+                                                if (flag56)
+                                                {
+                                                    attributeReference3.TextString = text + text2 + text3 + text7;
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                                string text10 = "";
+                                string text11 = "";
+                                bool flag57 = b != "" && b == "KM";
+                                if (flag57)
+                                {
+                                    foreach (ObjectId objectId4 in blockReference3.AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference4 = (AttributeReference)transaction.GetObject(objectId4, OpenMode.ForWrite);
+                                        bool flag58 = attributeReference4 != null;
+                                        if (flag58)
+                                        {
+                                            bool flag59 = attributeReference4.Tag == "TYPE";
+                                            if (flag59)
+                                            {
+                                                text10 = attributeReference4.TextString;
+                                            }
+                                        }
+                                    }
+                                    foreach (ObjectId objectId5 in blockReference3.AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference5 = (AttributeReference)transaction.GetObject(objectId5, OpenMode.ForWrite);
+                                        bool flag60 = attributeReference5 != null;
+                                        if (flag60)
+                                        {
+                                            bool flag61 = attributeReference5.Tag == "KM";
+                                            if (flag61)
+                                            {
+                                                text9 = attributeReference5.TextString;
+                                            }
+                                            bool flag62 = text10 == "B6-30-10";
+                                            if (flag62)
+                                            {
+                                                bool flag63 = text6 == "12" && text2 == "NO";
+                                                if (flag63)
+                                                {
+                                                    text7 = ":13,14";
+                                                }
+                                                bool flag64 = text6 == "13" && text2 == "NC";
+                                                if (flag64)
+                                                {
+                                                    text7 = ":21,22";
+                                                }
+                                                bool flag65 = text6 == "14";
+                                                if (flag65)
+                                                {
+                                                    text7 = ":13,14";
+                                                    text11 = ":21,22";
+                                                }
+                                                bool flag66 = attributeReference5.Tag == "DOP";
+                                                if (flag66)
+                                                {
+                                                    attributeReference5.TextString = "CAF6-11E";
+                                                }
+                                            }
+                                            bool flag67 = text10 != "B6-30-10";
+                                            if (flag67)
+                                            {
+                                                bool flag68 = text6 == "12" && text2 == "NO";
+                                                if (flag68)
+                                                {
+                                                    text7 = ":-3,-4";
+                                                }
+                                                bool flag69 = text6 == "13" && text2 == "NC";
+                                                if (flag69)
+                                                {
+                                                    text7 = ":-1,-2";
+                                                }
+                                                bool flag70 = text6 == "14";
+                                                if (flag70)
+                                                {
+                                                    text7 = ":-3,-4";
+                                                    text11 = ":-1,-2";
+                                                }
+                                                bool flag71 = attributeReference5.Tag == "DOP";
+                                                if (flag71)
+                                                {
+                                                    attributeReference5.TextString = "CA5X-X";
+                                                }
+                                            }
+                                            bool flag72 = text6 == "12";
+                                            if (flag72)
+                                            {
+                                                bool flag73 = attributeReference5.Tag == "LAB4";
+                                                if (flag73)
+                                                {
+                                                    attributeReference5.TextString = text + text2 + text3 + text7;
+                                                }
+                                            }
+                                            bool flag74 = text6 == "123";
+                                            if (flag74)
+                                            {
+                                                bool flag75 = attributeReference5.Tag == "LAB1";
+                                                if (flag75)
+                                                {
+                                                    attributeReference5.TextString = text + "NO" + text3 + ":1,2";
+                                                }
+                                                bool flag76 = attributeReference5.Tag == "LAB2";
+                                                if (flag76)
+                                                {
+                                                    attributeReference5.TextString = text + "NO" + text3 + ":3,4";
+                                                }
+                                                bool flag77 = attributeReference5.Tag == "LAB3";
+                                                if (flag77)
+                                                {
+                                                    attributeReference5.TextString = text + "NO" + text3 + ":5,6";
+                                                }
+                                            }
+                                            bool flag78 = text6 == "13";
+                                            if (flag78)
+                                            {
+                                                bool flag79 = attributeReference5.Tag == "LAB6";
+                                                if (flag79)
+                                                {
+                                                    attributeReference5.TextString = text + text2 + text3 + text7;
+                                                }
+                                            }
+                                            bool flag80 = text6 == "14";
+                                            if (flag80)
+                                            {
+                                                bool flag81 = text10 == "B6-30-10";
+                                                if (flag81)
+                                                {
+                                                    bool flag82 = attributeReference5.Tag == "LAB7";
+                                                    if (flag82)
+                                                    {
+                                                        attributeReference5.TextString = "CA6-11E";
+                                                    }
+                                                    bool flag83 = attributeReference5.Tag == "LAB8";
+                                                    if (flag83)
+                                                    {
+                                                        attributeReference5.TextString = text + "NO" + text3 + ":13,14";
+                                                    }
+                                                    bool flag84 = attributeReference5.Tag == "LAB9";
+                                                    if (flag84)
+                                                    {
+                                                        attributeReference5.TextString = text + "NC" + text3 + ":21,22";
+                                                    }
+                                                }
+                                                bool flag85 = text10 != "B6-30-10";
+                                                if (flag85)
+                                                {
+                                                    bool flag86 = attributeReference5.Tag == "LAB7";
+                                                    if (flag86)
+                                                    {
+                                                        attributeReference5.TextString = text + "NO" + text3 + ":-3,-4";
+                                                    }
+                                                    bool flag87 = attributeReference5.Tag == "LAB8";
+                                                    if (flag87)
+                                                    {
+                                                        attributeReference5.TextString = text + "NC" + text3 + ":-1,-2";
+                                                    }
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                                bool flag88 = b != "" && (b == "QF1P" || b == "QF3P");
+                                if (flag88)
+                                {
+                                    foreach (ObjectId objectId6 in blockReference3.AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference6 = (AttributeReference)transaction.GetObject(objectId6, OpenMode.ForWrite);
+                                        bool flag89 = attributeReference6 != null;
+                                        if (flag89)
+                                        {
+                                            bool flag90 = attributeReference6.Tag == "QF";
+                                            if (flag90)
+                                            {
+                                                text9 = attributeReference6.TextString;
+                                            }
+                                        }
+                                    }
+                                }
+                                bool flag91 = b != "";
+                                if (flag91)
+                                {
+                                    foreach (ObjectId objectId7 in blockReference.AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference7 = (AttributeReference)transaction.GetObject(objectId7, OpenMode.ForWrite);
+                                        bool flag92 = attributeReference7 != null;
+                                        if (flag92)
+                                        {
+                                            bool flag93 = attributeReference7.Tag == "K";
+                                            if (flag93)
+                                            {
+                                                attributeReference7.TextString = text9;
+                                            }
+                                            bool flag94 = text6 == "1";
+                                            if (flag94)
+                                            {
+                                                bool flag95 = attributeReference7.Tag == "Z1";
+                                                if (flag95)
+                                                {
+                                                    attributeReference7.TextString = "11";
+                                                }
+                                                bool flag96 = attributeReference7.Tag == "Z2";
+                                                if (flag96)
+                                                {
+                                                    attributeReference7.TextString = "14";
+                                                }
+                                                bool flag97 = attributeReference7.Tag == "Z3";
+                                                if (flag97)
+                                                {
+                                                    attributeReference7.TextString = "12";
+                                                }
+                                            }
+                                            bool flag98 = text6 == "2";
+                                            if (flag98)
+                                            {
+                                                bool flag99 = attributeReference7.Tag == "Z1";
+                                                if (flag99)
+                                                {
+                                                    attributeReference7.TextString = "21";
+                                                }
+                                                bool flag100 = attributeReference7.Tag == "Z2";
+                                                if (flag100)
+                                                {
+                                                    attributeReference7.TextString = "24";
+                                                }
+                                                bool flag101 = attributeReference7.Tag == "Z3";
+                                                if (flag101)
+                                                {
+                                                    attributeReference7.TextString = "22";
+                                                }
+                                            }
+                                            bool flag102 = text6 == "3";
+                                            if (flag102)
+                                            {
+                                                bool flag103 = attributeReference7.Tag == "Z1";
+                                                if (flag103)
+                                                {
+                                                    attributeReference7.TextString = "31";
+                                                }
+                                                bool flag104 = attributeReference7.Tag == "Z2";
+                                                if (flag104)
+                                                {
+                                                    attributeReference7.TextString = "34";
+                                                }
+                                                bool flag105 = attributeReference7.Tag == "Z3";
+                                                if (flag105)
+                                                {
+                                                    attributeReference7.TextString = "32";
+                                                }
+                                            }
+                                            bool flag106 = text6 == "4";
+                                            if (flag106)
+                                            {
+                                                bool flag107 = attributeReference7.Tag == "Z1";
+                                                if (flag107)
+                                                {
+                                                    attributeReference7.TextString = "41";
+                                                }
+                                                bool flag108 = attributeReference7.Tag == "Z2";
+                                                if (flag108)
+                                                {
+                                                    attributeReference7.TextString = "44";
+                                                }
+                                                bool flag109 = attributeReference7.Tag == "Z3";
+                                                if (flag109)
+                                                {
+                                                    attributeReference7.TextString = "42";
+                                                }
+                                            }
+                                            bool flag110 = text6 == "11";
+                                            if (flag110)
+                                            {
+                                                bool flag111 = attributeReference7.Tag == "Z1";
+                                                if (flag111)
+                                                {
+                                                    attributeReference7.TextString = "13";
+                                                }
+                                                bool flag112 = attributeReference7.Tag == "Z2";
+                                                if (flag112)
+                                                {
+                                                    attributeReference7.TextString = "14";
+                                                }
+                                            }
+                                            bool flag113 = text10 == "B6-30-10";
+                                            if (flag113)
+                                            {
+                                                bool flag114 = text6 == "12";
+                                                if (flag114)
+                                                {
+                                                    bool flag115 = attributeReference7.Tag == "Z1";
+                                                    if (flag115)
+                                                    {
+                                                        attributeReference7.TextString = "13";
+                                                    }
+                                                    bool flag116 = attributeReference7.Tag == "Z2";
+                                                    if (flag116)
+                                                    {
+                                                        attributeReference7.TextString = "14";
+                                                    }
+                                                }
+                                                bool flag117 = text6 == "13";
+                                                if (flag117)
+                                                {
+                                                    bool flag118 = attributeReference7.Tag == "Z1";
+                                                    if (flag118)
+                                                    {
+                                                        attributeReference7.TextString = "21";
+                                                    }
+                                                    bool flag119 = attributeReference7.Tag == "Z3";
+                                                    if (flag119)
+                                                    {
+                                                        attributeReference7.TextString = "22";
+                                                    }
+                                                }
+                                                bool flag120 = text6 == "14";
+                                                if (flag120)
+                                                {
+                                                    bool flag121 = attributeReference7.Tag == "Z13";
+                                                    if (flag121)
+                                                    {
+                                                        attributeReference7.TextString = "13";
+                                                    }
+                                                    bool flag122 = attributeReference7.Tag == "Z14";
+                                                    if (flag122)
+                                                    {
+                                                        attributeReference7.TextString = "14";
+                                                    }
+                                                    bool flag123 = attributeReference7.Tag == "Z21";
+                                                    if (flag123)
+                                                    {
+                                                        attributeReference7.TextString = "21";
+                                                    }
+                                                    bool flag124 = attributeReference7.Tag == "Z22";
+                                                    if (flag124)
+                                                    {
+                                                        attributeReference7.TextString = "22";
+                                                    }
+                                                }
+                                            }
+                                            bool flag125 = text10 != "B6-30-10";
+                                            if (flag125)
+                                            {
+                                                bool flag126 = text6 == "12";
+                                                if (flag126)
+                                                {
+                                                    bool flag127 = attributeReference7.Tag == "Z1";
+                                                    if (flag127)
+                                                    {
+                                                        attributeReference7.TextString = "-3";
+                                                    }
+                                                    bool flag128 = attributeReference7.Tag == "Z2";
+                                                    if (flag128)
+                                                    {
+                                                        attributeReference7.TextString = "-4";
+                                                    }
+                                                }
+                                                bool flag129 = text6 == "13";
+                                                if (flag129)
+                                                {
+                                                    bool flag130 = attributeReference7.Tag == "Z1";
+                                                    if (flag130)
+                                                    {
+                                                        attributeReference7.TextString = "-1";
+                                                    }
+                                                    bool flag131 = attributeReference7.Tag == "Z3";
+                                                    if (flag131)
+                                                    {
+                                                        attributeReference7.TextString = "-2";
+                                                    }
+                                                }
+                                                bool flag132 = text6 == "14";
+                                                if (flag132)
+                                                {
+                                                    bool flag133 = attributeReference7.Tag == "Z13";
+                                                    if (flag133)
+                                                    {
+                                                        attributeReference7.TextString = "-3";
+                                                    }
+                                                    bool flag134 = attributeReference7.Tag == "Z14";
+                                                    if (flag134)
+                                                    {
+                                                        attributeReference7.TextString = "-4";
+                                                    }
+                                                    bool flag135 = attributeReference7.Tag == "Z21";
+                                                    if (flag135)
+                                                    {
+                                                        attributeReference7.TextString = "-1";
+                                                    }
+                                                    bool flag136 = attributeReference7.Tag == "Z22";
+                                                    if (flag136)
+                                                    {
+                                                        attributeReference7.TextString = "-2";
+                                                    }
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    transaction.Commit();
+                }
+            }
+        }
+        public static void MarkingPLC()
+        {
+            Document document = AcAp.DocumentManager.MdiActiveDocument;
+            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            List<ObjectId> list = new List<ObjectId>();
+            List<BlockReference> list2 = new List<BlockReference>();
+            List<BlockReference> list3 = new List<BlockReference>();
+            List<BlockReference> list4 = new List<BlockReference>();
+            using (document.LockDocument())
+            {
+                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                {
+                    Autodesk.AutoCAD.DatabaseServices.BlockTable blockTable = (Autodesk.AutoCAD.DatabaseServices.BlockTable)databaseDatabase.BlockTableId.GetObject(OpenMode.ForRead);
+                    BlockTableRecord blockTableRecord = (BlockTableRecord)blockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace].GetObject(OpenMode.ForRead);
+                    foreach (ObjectId objectId in blockTableRecord)
+                    {
+                        BlockReference blockReference = transaction.GetObject(objectId, OpenMode.ForRead) as BlockReference;
+                        bool flag = blockReference != null;
+                        if (flag)
+                        {
+                            list2.Add(blockReference);
+                            list.Add(objectId);
+                        }
+                    }
+                    BlockReference[] array = list2.ToArray();
+                    for (int i = 0; i < array.GetLength(0); i++)
+                    {
+                        bool flag2 = array[i].Name == "bl_TE1" || array[i].Name == "bl_TE2" || array[i].Name == "bl_TE3" || array[i].Name == "HTE1" || array[i].Name == "bl_Y13" || array[i].Name == "bl_Y14" || array[i].Name == "bl_Y23" || array[i].Name == "bl_Y24" || array[i].Name == "bl_AO1" || array[i].Name == "bl_AO2" || array[i].Name == "bl_AI_Y11" || array[i].Name == "bl_AI_Y12" || array[i].Name == "bl_PDS1" || array[i].Name == "bl_PDS2" || array[i].Name == "bl_DI1" || array[i].Name == "bl_DI2" || array[i].Name == "bl_DI1C" || array[i].Name == "bl_DI2C" || array[i].Name == "bl_DI11" || array[i].Name == "bl_DI12" || array[i].Name == "bl_DI11C" || array[i].Name == "bl_DI12C" || array[i].Name == "bl_DI22" || array[i].Name == "bl_DI22C" || array[i].Name == "bl_DI124" || array[i].Name == "bl_DI224" || array[i].Name == "bl_DIC124" || array[i].Name == "bl_DIC224" || array[i].Name == "DIY1" || array[i].Name == "DIY2" || array[i].Name == "DIYC1" || array[i].Name == "DIYC2" || array[i].Name == "FS1" || array[i].Name == "FS2";
+                        if (flag2)
+                        {
+                            list3.Add(array[i]);
+                        }
+                    }
+                    for (int j = 0; j < array.GetLength(0); j++)
+                    {
+                        bool flag3 = array[j].Name == "bl_Y11" || array[j].Name == "bl_Y12" || array[j].Name == "bl_Y21" || array[j].Name == "bl_Y22" || array[j].Name == "bl_Y1_31" || array[j].Name == "bl_Y1_32" || array[j].Name == "bl_Y1_31_24" || array[j].Name == "bl_Y1_32_24" || array[j].Name == "bl_Y2_31" || array[j].Name == "bl_Y2_32" || array[j].Name == "bl_Y2_31_24" || array[j].Name == "bl_Y2_32_24" || array[j].Name == "bl_AO11" || array[j].Name == "bl_AO21" || array[j].Name == "K2P3" || array[j].Name == "K2P31";
+                        if (flag3)
+                        {
+                            list4.Add(array[j]);
+                        }
+                    }
+                    BlockReference[] array2 = list3.ToArray();
+                    BlockReference[] array3 = list4.ToArray();
+                    string text = "1";
+                    double num = 0.0;
+                    for (int k = 1; k <= 40; k++)
+                    {
+                        int num2 = 0;
+                        text = Convert.ToString(k);
+                        List<BlockReference> list5 = new List<BlockReference>();
+                        double[] array4 = new double[array2.GetLength(0)];
+                        double[] array5 = new double[array2.GetLength(0)];
+                        for (int l = 0; l < array2.GetLength(0); l++)
+                        {
+                            array4[l] = Convert.ToDouble(array2[l].Position.X);
+                            array5[l] = Convert.ToDouble(array2[l].Position.Y);
+                            bool flag4 = array4[l] > num && array4[l] < num + 395.0 && array5[l] > 143.0 && array5[l] < 287.0;
+                            if (flag4)
+                            {
+                                list5.Add(array2[l]);
+                            }
+                        }
+                        BlockReference[] array6 = list5.ToArray();
+                        double[] array7 = new double[array6.GetLength(0)];
+                        for (int m = 0; m < array6.GetLength(0); m++)
+                        {
+                            array7[m] = Convert.ToDouble(array6[m].Position.X);
+                        }
+                        Array.Sort(array7);
+                        List<BlockReference> list6 = new List<BlockReference>();
+                        for (int n = 0; n < array6.GetLength(0); n++)
+                        {
+                            if (n > 0 && array7[n] == array7[n - 1])
+                            {
+                                continue;
+                            }
+                            for (int num3 = 0; num3 < array6.GetLength(0); num3++)
+                            {
+                                bool flag5 = array7[n] == Convert.ToDouble(array6[num3].Position.X);
+                                if (flag5)
+                                {
+                                    list6.Add(array6[num3]);
+                                }
+                            }
+                        }
+                        BlockReference[] array8 = list6.ToArray();
+                        bool flag6 = array8.GetLength(0) > 0;
+                        if (flag6)
+                        {
+                            for (int num4 = 0; num4 < array8.GetLength(0); num4++)
+                            {
+                                foreach (ObjectId objectId2 in array8[num4].AttributeCollection)
+                                {
+                                    AttributeReference attributeReference = (AttributeReference)transaction.GetObject(objectId2, OpenMode.ForWrite);
+                                    bool flag7 = attributeReference != null;
+                                    if (flag7)
+                                    {
+                                        bool flag8 = attributeReference.Tag == "N_CEP";
+                                        if (flag8)
+                                        {
+                                            num2++;
+                                            attributeReference.TextString = text + "-" + Convert.ToString(num2);
+                                            break;
+                                        }
+                                    }
+                                }
+                                foreach (ObjectId objectId3 in array8[num4].AttributeCollection)
+                                {
+                                    AttributeReference attributeReference2 = (AttributeReference)transaction.GetObject(objectId3, OpenMode.ForWrite);
+                                    bool flag9 = attributeReference2 != null;
+                                    if (flag9)
+                                    {
+                                        bool flag10 = attributeReference2.Tag == "N_CEP2";
+                                        if (flag10)
+                                        {
+                                            num2++;
+                                            attributeReference2.TextString = text + "-" + Convert.ToString(num2);
+                                            break;
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                        List<BlockReference> list7 = new List<BlockReference>();
+                        double[] array9 = new double[array3.GetLength(0)];
+                        double[] array10 = new double[array3.GetLength(0)];
+                        for (int num5 = 0; num5 < array3.GetLength(0); num5++)
+                        {
+                            array9[num5] = Convert.ToDouble(array3[num5].Position.X);
+                            array10[num5] = Convert.ToDouble(array3[num5].Position.Y);
+                            bool flag11 = array9[num5] > num && array9[num5] < num + 395.0 && array10[num5] > 0.0 && array10[num5] < 143.0;
+                            if (flag11)
+                            {
+                                list7.Add(array3[num5]);
+                            }
+                        }
+                        BlockReference[] array11 = list7.ToArray();
+                        double[] array12 = new double[array11.GetLength(0)];
+                        for (int num6 = 0; num6 < array11.GetLength(0); num6++)
+                        {
+                            array12[num6] = Convert.ToDouble(array11[num6].Position.X);
+                        }
+                        Array.Sort(array12);
+                        List<BlockReference> list8 = new List<BlockReference>();
+                        for (int num7 = 0; num7 < array11.GetLength(0); num7++)
+                        {
+                            if (num7 > 0 && array12[num7] == array12[num7 - 1])
+                            {
+                                continue;
+                            }
+                            for (int num8 = 0; num8 < array11.GetLength(0); num8++)
+                            {
+                                bool flag12 = array12[num7] == Convert.ToDouble(array11[num8].Position.X);
+                                if (flag12)
+                                {
+                                    list8.Add(array11[num8]);
+                                }
+                            }
+                        }
+                        BlockReference[] array13 = list8.ToArray();
+                        bool flag13 = array13.GetLength(0) > 0;
+                        if (flag13)
+                        {
+                            for (int num9 = 0; num9 < array13.GetLength(0); num9++)
+                            {
+                                foreach (ObjectId objectId4 in array13[num9].AttributeCollection)
+                                {
+                                    AttributeReference attributeReference3 = (AttributeReference)transaction.GetObject(objectId4, OpenMode.ForWrite);
+                                    bool flag14 = attributeReference3 != null;
+                                    if (flag14)
+                                    {
+                                        bool flag15 = attributeReference3.Tag == "N_CEP";
+                                        if (flag15)
+                                        {
+                                            num2++;
+                                            attributeReference3.TextString = text + "-" + Convert.ToString(num2);
+                                            break;
+                                        }
+                                    }
+                                }
+                                foreach (ObjectId objectId5 in array13[num9].AttributeCollection)
+                                {
+                                    AttributeReference attributeReference4 = (AttributeReference)transaction.GetObject(objectId5, OpenMode.ForWrite);
+                                    bool flag16 = attributeReference4 != null;
+                                    if (flag16)
+                                    {
+                                        bool flag17 = attributeReference4.Tag == "N_CEP2";
+                                        if (flag17)
+                                        {
+                                            num2++;
+                                            attributeReference4.TextString = text + "-" + Convert.ToString(num2);
+                                            break;
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                        num += 450.0;
+                    }
+                    transaction.Commit();
+                }
+            }
+        }
+        public static void MarkingAO()
+        {
+            Document document = AcAp.DocumentManager.MdiActiveDocument;
+            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            List<ObjectId> list = new List<ObjectId>();
+            List<BlockReference> list2 = new List<BlockReference>();
+            List<BlockReference> list3 = new List<BlockReference>();
+            List<BlockReference> list4 = new List<BlockReference>();
+            using (document.LockDocument())
+            {
+                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                {
+                    Autodesk.AutoCAD.DatabaseServices.BlockTable blockTable = (Autodesk.AutoCAD.DatabaseServices.BlockTable)databaseDatabase.BlockTableId.GetObject(OpenMode.ForRead);
+                    BlockTableRecord blockTableRecord = (BlockTableRecord)blockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace].GetObject(OpenMode.ForRead);
+                    foreach (ObjectId objectId in blockTableRecord)
+                    {
+                        BlockReference blockReference = transaction.GetObject(objectId, OpenMode.ForRead) as BlockReference;
+                        bool flag = blockReference != null;
+                        if (flag)
+                        {
+                            list2.Add(blockReference);
+                            list.Add(objectId);
+                        }
+                    }
+                    BlockReference[] array = list2.ToArray();
+                    for (int i = 0; i < array.GetLength(0); i++)
+                    {
+                        bool flag2 = array[i].Name == "bl_AO1" || array[i].Name == "bl_AO2" || array[i].Name == "bl_AO11" || array[i].Name == "bl_AO21";
+                        if (flag2)
+                        {
+                            list3.Add(array[i]);
+                        }
+                    }
+                    for (int j = 0; j < array.GetLength(0); j++)
+                    {
+                        bool flag3 = array[j].Name == "MOTOR3F_FC" || array[j].Name == "MOTOR1F1L_FC" || array[j].Name == "MOTOR1F2L_FC" || array[j].Name == "MOTOR1F3L_FC" || array[j].Name == "PG_REC3F" || array[j].Name == "PG_REC1L" || array[j].Name == "PG_REC2L" || array[j].Name == "PG_REC3L";
+                        if (flag3)
+                        {
+                            list4.Add(array[j]);
+                        }
+                    }
+                    foreach (BlockReference blockReference in list3)
+                    {
+                        string text = "";
+                        string text2 = "";
+                        string text3 = "";
+                        string text4 = "";
+                        double num = 0.0;
+                        for (int k = 1; k <= 40; k++)
+                        {
+                            bool flag4 = blockReference.Position.X >= num && blockReference.Position.X < num + 395.0 && blockReference.Position.Y >= 0.0 && blockReference.Position.Y < 287.0;
+                            if (flag4)
+                            {
+                                text3 = Convert.ToString(k);
+                                break;
+                            }
+                            num += 450.0;
+                        }
+                        foreach (ObjectId objectId2 in blockReference.AttributeCollection)
+                        {
+                            AttributeReference attributeReference = (AttributeReference)transaction.GetObject(objectId2, OpenMode.ForWrite);
+                            bool flag5 = attributeReference != null;
+                            if (flag5)
+                            {
+                                bool flag6 = attributeReference.Tag == "LAB7";
+                                if (flag6)
+                                {
+                                    text = attributeReference.TextString;
+                                }
+                                bool flag7 = attributeReference.Tag == "N_CEP";
+                                if (flag7)
+                                {
+                                    text2 = attributeReference.TextString;
+                                }
+                            }
+                        }
+                        BlockReference blockReference2 = null;
+                        foreach (BlockReference blockReference3 in list4)
+                        {
+                            bool flag8 = false;
+                            foreach (ObjectId objectId3 in blockReference3.AttributeCollection)
+                            {
+                                AttributeReference attributeReference2 = (AttributeReference)transaction.GetObject(objectId3, OpenMode.ForWrite);
+                                bool flag9 = attributeReference2 != null;
+                                if (flag9)
+                                {
+                                    bool flag10 = attributeReference2.Tag == "N_SYS1";
+                                    if (flag10)
+                                    {
+                                        bool flag11 = attributeReference2.TextString == text;
+                                        if (flag11)
+                                        {
+                                            flag8 = true;
+                                            break;
+                                        }
+                                    }
+                                }
+                            }
+                            bool flag12 = flag8;
+                            if (flag12)
+                            {
+                                blockReference2 = blockReference3;
+                                break;
+                            }
+                        }
+                        bool flag13 = blockReference2 != null;
+                        if (flag13)
+                        {
+                            double num2 = 0.0;
+                            for (int l = 1; l <= 40; l++)
+                            {
+                                bool flag14 = blockReference2.Position.X >= num2 && blockReference2.Position.X < num2 + 395.0 && blockReference2.Position.Y >= 0.0 && blockReference2.Position.Y < 287.0;
+                                if (flag14)
+                                {
+                                    text4 = Convert.ToString(l);
+                                    break;
+                                }
+                                num2 += 450.0;
+                            }
+                        }
+                        foreach (ObjectId objectId4 in blockReference.AttributeCollection)
+                        {
+                            AttributeReference attributeReference3 = (AttributeReference)transaction.GetObject(objectId4, OpenMode.ForWrite);
+                            bool flag15 = attributeReference3 != null;
+                            if (flag15)
+                            {
+                                bool flag16 = attributeReference3.Tag == "PG_FC";
+                                if (flag16)
+                                {
+                                    attributeReference3.TextString = "Лист " + text4;
+                                }
+                            }
+                        }
+                        bool flag17 = blockReference2 != null;
+                        if (flag17)
+                        {
+                            foreach (ObjectId objectId5 in blockReference2.AttributeCollection)
+                            {
+                                AttributeReference attributeReference4 = (AttributeReference)transaction.GetObject(objectId5, OpenMode.ForWrite);
+                                bool flag18 = attributeReference4 != null;
+                                if (flag18)
+                                {
+                                    bool flag19 = attributeReference4.Tag == "N_CH_FC";
+                                    if (flag19)
+                                    {
+                                        attributeReference4.TextString = text2;
+                                    }
+                                    bool flag20 = attributeReference4.Tag == "PG_FC";
+                                    if (flag20)
+                                    {
+                                        attributeReference4.TextString = text3;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    transaction.Commit();
+                }
+            }
+        }
+        public static void MarkingDI()
+        {
+            Document document = AcAp.DocumentManager.MdiActiveDocument;
+            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            List<ObjectId> list = new List<ObjectId>();
+            List<BlockReference> list2 = new List<BlockReference>();
+            List<BlockReference> list3 = new List<BlockReference>();
+            List<BlockReference> list4 = new List<BlockReference>();
+            List<BlockReference> list5 = new List<BlockReference>();
+            List<BlockReference> list6 = new List<BlockReference>();
+            List<BlockReference> list7 = new List<BlockReference>();
+            List<BlockReference> list8 = new List<BlockReference>();
+            List<BlockReference> list9 = new List<BlockReference>();
+            CircuitMarker circuitMarker = new CircuitMarker();
+            using (document.LockDocument())
+            {
+                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                {
+                    Autodesk.AutoCAD.DatabaseServices.BlockTable blockTable = (Autodesk.AutoCAD.DatabaseServices.BlockTable)databaseDatabase.BlockTableId.GetObject(OpenMode.ForRead);
+                    BlockTableRecord blockTableRecord = (BlockTableRecord)blockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace].GetObject(OpenMode.ForRead);
+                    foreach (ObjectId objectId in blockTableRecord)
+                    {
+                        BlockReference blockReference = transaction.GetObject(objectId, OpenMode.ForRead) as BlockReference;
+                        bool flag = blockReference != null;
+                        if (flag)
+                        {
+                            list2.Add(blockReference);
+                            list.Add(objectId);
+                        }
+                    }
+                    BlockReference[] array = list2.ToArray();
+                    for (int i = 0; i < array.GetLength(0); i++)
+                    {
+                        bool flag2 = array[i].Name == "bl_DI1" || array[i].Name == "bl_DI2" || array[i].Name == "bl_DI11" || array[i].Name == "bl_DI12" || array[i].Name == "bl_DI1C" || array[i].Name == "bl_DI2C" || array[i].Name == "bl_DI11C" || array[i].Name == "bl_DI12C" || array[i].Name == "bl_DI22" || array[i].Name == "bl_DI22C" || array[i].Name == "bl_DI124" || array[i].Name == "bl_DI224" || array[i].Name == "bl_DIC124" || array[i].Name == "bl_DIC224";
+                        if (flag2)
+                        {
+                            list3.Add(array[i]);
+                        }
+                    }
+                    for (int j = 0; j < array.GetLength(0); j++)
+                    {
+                        bool flag3 = array[j].Name == "K2P" || array[j].Name == "K2P2" || array[j].Name == "K4P" || array[j].Name == "KM";
+                        if (flag3)
+                        {
+                            list5.Add(array[j]);
+                        }
+                    }
+                    for (int k = 0; k < array.GetLength(0); k++)
+                    {
+                        bool flag4 = array[k].Name == "KV";
+                        if (flag4)
+                        {
+                            list9.Add(array[k]);
+                        }
+                        bool flag5 = array[k].Name == "SA_HL";
+                        if (flag5)
+                        {
+                            list7.Add(array[k]);
+                        }
+                    }
+                    for (int l = 0; l < array.GetLength(0); l++)
+                    {
+                        bool flag6 = array[l].Name == "MOTOR3F_FC" || array[l].Name == "MOTOR1F1L_FC" || array[l].Name == "MOTOR1F2L_FC" || array[l].Name == "MOTOR1F3L_FC" || array[l].Name == "MOTOR3F" || array[l].Name == "MOTOR1F1L" || array[l].Name == "MOTOR1F2L" || array[l].Name == "MOTOR1F3L" || array[l].Name == "PG_EH1S1L" || array[l].Name == "PG_EH1S2L" || array[l].Name == "PG_EH1S3L" || array[l].Name == "PG_EH1S" || array[l].Name == "PG_EH2S" || array[l].Name == "PG_EH3S" || array[l].Name == "PG_REC3F" || array[l].Name == "PG_REC1L" || array[l].Name == "PG_REC2L" || array[l].Name == "PG_REC3L";
+                        if (flag6)
+                        {
+                            list8.Add(array[l]);
+                        }
+                    }
+                    for (int num = 0; num < array.GetLength(0); num++)
+                    {
+                        bool flag7 = array[num].Name == "K1NO";
+                        if (flag7)
+                        {
+                            list4.Add(array[num]);
+                        }
+                    }
+                    for (int num2 = 0; num2 < array.GetLength(0); num2++)
+                    {
+                        bool flag8 = array[num2].Name == "K2P3" || array[num2].Name == "K2P31";
+                        if (flag8)
+                        {
+                            list6.Add(array[num2]);
+                        }
+                    }
+                    circuitMarker.Fu_MarkContactPLC(list5, list3, list8);
+                    circuitMarker.Fu_MarkContactDOPLC(list6, list4, list8);
+                    circuitMarker.Fu_MarkContactKV(list9, list3);
+                    circuitMarker.Fu_MarkContactSA(list7, list3, list8);
+                    transaction.Commit();
+                }
+            }
+        }
+        public void Fu_MarkContactPLC(List<BlockReference> K_List, List<BlockReference> Cont_List, List<BlockReference> EQ_List)
+        {
+            Document document = AcAp.DocumentManager.MdiActiveDocument;
+            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            using (document.LockDocument())
+            {
+                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                {
+                    foreach (BlockReference blockReference in Cont_List)
+                    {
+                        double x = blockReference.Position.X;
+                        double y = blockReference.Position.Y;
+                        bool flag = blockReference != null && y >= 0.0 && y <= 287.0 && x > 0.0;
+                        if (flag)
+                        {
+                            string text = "";
+                            string text2 = "";
+                            string text3 = "2";
+                            string text7 = "0";
+                            double num = Math.Truncate(x / 450.0);
+                            double num2 = x - num * 450.0;
+                            int num3 = Convert.ToInt32(num) + 1;
+                            string name = blockReference.Name;
+                            string text8 = Convert.ToString(num3);
+                            string text9 = "";
+                            bool flag2 = name == "bl_DI1" || name == "bl_DI2" || name == "bl_DI22" || name == "bl_DI11" || name == "bl_DI12" || name == "bl_DI124" || name == "bl_DI224";
+                            if (flag2)
+                            {
+                                text9 = "NO";
+                            }
+                            bool flag3 = name == "bl_DI1C" || name == "bl_DI2C" || name == "bl_DI11C" || name == "bl_DI12C" || name == "bl_DIC124" || name == "bl_DIC224" || name == "bl_DI22C";
+                            if (flag3)
+                            {
+                                text9 = "NC";
+                            }
+                            bool flag4 = num2 < 20.0;
+                            if (flag4)
+                            {
+                                text7 = "0";
+                            }
+                            bool flag5 = num2 >= 0.0 && num2 < 39.5;
+                            if (flag5)
+                            {
+                                text7 = "1";
+                            }
+                            bool flag6 = num2 >= 39.5 && num2 < 79.0;
+                            if (flag6)
+                            {
+                                text7 = "2";
+                            }
+                            bool flag7 = num2 >= 79.0 && num2 < 118.5;
+                            if (flag7)
+                            {
+                                text7 = "3";
+                            }
+                            bool flag8 = num2 >= 118.5 && num2 < 158.0;
+                            if (flag8)
+                            {
+                                text7 = "4";
+                            }
+                            bool flag9 = num2 >= 158.0 && num2 < 197.5;
+                            if (flag9)
+                            {
+                                text7 = "5";
+                            }
+                            bool flag10 = num2 >= 197.5 && num2 < 237.0;
+                            if (flag10)
+                            {
+                                text7 = "6";
+                            }
+                            bool flag11 = num2 >= 237.0 && num2 < 276.5;
+                            if (flag11)
+                            {
+                                text7 = "7";
+                            }
+                            bool flag12 = num2 >= 276.5 && num2 < 316.0;
+                            if (flag12)
+                            {
+                                text7 = "8";
+                            }
+                            bool flag13 = num2 >= 316.0 && num2 < 355.5;
+                            if (flag13)
+                            {
+                                text7 = "9";
+                            }
+                            bool flag14 = num2 >= 355.0 && num2 < 395.0;
+                            if (flag14)
+                            {
+                                text7 = "10";
+                            }
+                            foreach (ObjectId objectId in blockReference.AttributeCollection)
+                            {
+                                AttributeReference attributeReference = (AttributeReference)transaction.GetObject(objectId, OpenMode.ForWrite);
+                                bool flag15 = attributeReference != null;
+                                if (flag15)
+                                {
+                                    bool flag16 = attributeReference.Tag == "INDEX2";
+                                    if (flag16)
+                                    {
+                                        text = attributeReference.TextString;
+                                    }
+                                    bool flag17 = attributeReference.Tag == "INDEX";
+                                    if (flag17)
+                                    {
+                                        text2 = attributeReference.TextString;
+                                    }
+                                }
+                            }
+                            bool flag18 = true;
+                            double num4 = 0.0;
+                            int num5 = 1;
+                            List<BlockReference> list = new List<BlockReference>();
+                            double num6 = 0.0;
+                            bool flag19 = flag18;
+                            if (flag19)
+                            {
+                                bool flag20 = EQ_List != null;
+                                if (flag20)
+                                {
+                                    foreach (BlockReference blockReference2 in EQ_List)
+                                    {
+                                        bool flag21 = false;
+                                        foreach (ObjectId objectId2 in blockReference2.AttributeCollection)
+                                        {
+                                            AttributeReference attributeReference2 = (AttributeReference)transaction.GetObject(objectId2, OpenMode.ForWrite);
+                                            bool flag22 = attributeReference2 != null;
+                                            if (flag22)
+                                            {
+                                                bool flag23 = attributeReference2.Tag == "N_SYS1";
+                                                if (flag23)
+                                                {
+                                                    bool flag24 = attributeReference2.TextString == text;
+                                                    if (flag24)
+                                                    {
+                                                        flag21 = true;
+                                                    }
+                                                }
+                                            }
+                                        }
+                                        bool flag25 = flag21;
+                                        if (flag25)
+                                        {
+                                            num6 = blockReference2.Position.X;
+                                            break;
+                                        }
+                                    }
+                                    for (int i = 1; i <= 40; i++)
+                                    {
+                                        bool flag26 = num6 >= num4 && num6 < num4 + 395.0;
+                                        if (flag26)
+                                        {
+                                            num5 = i;
+                                            break;
+                                        }
+                                        num4 += 450.0;
+                                    }
+                                }
+                                double num7 = Convert.ToDouble(num5) * 450.0 - 450.0;
+                                bool flag27 = K_List != null;
+                                if (flag27)
+                                {
+                                    foreach (BlockReference blockReference3 in K_List)
+                                    {
+                                        bool flag28 = blockReference3.Position.X >= num7 && blockReference3.Position.X < num7 + 395.0 && blockReference3.Position.Y > 0.0 && blockReference3.Position.Y < 287.0;
+                                        if (flag28)
+                                        {
+                                            list.Add(blockReference3);
+                                        }
+                                    }
+                                }
+                            }
+                            string text10 = "";
+                            string text11 = "";
+                            string text12 = "";
+                            bool flag29 = true;
+                            bool flag30 = false;
+                            string text13 = "";
+                            string text14 = "";
+                            bool flag31 = flag29;
+                            if (flag31)
+                            {
+                                bool flag32 = list != null;
+                                if (flag32)
+                                {
+                                    foreach (BlockReference blockReference4 in list)
+                                    {
+                                        bool flag33 = false;
+                                        string text15 = "";
+                                        foreach (ObjectId objectId3 in blockReference4.AttributeCollection)
+                                        {
+                                            AttributeReference attributeReference3 = (AttributeReference)transaction.GetObject(objectId3, OpenMode.ForWrite);
+                                            bool flag34 = attributeReference3 != null;
+                                            if (flag34)
+                                            {
+                                                bool flag35 = attributeReference3.Tag == "K";
+                                                if (flag35)
+                                                {
+                                                    text13 = attributeReference3.TextString;
+                                                }
+                                                bool flag36 = attributeReference3.Tag == "KM";
+                                                if (flag36)
+                                                {
+                                                    text13 = attributeReference3.TextString;
+                                                }
+                                                bool flag37 = attributeReference3.Tag == "INDEX";
+                                                if (flag37)
+                                                {
+                                                    bool flag38 = attributeReference3.TextString == text2;
+                                                    if (flag38)
+                                                    {
+                                                        flag33 = true;
+                                                        flag30 = true;
+                                                    }
+                                                }
+                                            }
+                                        }
+                                        bool flag39 = flag33;
+                                        if (flag39)
+                                        {
+                                            bool flag40 = blockReference4.Name == "K2P" || blockReference4.Name == "K2P2";
+                                            if (flag40)
+                                            {
+                                                text3 = "2";
+                                            }
+                                            bool flag41 = blockReference4.Name == "K4P";
+                                            if (flag41)
+                                            {
+                                                text3 = "4";
+                                            }
+                                            bool flag42 = blockReference4.Name == "KM";
+                                            if (flag42)
+                                            {
+                                                text3 = "5";
+                                            }
+                                            bool flag43 = text3 == "1" && text9 == "NO";
+                                            if (flag43)
+                                            {
+                                                text15 = ":11,14";
+                                                text10 = "11";
+                                                text11 = "14";
+                                                text12 = "12";
+                                            }
+                                            bool flag44 = text3 == "1" && text9 == "NC";
+                                            if (flag44)
+                                            {
+                                                text15 = ":11,12";
+                                                text10 = "11";
+                                                text11 = "14";
+                                                text12 = "12";
+                                            }
+                                            bool flag45 = text3 == "2" && text9 == "NO";
+                                            if (flag45)
+                                            {
+                                                text15 = ":21,24";
+                                                text10 = "21";
+                                                text11 = "24";
+                                                text12 = "22";
+                                            }
+                                            bool flag46 = text3 == "2" && text9 == "NC";
+                                            if (flag46)
+                                            {
+                                                text15 = ":21,22";
+                                                text10 = "21";
+                                                text11 = "24";
+                                                text12 = "22";
+                                            }
+                                            bool flag47 = text3 == "3" && text9 == "NO";
+                                            if (flag47)
+                                            {
+                                                text15 = ":31,34";
+                                                text10 = "31";
+                                                text11 = "34";
+                                                text12 = "32";
+                                            }
+                                            bool flag48 = text3 == "3" && text9 == "NC";
+                                            if (flag48)
+                                            {
+                                                text15 = ":31,32";
+                                                text10 = "31";
+                                                text11 = "34";
+                                                text12 = "32";
+                                            }
+                                            bool flag49 = text3 == "4" && text9 == "NO";
+                                            if (flag49)
+                                            {
+                                                text15 = ":41,44";
+                                                text10 = "41";
+                                                text11 = "44";
+                                                text12 = "42";
+                                            }
+                                            bool flag50 = text3 == "4" && text9 == "NC";
+                                            if (flag50)
+                                            {
+                                                text15 = ":41,42";
+                                                text10 = "41";
+                                                text11 = "44";
+                                                text12 = "42";
+                                            }
+                                            string text16 = "";
+                                            foreach (ObjectId objectId4 in blockReference4.AttributeCollection)
+                                            {
+                                                AttributeReference attributeReference4 = (AttributeReference)transaction.GetObject(objectId4, OpenMode.ForWrite);
+                                                bool flag52 = attributeReference4 != null;
+                                                if (flag52)
+                                                {
+                                                    bool flag53 = attributeReference4.Tag == "TYPE";
+                                                    if (flag53)
+                                                    {
+                                                        text16 = attributeReference4.TextString;
+                                                    }
+                                                }
+                                            }
+                                            text14 = text16;
+                                            bool flag54 = text16 == "B6-30-10";
+                                            if (flag54)
+                                            {
+                                                bool flag56 = text3 == "5" && text9 == "NO";
+                                                if (flag56)
+                                                {
+                                                    text15 = ":13,14";
+                                                    text10 = "13";
+                                                    text11 = "14";
+                                                    text12 = "14";
+                                                }
+                                            }
+                                            bool flag55 = text16 != "B6-30-10";
+                                            if (flag55)
+                                            {
+                                                bool flag57 = text3 == "5" && text9 == "NO";
+                                                if (flag57)
+                                                {
+                                                    text15 = ":-3,-4";
+                                                    text10 = "-3";
+                                                    text11 = "-4";
+                                                    text12 = "-4";
+                                                }
+                                            }
+                                            foreach (ObjectId objectId5 in blockReference4.AttributeCollection)
+                                            {
+                                                AttributeReference attributeReference5 = (AttributeReference)transaction.GetObject(objectId5, OpenMode.ForWrite);
+                                                bool flag58 = attributeReference5 != null;
+                                                if (flag58)
+                                                {
+                                                    bool flag59 = attributeReference5.Tag == "K";
+                                                    if (flag59)
+                                                    {
+                                                        text13 = attributeReference5.TextString;
+                                                    }
+                                                    bool flag60 = text3 == "1";
+                                                    if (flag60)
+                                                    {
+                                                        bool flag61 = attributeReference5.Tag == "LAB1";
+                                                        if (flag61)
+                                                        {
+                                                            attributeReference5.TextString = text8 + text9 + text7 + text15;
+                                                        }
+                                                    }
+                                                    bool flag62 = text3 == "2";
+                                                    if (flag62)
+                                                    {
+                                                        bool flag63 = attributeReference5.Tag == "LAB2";
+                                                        if (flag63)
+                                                        {
+                                                            attributeReference5.TextString = text8 + text9 + text7 + text15;
+                                                        }
+                                                    }
+                                                    bool flag64 = text3 == "3";
+                                                    if (flag64)
+                                                    {
+                                                        bool flag65 = attributeReference5.Tag == "LAB3";
+                                                        if (flag65)
+                                                        {
+                                                            attributeReference5.TextString = text8 + text9 + text7 + text15;
+                                                        }
+                                                    }
+                                                    bool flag66 = text3 == "4";
+                                                    if (flag66)
+                                                    {
+                                                        bool flag67 = attributeReference5.Tag == "LAB4";
+                                                        if (flag67)
+                                                        {
+                                                            attributeReference5.TextString = text8 + text9 + text7 + text15;
+                                                        }
+                                                    }
+                                                    bool flag68 = text3 == "5";
+                                                    if (flag68)
+                                                    {
+                                                        bool flag69 = attributeReference5.Tag == "LAB5";
+                                                        if (flag69)
+                                                        {
+                                                            attributeReference5.TextString = text8 + text9 + text7 + text15;
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                            break;
+                                        }
+                                    }
+                                }
+                                foreach (ObjectId objectId6 in blockReference.AttributeCollection)
+                                {
+                                    AttributeReference attributeReference6 = (AttributeReference)transaction.GetObject(objectId6, OpenMode.ForWrite);
+                                    bool flag70 = attributeReference6 != null;
+                                    if (flag70)
+                                    {
+                                        bool flag71 = attributeReference6.Tag == "K";
+                                        if (flag71)
+                                        {
+                                            attributeReference6.TextString = text13;
+                                        }
+                                        bool flag72 = flag30;
+                                        if (flag72)
+                                        {
+                                            bool flag73 = attributeReference6.Tag == "Z1";
+                                            if (flag73)
+                                            {
+                                                attributeReference6.TextString = text10;
+                                            }
+                                            bool flag74 = attributeReference6.Tag == "Z2";
+                                            if (flag74)
+                                            {
+                                                attributeReference6.TextString = text11;
+                                            }
+                                            bool flag75 = attributeReference6.Tag == "Z3";
+                                            if (flag75)
+                                            {
+                                                attributeReference6.TextString = text12;
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    transaction.Commit();
+                }
+            }
+        }
+        public void Fu_MarkContactSA(List<BlockReference> SA_List, List<BlockReference> Cont_List, List<BlockReference> EQ_List)
+        {
+            Document document = AcAp.DocumentManager.MdiActiveDocument;
+            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            using (document.LockDocument())
+            {
+                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                {
+                    foreach (BlockReference blockReference in Cont_List)
+                    {
+                        double x = blockReference.Position.X;
+                        double y = blockReference.Position.Y;
+                        bool flag = blockReference != null && y >= 0.0 && y <= 287.0 && x > 0.0;
+                        if (flag)
+                        {
+                            string text = "";
+                            string text2 = "";
+                            bool flag2 = false;
+                            foreach (ObjectId objectId in blockReference.AttributeCollection)
+                            {
+                                AttributeReference attributeReference = (AttributeReference)transaction.GetObject(objectId, OpenMode.ForWrite);
+                                bool flag3 = attributeReference != null;
+                                if (flag3)
+                                {
+                                    bool flag4 = attributeReference.Tag == "INDEX2";
+                                    if (flag4)
+                                    {
+                                        text = attributeReference.TextString;
+                                    }
+                                    bool flag5 = attributeReference.Tag == "INDEX";
+                                    if (flag5)
+                                    {
+                                        bool flag6 = attributeReference.TextString == "MAN";
+                                        if (flag6)
+                                        {
+                                            flag2 = true;
+                                        }
+                                    }
+                                }
+                            }
+                            bool flag7 = false;
+                            string text3 = "";
+                            bool flag8 = flag2;
+                            if (flag8)
+                            {
+                                bool flag9 = SA_List != null;
+                                if (flag9)
+                                {
+                                    foreach (BlockReference blockReference2 in SA_List)
+                                    {
+                                        bool flag10 = false;
+                                        foreach (ObjectId objectId2 in blockReference2.AttributeCollection)
+                                        {
+                                            AttributeReference attributeReference2 = (AttributeReference)transaction.GetObject(objectId2, OpenMode.ForWrite);
+                                            bool flag11 = attributeReference2 != null;
+                                            if (flag11)
+                                            {
+                                                bool flag12 = attributeReference2.Tag == "SA";
+                                                if (flag12)
+                                                {
+                                                    text3 = attributeReference2.TextString;
+                                                }
+                                                bool flag13 = attributeReference2.Tag == "S_LABEL2";
+                                                if (flag13)
+                                                {
+                                                    bool flag14 = attributeReference2.TextString == text;
+                                                    if (flag14)
+                                                    {
+                                                        flag10 = true;
+                                                        flag7 = true;
+                                                    }
+                                                }
+                                            }
+                                        }
+                                        bool flag15 = flag10;
+                                        if (flag15)
+                                        {
+                                            break;
+                                        }
+                                    }
+                                }
+                                bool flag16 = flag7;
+                                if (flag16)
+                                {
+                                    foreach (ObjectId objectId3 in blockReference.AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference3 = (AttributeReference)transaction.GetObject(objectId3, OpenMode.ForWrite);
+                                        bool flag17 = attributeReference3 != null;
+                                        if (flag17)
+                                        {
+                                            bool flag18 = attributeReference3.Tag == "K";
+                                            if (flag18)
+                                            {
+                                                attributeReference3.TextString = text3;
+                                            }
+                                            bool flag19 = attributeReference3.Tag == "Z1";
+                                            if (flag19)
+                                            {
+                                                attributeReference3.TextString = "33";
+                                            }
+                                            bool flag20 = attributeReference3.Tag == "Z2";
+                                            if (flag20)
+                                            {
+                                                attributeReference3.TextString = "34";
+                                            }
+                                            bool flag21 = attributeReference3.Tag == "Z3";
+                                            if (flag21)
+                                            {
+                                                attributeReference3.TextString = "32";
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    transaction.Commit();
+                }
+            }
+        }
+        public void Fu_MarkContactDOPLC(List<BlockReference> K_List, List<BlockReference> Cont_List, List<BlockReference> EQ_List)
+        {
+            Document document = AcAp.DocumentManager.MdiActiveDocument;
+            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            using (document.LockDocument())
+            {
+                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                {
+                    foreach (BlockReference blockReference in K_List)
+                    {
+                        double x = blockReference.Position.X;
+                        double y = blockReference.Position.Y;
+                        bool flag = K_List != null && y >= 0.0 && y <= 287.0 && x > 0.0;
+                        if (flag)
+                        {
+                            string text = "";
+                            string text2 = "";
+                            string text3 = "2";
+                            string text4 = "";
+                            string text5 = "";
+                            string text6 = "";
+                            string text7 = "";
+                            string text8 = "";
+                            foreach (ObjectId objectId in blockReference.AttributeCollection)
+                            {
+                                AttributeReference attributeReference = (AttributeReference)transaction.GetObject(objectId, OpenMode.ForWrite);
+                                bool flag2 = attributeReference != null;
+                                if (flag2)
+                                {
+                                    bool flag3 = attributeReference.Tag == "K";
+                                    if (flag3)
+                                    {
+                                        text4 = attributeReference.TextString;
+                                    }
+                                    bool flag4 = attributeReference.Tag == "LAB6";
+                                    if (flag4)
+                                    {
+                                        text = attributeReference.TextString;
+                                    }
+                                    bool flag5 = attributeReference.Tag == "INDEX";
+                                    if (flag5)
+                                    {
+                                        text2 = attributeReference.TextString;
+                                    }
+                                }
+                            }
+                            bool flag6 = true;
+                            double num = 0.0;
+                            int num2 = 1;
+                            List<BlockReference> list = new List<BlockReference>();
+                            double num3 = 0.0;
+                            bool flag7 = flag6;
+                            if (flag7)
+                            {
+                                bool flag8 = EQ_List != null;
+                                if (flag8)
+                                {
+                                    foreach (BlockReference blockReference2 in EQ_List)
+                                    {
+                                        bool flag9 = false;
+                                        foreach (ObjectId objectId2 in blockReference2.AttributeCollection)
+                                        {
+                                            AttributeReference attributeReference2 = (AttributeReference)transaction.GetObject(objectId2, OpenMode.ForWrite);
+                                            bool flag10 = attributeReference2 != null;
+                                            if (flag10)
+                                            {
+                                                bool flag11 = attributeReference2.Tag == "N_SYS1";
+                                                if (flag11)
+                                                {
+                                                    bool flag12 = attributeReference2.TextString == text;
+                                                    if (flag12)
+                                                    {
+                                                        flag9 = true;
+                                                    }
+                                                }
+                                            }
+                                        }
+                                        bool flag13 = flag9;
+                                        if (flag13)
+                                        {
+                                            num3 = blockReference2.Position.X;
+                                            break;
+                                        }
+                                    }
+                                    for (int i = 1; i <= 40; i++)
+                                    {
+                                        bool flag14 = num3 >= num && num3 < num + 395.0;
+                                        if (flag14)
+                                        {
+                                            num2 = i;
+                                            break;
+                                        }
+                                        num += 450.0;
+                                    }
+                                }
+                                double num4 = Convert.ToDouble(num2) * 450.0 - 450.0;
+                                bool flag15 = Cont_List != null;
+                                if (flag15)
+                                {
+                                    foreach (BlockReference blockReference3 in Cont_List)
+                                    {
+                                        bool flag16 = blockReference3.Position.X >= num4 && blockReference3.Position.X < num4 + 395.0 && blockReference3.Position.Y > 0.0 && blockReference3.Position.Y < 287.0;
+                                        if (flag16)
+                                        {
+                                            list.Add(blockReference3);
+                                        }
+                                    }
+                                }
+                            }
+                            bool flag17 = list != null;
+                            if (flag17)
+                            {
+                                foreach (BlockReference blockReference4 in list)
+                                {
+                                    bool flag18 = false;
+                                    foreach (ObjectId objectId3 in blockReference4.AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference3 = (AttributeReference)transaction.GetObject(objectId3, OpenMode.ForWrite);
+                                        bool flag19 = attributeReference3 != null;
+                                        if (flag19)
+                                        {
+                                            bool flag20 = attributeReference3.Tag == "INDEX";
+                                            if (flag20)
+                                            {
+                                                bool flag21 = attributeReference3.TextString == text2;
+                                                if (flag21)
+                                                {
+                                                    flag18 = true;
+                                                }
+                                            }
+                                        }
+                                    }
+                                    bool flag22 = flag18;
+                                    if (flag22)
+                                    {
+                                        double num5 = Math.Truncate(blockReference4.Position.X / 450.0);
+                                        double num6 = blockReference4.Position.X - num5 * 450.0;
+                                        int num7 = Convert.ToInt32(num5) + 1;
+                                        text3 = "1";
+                                        text6 = Convert.ToString(num7);
+                                        bool flag23 = blockReference4.Name == "K1NO";
+                                        if (flag23)
+                                        {
+                                            text7 = "NO";
+                                        }
+                                        bool flag24 = blockReference4.Name == "K1NC";
+                                        if (flag24)
+                                        {
+                                            text7 = "NC";
+                                        }
+                                        bool flag25 = num6 < 20.0;
+                                        if (flag25)
+                                        {
+                                            text8 = "0";
+                                        }
+                                        bool flag26 = num6 >= 0.0 && num6 < 39.5;
+                                        if (flag26)
+                                        {
+                                            text8 = "1";
+                                        }
+                                        bool flag27 = num6 >= 39.5 && num6 < 79.0;
+                                        if (flag27)
+                                        {
+                                            text8 = "2";
+                                        }
+                                        bool flag28 = num6 >= 79.0 && num6 < 118.5;
+                                        if (flag28)
+                                        {
+                                            text8 = "3";
+                                        }
+                                        bool flag29 = num6 >= 118.5 && num6 < 158.0;
+                                        if (flag29)
+                                        {
+                                            text8 = "4";
+                                        }
+                                        bool flag30 = num6 >= 158.0 && num6 < 197.5;
+                                        if (flag30)
+                                        {
+                                            text8 = "5";
+                                        }
+                                        bool flag31 = num6 >= 197.5 && num6 < 237.0;
+                                        if (flag31)
+                                        {
+                                            text8 = "6";
+                                        }
+                                        bool flag32 = num6 >= 237.0 && num6 < 276.5;
+                                        if (flag32)
+                                        {
+                                            text8 = "7";
+                                        }
+                                        bool flag33 = num6 >= 276.5 && num6 < 316.0;
+                                        if (flag33)
+                                        {
+                                            text8 = "8";
+                                        }
+                                        bool flag34 = num6 >= 316.0 && num6 < 355.5;
+                                        if (flag34)
+                                        {
+                                            text8 = "9";
+                                        }
+                                        bool flag35 = num6 >= 355.0 && num6 < 395.0;
+                                        if (flag35)
+                                        {
+                                            text8 = "10";
+                                        }
+                                        bool flag36 = text3 == "1" && text7 == "NO";
+                                        if (flag36)
+                                        {
+                                            text5 = ":11,14";
+                                        }
+                                        bool flag37 = text3 == "1" && text7 == "NC";
+                                        if (flag37)
+                                        {
+                                            text5 = ":11,12";
+                                        }
+                                        bool flag38 = text3 == "2" && text7 == "NO";
+                                        if (flag38)
+                                        {
+                                            text5 = ":21,24";
+                                        }
+                                        bool flag39 = text3 == "2" && text7 == "NC";
+                                        if (flag39)
+                                        {
+                                            text5 = ":21,22";
+                                        }
+                                        bool flag40 = text3 == "3" && text7 == "NO";
+                                        if (flag40)
+                                        {
+                                            text5 = ":31,34";
+                                        }
+                                        bool flag41 = text3 == "3" && text7 == "NC";
+                                        if (flag41)
+                                        {
+                                            text5 = ":31,32";
+                                        }
+                                        bool flag42 = text3 == "4" && text7 == "NO";
+                                        if (flag42)
+                                        {
+                                            text5 = ":41,44";
+                                        }
+                                        bool flag43 = text3 == "4" && text7 == "NC";
+                                        if (flag43)
+                                        {
+                                            text5 = ":41,42";
+                                        }
+                                        bool flag44 = text3 == "5" && text7 == "NO";
+                                        if (flag44)
+                                        {
+                                            text5 = ":13,14";
+                                        }
+                                        foreach (ObjectId objectId4 in blockReference4.AttributeCollection)
+                                        {
+                                            AttributeReference attributeReference4 = (AttributeReference)transaction.GetObject(objectId4, OpenMode.ForWrite);
+                                            bool flag45 = attributeReference4 != null;
+                                            if (flag45)
+                                            {
+                                                bool flag46 = attributeReference4.Tag == "K";
+                                                if (flag46)
+                                                {
+                                                    attributeReference4.TextString = text4;
+                                                }
+                                                bool flag47 = text3 == "1";
+                                                if (flag47)
+                                                {
+                                                    bool flag48 = attributeReference4.Tag == "Z1";
+                                                    if (flag48)
+                                                    {
+                                                        attributeReference4.TextString = "11";
+                                                    }
+                                                    bool flag49 = attributeReference4.Tag == "Z2";
+                                                    if (flag49)
+                                                    {
+                                                        attributeReference4.TextString = "14";
+                                                    }
+                                                    bool flag50 = attributeReference4.Tag == "Z3";
+                                                    if (flag50)
+                                                    {
+                                                        attributeReference4.TextString = "12";
+                                                    }
+                                                }
+                                                bool flag51 = text3 == "2";
+                                                if (flag51)
+                                                {
+                                                    bool flag52 = attributeReference4.Tag == "Z1";
+                                                    if (flag52)
+                                                    {
+                                                        attributeReference4.TextString = "21";
+                                                    }
+                                                    bool flag53 = attributeReference4.Tag == "Z2";
+                                                    if (flag53)
+                                                    {
+                                                        attributeReference4.TextString = "24";
+                                                    }
+                                                    bool flag54 = attributeReference4.Tag == "Z3";
+                                                    if (flag54)
+                                                    {
+                                                        attributeReference4.TextString = "22";
+                                                    }
+                                                }
+                                                bool flag55 = text3 == "3";
+                                                if (flag55)
+                                                {
+                                                    bool flag56 = attributeReference4.Tag == "Z1";
+                                                    if (flag56)
+                                                    {
+                                                        attributeReference4.TextString = "31";
+                                                    }
+                                                    bool flag57 = attributeReference4.Tag == "Z2";
+                                                    if (flag57)
+                                                    {
+                                                        attributeReference4.TextString = "34";
+                                                    }
+                                                    bool flag58 = attributeReference4.Tag == "Z3";
+                                                    if (flag58)
+                                                    {
+                                                        attributeReference4.TextString = "32";
+                                                    }
+                                                }
+                                                bool flag59 = text3 == "4";
+                                                if (flag59)
+                                                {
+                                                    bool flag60 = attributeReference4.Tag == "Z1";
+                                                    if (flag60)
+                                                    {
+                                                        attributeReference4.TextString = "41";
+                                                    }
+                                                    bool flag61 = attributeReference4.Tag == "Z2";
+                                                    if (flag61)
+                                                    {
+                                                        attributeReference4.TextString = "44";
+                                                    }
+                                                    bool flag62 = attributeReference4.Tag == "Z3";
+                                                    if (flag62)
+                                                    {
+                                                        attributeReference4.TextString = "42";
+                                                    }
+                                                }
+                                            }
+                                        }
+                                        foreach (ObjectId objectId5 in blockReference.AttributeCollection)
+                                        {
+                                            AttributeReference attributeReference5 = (AttributeReference)transaction.GetObject(objectId5, OpenMode.ForWrite);
+                                            bool flag63 = attributeReference5 != null;
+                                            if (flag63)
+                                            {
+                                                bool flag64 = text3 == "1";
+                                                if (flag64)
+                                                {
+                                                    bool flag65 = attributeReference5.Tag == "LAB1";
+                                                    if (flag65)
+                                                    {
+                                                        attributeReference5.TextString = text6 + text7 + text8 + text5;
+                                                    }
+                                                }
+                                                bool flag66 = text3 == "2";
+                                                if (flag66)
+                                                {
+                                                    bool flag67 = attributeReference5.Tag == "LAB2";
+                                                    if (flag67)
+                                                    {
+                                                        attributeReference5.TextString = text6 + text7 + text8 + text5;
+                                                    }
+                                                }
+                                                bool flag68 = text3 == "3";
+                                                if (flag68)
+                                                {
+                                                    bool flag69 = attributeReference5.Tag == "LAB3";
+                                                    if (flag69)
+                                                    {
+                                                        attributeReference5.TextString = text6 + text7 + text8 + text5;
+                                                    }
+                                                }
+                                                bool flag70 = text3 == "4";
+                                                if (flag70)
+                                                {
+                                                    bool flag71 = attributeReference5.Tag == "LAB4";
+                                                    if (flag71)
+                                                    {
+                                                        attributeReference5.TextString = text6 + text7 + text8 + text5;
+                                                    }
+                                                }
+                                            }
+                                        }
+                                        break;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    transaction.Commit();
+                }
+            }
+        }
+        public void Fu_MarkContactKV(List<BlockReference> K_List, List<BlockReference> Cont_List)
+        {
+            Document document = AcAp.DocumentManager.MdiActiveDocument;
+            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            using (document.LockDocument())
+            {
+                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                {
+                    foreach (BlockReference blockReference in Cont_List)
+                    {
+                        double x = blockReference.Position.X;
+                        double y = blockReference.Position.Y;
+                        bool flag = blockReference != null && y >= 0.0 && y <= 287.0 && x >= 0.0;
+                        if (flag)
+                        {
+                            string text = "";
+                            double num = Math.Truncate(x / 450.0);
+                            double num2 = x - num * 450.0;
+                            int num3 = Convert.ToInt32(num) + 1;
+                            string name = blockReference.Name;
+                            string text2 = Convert.ToString(num3);
+                            string text3 = "";
+                            bool flag2 = false;
+                            foreach (ObjectId objectId in blockReference.AttributeCollection)
+                            {
+                                AttributeReference attributeReference = (AttributeReference)transaction.GetObject(objectId, OpenMode.ForWrite);
+                                bool flag3 = attributeReference != null;
+                                if (flag3)
+                                {
+                                    bool flag4 = attributeReference.Tag == "INDEX";
+                                    if (flag4)
+                                    {
+                                        text = attributeReference.TextString;
+                                    }
+                                }
+                            }
+                            bool flag5 = K_List != null;
+                            if (flag5)
+                            {
+                                foreach (BlockReference blockReference2 in K_List)
+                                {
+                                    bool flag6 = false;
+                                    foreach (ObjectId objectId2 in blockReference2.AttributeCollection)
+                                    {
+                                        AttributeReference attributeReference2 = (AttributeReference)transaction.GetObject(objectId2, OpenMode.ForWrite);
+                                        bool flag7 = attributeReference2 != null;
+                                        if (flag7)
+                                        {
+                                            bool flag8 = attributeReference2.Tag == "KV";
+                                            if (flag8)
+                                            {
+                                                bool flag9 = attributeReference2.TextString == text;
+                                                if (flag9)
+                                                {
+                                                    flag6 = true;
+                                                    flag2 = true;
+                                                }
+                                            }
+                                        }
+                                    }
+                                    bool flag10 = flag6;
+                                    if (flag10)
+                                    {
+                                        foreach (ObjectId objectId3 in blockReference2.AttributeCollection)
+                                        {
+                                            AttributeReference attributeReference3 = (AttributeReference)transaction.GetObject(objectId3, OpenMode.ForWrite);
+                                            bool flag11 = attributeReference3 != null;
+                                            if (flag11)
+                                            {
+                                                bool flag12 = attributeReference3.Tag == "PG_4DI";
+                                                if (flag12)
+                                                {
+                                                    attributeReference3.TextString = text2;
+                                                }
+                                                bool flag13 = attributeReference3.Tag == "KV";
+                                                if (flag13)
+                                                {
+                                                    text3 = attributeReference3.TextString;
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                            bool flag14 = text3 != "" && flag2;
+                            if (flag14)
+                            {
+                                foreach (ObjectId objectId4 in blockReference.AttributeCollection)
+                                {
+                                    AttributeReference attributeReference4 = (AttributeReference)transaction.GetObject(objectId4, OpenMode.ForWrite);
+                                    bool flag15 = attributeReference4 != null;
+                                    if (flag15)
+                                    {
+                                        bool flag16 = attributeReference4.Tag == "K";
+                                        if (flag16)
+                                        {
+                                            attributeReference4.TextString = text3;
+                                        }
+                                        bool flag17 = attributeReference4.Tag == "Z1";
+                                        if (flag17)
+                                        {
+                                            attributeReference4.TextString = "21";
+                                        }
+                                        bool flag18 = attributeReference4.Tag == "Z2";
+                                        if (flag18)
+                                        {
+                                            attributeReference4.TextString = "24";
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    transaction.Commit();
+                }
+            }
+        }
+    }
+}

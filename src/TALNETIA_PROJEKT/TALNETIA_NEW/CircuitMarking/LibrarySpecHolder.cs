@@ -1,0 +1,17 @@
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.EditorInput;
+using System;
+using Autodesk.AutoCAD.ApplicationServices;
+using Autodesk.AutoCAD.Runtime;
+using DG = Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
+using Autodesk.AutoCAD.Colors;
+using App.Placeholders;
+
+namespace App.Placeholders
+{
+    class LibrarySpecHolder
+    {
+        public static String[,] LIB_SPEC { get; set; }
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+
+namespace App.Placeholders
+{
+    internal partial class BlockLayoutBuilder
+    {
+        public static Tuple<string, double, double, string, string, string, string>[,] tBlocks { get; set; }
+        
+        public static int iQFType = -1;
+        public static int iQFMType = -1;
+        public static int iKMType = -1;
+        public static int iK2Type = -1;
+        public static int iK4Type = -1;
+        public static int iHLType = -1;
+        public static int iSAType = -1;
+        public static int iFCType = -1;
+        public static int iKlemma = 0;
+        public static string PrimaryValueKey = "";
+        public static string SecondaryValueKey = "";
+        public static double[] InputOneValues { get; set; }
+        public static double[] InputTwoValues { get; set; }
+        public static double[] InputValues { get; set; }
+        public static string[] sTypeINPUT { get; set; }
+    }
+}
