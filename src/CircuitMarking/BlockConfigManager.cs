@@ -326,8 +326,8 @@ namespace App.Placeholders
                                                 }
 
 
-                                                //"MOTOR1F1L_FC", "MOTOR1F2L_FC", "MOTOR1F2L_FC", "MOTOR1F1L", "MOTOR1F2L", "MOTOR1F2L", "PG_REC1L", "PG_REC2L", "PG_REC3L"
-                                                if ((hs1 == "MOTOR1F1L_FC") || (hs1 == "MOTOR1F2L_FC") || (hs1 == "MOTOR1F2L_FC") || (hs1 == "MOTOR1F1L") || (hs1 == "MOTOR1F2L") || (hs1 == "MOTOR1F2L") || (hs1 == "PG_REC1L") || (hs1 == "PG_REC2L") || (hs1 == "PG_REC3L"))
+                                                //"MOTOR1F1L_FC", "MOTOR1F2L_FC", "MOTOR1F3L_FC", "MOTOR1F1L", "MOTOR1F2L", "MOTOR1F3L", "PG_REC1L", "PG_REC2L", "PG_REC3L"
+                                                if ((hs1 == "MOTOR1F1L_FC") || (hs1 == "MOTOR1F2L_FC") || (hs1 == "MOTOR1F3L_FC") || (hs1 == "MOTOR1F1L") || (hs1 == "MOTOR1F2L") || (hs1 == "MOTOR1F3L") || (hs1 == "PG_REC1L") || (hs1 == "PG_REC2L") || (hs1 == "PG_REC3L"))
                                                 {
                                                     if (attrib.Tag == "POWER") { attrib.TextString = "220В, " + kw + "кВт"; }
                                                     if (attrib.Tag == "I1") { attrib.TextString = parB3 + "A"; }

@@ -2,7 +2,7 @@ using System;
 
 namespace App.Placeholders
 {
-    internal class LayoutHelper
+    internal partial class LayoutHelper
     {
         public static Tuple<string, double, double, string, string, string, string>[,] tBlocks2 { get; set; }
     }
