@@ -26,7 +26,6 @@ namespace Autodesk.AutoCAD.ApplicationServices
         internal DocumentCollection() { }
 
         public Document MdiActiveDocument { get; set; }
-        public int Count { get { return documents.Count; } }
 
         /// <summary>Opens a drawing file (throws if it is missing or unreadable) and makes it the active document.
         /// Document.Name is the file's full path.</summary>
@@ -46,13 +45,6 @@ namespace Autodesk.AutoCAD.ApplicationServices
             if (!empty) db.ReadDwgFile(templateFileName, FileShare.ReadWrite, true, "");
             newDrawingCount++;
             return AddDocument(db, Path.Combine(Environment.CurrentDirectory, "Drawing" + newDrawingCount + ".dwg"));
-        }
-
-        internal void Remove(Document document)
-        {
-            documents.Remove(document);
-            if (MdiActiveDocument == document)
-                MdiActiveDocument = documents.Count == 0 ? null : documents[documents.Count - 1];
         }
 
         private Document AddDocument(Database db, string name)
@@ -110,9 +102,6 @@ namespace Autodesk.AutoCAD.ApplicationServices
 
         /// <summary>Puts back text that is not complete yet (e.g. a command still waiting for its arguments).</summary>
         internal void PutBackPendingText(string text) { pendingStrings.Insert(0, text); }
-
-        /// <summary>Closes the document without saving (removes it from the document collection).</summary>
-        public void CloseAndDiscard() { Application.DocumentManager.Remove(this); }
     }
 
     public sealed class DocumentLock : IDisposable
@@ -145,9 +134,7 @@ namespace Autodesk.AutoCAD.EditorInput
 {
     public sealed class Editor
     {
-        internal Editor(ApplicationServices.Document document) { Document = document; }
-
-        public ApplicationServices.Document Document { get; private set; }
+        internal Editor(ApplicationServices.Document document) { }
 
         /// <summary>Prints the message as is to standard output.</summary>
         public void WriteMessage(string message)

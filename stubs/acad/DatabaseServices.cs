@@ -1,7 +1,7 @@
 // Stand-in of the AutoCAD .NET API (acdbmgd), namespace Autodesk.AutoCAD.DatabaseServices: an in-memory drawing
 // database (block table, block definitions, block references, attributes, nested transactions, WblockCloneObjects,
 // reading/saving the stand-in's plain XML drawing format). Not Autodesk's code; only what the plug-in calls,
-// plus the few members a test needs to build a drawing (BlockTable.Add, BlockTableRecord.Name set, Database.SaveAs...).
+// plus what reading, cloning and saving a drawing needs (BlockTable.Add, BlockTableRecord.Name set, Database.SaveAs).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,7 +11,7 @@ using Autodesk.AutoCAD.Geometry;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public enum OpenMode { ForRead = 0, ForWrite = 1, ForNotify = 2 }
+    public enum OpenMode { ForRead = 0, ForWrite = 1 }
 
     public enum DuplicateRecordCloning { Ignore = 1, Replace = 2 }
 
@@ -51,8 +51,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public int Add(ObjectId id) { ids.Add(id); return ids.Count - 1; }
         public int Count { get { return ids.Count; } }
-        public ObjectId this[int index] { get { return ids[index]; } }
-        public bool Contains(ObjectId id) { return ids.Contains(id); }
 
         public IEnumerator<ObjectId> GetEnumerator() { return ids.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
@@ -282,9 +280,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return t;
         }
 
-        public Transaction TopTransaction { get { return open.Count == 0 ? null : open[open.Count - 1]; } }
-        public int NumberOfActiveTransactions { get { return open.Count; } }
-
         internal void End(Transaction t) { open.Remove(t); }
     }
 
@@ -301,7 +296,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void AddNewlyCreatedDBObject(DBObject obj, bool add) { }
 
         public void Commit() { End(); }
-        public void Abort() { End(); }
         public void Dispose() { End(); }
 
         private void End()
