@@ -23,9 +23,6 @@ namespace Autodesk.AutoCAD.Host
         private static readonly Dictionary<Type, object> instances = new Dictionary<Type, object>();
         private static int busy; // > 0 while a command or the pending text runs
 
-        /// <summary>Last value given to _.FILEDIA (true = 1).</summary>
-        public static bool FileDia { get; private set; } = true;
-
         /// <summary>Set by QUIT; the message loop then ends.</summary>
         public static bool QuitRequested { get { return quit; } private set { quit = value; } }
         private static volatile bool quit;
@@ -52,7 +49,7 @@ namespace Autodesk.AutoCAD.Host
             try
             {
                 LoadPlugin(args[0]);
-                Document document = args.Length > 1 ? Documents.Open(args[1]) : Documents.Add(null);
+                Document document = args.Length > 1 ? Documents.Open(args[1]) : Documents.Add();
                 Console.WriteLine("Plug-in " + Path.GetFileName(args[0]) + ": " + string.Join(", ", CommandNames));
                 Console.WriteLine("Drawing: " + document.Name);
             }
@@ -62,17 +59,7 @@ namespace Autodesk.AutoCAD.Host
                 return 1;
             }
 
-            bool noDisplay = Environment.OSVersion.Platform == PlatformID.Unix
-                && string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY"));
-            if (noDisplay)
-            {
-                Console.Error.WriteLine("acad: DISPLAY is not set; running without windows (use xvfb-run for message boxes)");
-                ReadCommands(line => Execute(line));
-            }
-            else
-            {
-                RunMessageLoop();
-            }
+            RunMessageLoop();
             return 0;
         }
 
@@ -156,8 +143,7 @@ namespace Autodesk.AutoCAD.Host
                 {
                     SkipBlanks(text, ref pos);
                     string value = NextToken(text, ref pos);
-                    if (value == null) return start;
-                    FileDia = value != "0";
+                    if (value == null) return start; // file dialogs: the stand-in has none to switch
                 }
                 else if (name.Equals("SAVEAS", StringComparison.OrdinalIgnoreCase))
                 {

@@ -36,13 +36,11 @@ namespace Autodesk.AutoCAD.ApplicationServices
             return AddDocument(db, Path.GetFullPath(fileName));
         }
 
-        /// <summary>Starts a new drawing and makes it active: empty (*Model_Space and *Paper_Space only) when
-        /// templateFileName is null or "", else a copy of the template. Named DrawingN.dwg in the current directory.</summary>
-        public Document Add(string templateFileName)
+        /// <summary>Starts a new empty drawing (*Model_Space and *Paper_Space only) and makes it active.
+        /// Named DrawingN.dwg in the current directory.</summary>
+        public Document Add()
         {
-            bool empty = string.IsNullOrEmpty(templateFileName);
-            var db = new Database(empty, true);
-            if (!empty) db.ReadDwgFile(templateFileName, FileShare.ReadWrite, true, "");
+            var db = new Database(true, true);
             newDrawingCount++;
             return AddDocument(db, Path.Combine(Environment.CurrentDirectory, "Drawing" + newDrawingCount + ".dwg"));
         }

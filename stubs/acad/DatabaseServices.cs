@@ -26,7 +26,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal ObjectId(Database database, long handle) { this.database = database; this.handle = handle; }
 
         public static ObjectId Null { get { return new ObjectId(); } }
-        public bool IsNull { get { return database == null; } }
         public Database Database { get { return database; } }
         internal long Handle { get { return handle; } }
 
@@ -67,7 +66,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public abstract class DBObject : IDisposable
     {
         public ObjectId ObjectId { get; internal set; }
-        public ObjectId OwnerId { get; internal set; }
         public Database Database { get; internal set; }
 
         internal virtual void OnAddedToDatabase() { }
@@ -95,20 +93,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public class AttributeDefinition : DBText
     {
-        public AttributeDefinition() { }
-
-        public AttributeDefinition(Point3d position, string text, string tag, string prompt, ObjectId style)
-        {
-            Position = position; TextString = text; Tag = tag; Prompt = prompt;
-        }
-
         public string Tag { get; set; }
-        public string Prompt { get; set; }
         public bool Constant { get; set; }
 
         internal override Entity CloneEntity(Func<ObjectId, ObjectId> mapBlock)
         {
-            return new AttributeDefinition(Position, TextString, Tag, Prompt, ObjectId.Null) { Constant = Constant };
+            return new AttributeDefinition { Position = Position, TextString = TextString, Tag = Tag, Constant = Constant };
         }
     }
 
@@ -320,8 +310,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public ObjectId BlockTableId { get; private set; }
         public TransactionManager TransactionManager { get; private set; }
-        /// <summary>Full path of the file last read or saved; "" for a new database.</summary>
-        public string Filename { get; private set; } = "";
 
         internal BlockTable BlockTable { get { return (BlockTable)GetById(BlockTableId); } }
 
@@ -346,7 +334,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             var id = new ObjectId(this, nextHandle++);
             obj.Database = this;
             obj.ObjectId = id;
-            obj.OwnerId = owner;
             objects.Add(id.Handle, obj);
             obj.OnAddedToDatabase();
             return id;
@@ -364,14 +351,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void ReadDwgFile(string fileName, FileShare shareOption, bool allowCPConversion, string password)
         {
             DrawingFile.Read(this, fileName);
-            Filename = Path.GetFullPath(fileName);
         }
 
         /// <summary>Saves in the stand-in's XML format.</summary>
         public void SaveAs(string fileName, DwgVersion version)
         {
             DrawingFile.Write(this, fileName);
-            Filename = Path.GetFullPath(fileName);
         }
 
         /// <summary>Deep-copies the block definitions among ids (and the definitions they reference) into this

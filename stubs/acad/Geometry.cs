@@ -1,7 +1,5 @@
 // Stand-in of the AutoCAD .NET API (acdbmgd), namespace Autodesk.AutoCAD.Geometry: a 3-D point and a
 // translation-only matrix. Not Autodesk's code; only what the plug-in calls.
-using System.Globalization;
-
 namespace Autodesk.AutoCAD.Geometry
 {
     public struct Point3d
@@ -35,11 +33,6 @@ namespace Autodesk.AutoCAD.Geometry
         {
             return new Point3d(x + m.OffsetX, y + m.OffsetY, z + m.OffsetZ);
         }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0},{1},{2})", x, y, z);
-        }
     }
 
     /// <summary>Only translations are modelled (block references have scale 1 and rotation 0).</summary>
@@ -50,7 +43,5 @@ namespace Autodesk.AutoCAD.Geometry
         internal double OffsetX { get; private set; }
         internal double OffsetY { get; private set; }
         internal double OffsetZ { get; private set; }
-
-        public static Matrix3d Identity { get { return new Matrix3d(); } }
     }
 }
