@@ -115,6 +115,13 @@ namespace Tests
             Tuple<string, double, double, Dictionary<string, string>> fan = build.Page(2).Single(b => b.Item1 == "MOTOR3F_FC");
             Assert.Equal("380В, 2.2кВт", fan.Attr("POWER"));
             Assert.Equal("4.9A", fan.Attr("I1"));
+            List<Tuple<string, double, double, Dictionary<string, string>>> heater = build.Page(3).Where(b => b.Item1.StartsWith("EH")).ToList();
+            Assert.Equal(new[] { "EH1def", "EH2def" }, heater.Select(b => b.Item1).OrderBy(n => n));
+            foreach (Tuple<string, double, double, Dictionary<string, string>> stage in heater)
+            {
+                Assert.Equal("380В, 7.5кВт, 10.8A", stage.Attr("TAG2"));
+                Assert.Equal("10.8A", stage.Attr("I1"));
+            }
             Assert.Equal("2QF1", build.Page(2).Single(b => b.Item1 == "QF3P").Attr("QF"));
             Assert.Equal("PRJ01_ОВ_ШУ1", build.Paper.Single(b => b.Item1 == "FORMAT_A1").Attr("CODE_PRJ"));
 

@@ -353,7 +353,7 @@ namespace App.Placeholders
                                                     {
                                                         if (attrib.Tag == "TAG2"){attrib.TextString = "380В, " + tBL[i, i2].Item6 + "кВт, " + tBL[i, i2].Item5 + "A";}
                                                     }
-                                                    if (attrib.Tag == "I1") { attrib.TextString = parB3 + "A"; }
+                                                    if (attrib.Tag == "I1") { attrib.TextString = tBL[i, i2].Item5 + "A"; }
                                                 }
 
 
