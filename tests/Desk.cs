@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -17,7 +18,7 @@ namespace Tests
 {
     /// <summary>
     /// The user's side: one UI thread for every window and message box, answers to the message boxes,
-    /// and a look at the active drawing.
+    /// and a look at the active drawing. The desk is a Russian machine: its culture writes decimals with a comma.
     /// </summary>
     public static class Desk
     {
@@ -28,6 +29,7 @@ namespace Tests
             Thread thread = new Thread(() => { foreach (Action action in queue.GetConsumingEnumerable()) action(); });
             thread.IsBackground = true;
             thread.SetApartmentState(ApartmentState.STA);
+            thread.CurrentCulture = new CultureInfo("ru-RU");
             thread.Start();
         }
 

@@ -83,18 +83,22 @@ namespace Tests
         {
             Desk.OpenDrawing(
                 "<block name=\"K2P\"><attdef tag=\"K\" text=\"\" constant=\"0\"/><attdef tag=\"INDEX\" text=\"\" constant=\"0\"/></block>" +
-                "<block name=\"QF1P\"><attdef tag=\"QF\" text=\"\" constant=\"0\"/></block>",
+                "<block name=\"QF1P\"><attdef tag=\"QF\" text=\"\" constant=\"0\"/></block>" +
+                "<block name=\"HL_AL\"><attdef tag=\"N1\" text=\"\" constant=\"0\"/></block>",
                 "<insert name=\"K2P\" x=\"620\" y=\"150\"><attrib tag=\"K\" text=\"\"/><attrib tag=\"INDEX\" text=\"AL\"/></insert>" +
                 "<insert name=\"K2P\" x=\"480\" y=\"150\"><attrib tag=\"K\" text=\"\"/><attrib tag=\"INDEX\" text=\"AVT\"/></insert>" +
                 "<insert name=\"K2P\" x=\"100\" y=\"150\"><attrib tag=\"K\" text=\"\"/><attrib tag=\"INDEX\" text=\"FR\"/></insert>" +
                 "<insert name=\"QF1P\" x=\"700\" y=\"240\"><attrib tag=\"QF\" text=\"\"/></insert>" +
-                "<insert name=\"QF1P\" x=\"460\" y=\"240\"><attrib tag=\"QF\" text=\"\"/></insert>");
+                "<insert name=\"QF1P\" x=\"460\" y=\"240\"><attrib tag=\"QF\" text=\"\"/></insert>" +
+                "<insert name=\"HL_AL\" x=\"0\" y=\"0\"><attrib tag=\"N1\" text=\"\"/></insert>" +
+                "<insert name=\"HL_AL\" x=\"0\" y=\"60\"><attrib tag=\"N1\" text=\"\"/></insert>");
 
             Desk.Run(DialogResult.OK, BlockConfigManager.Mark);
 
             List<Tuple<string, double, double, Dictionary<string, string>>> blocks = Desk.Blocks();
             Assert.Equal(new[] { "2K2", "2K1", "1K1" }, blocks.Where(b => b.Item1 == "K2P").Select(b => b.Attr("K")));
             Assert.Equal(new[] { "2QF2", "2QF1" }, blocks.Where(b => b.Item1 == "QF1P").Select(b => b.Attr("QF")));
+            Assert.Equal(new[] { "1-1", "1-2" }, blocks.Where(b => b.Item1 == "HL_AL").Select(b => b.Attr("N1")));
         }
 
         [Fact]
@@ -107,6 +111,7 @@ namespace Tests
 
             Assert.Equal("ШУ1", build.Page(1).Single(b => b.Item1 == "PG_1").Attr("N_PANEL"));
             Assert.Equal("1QS1", build.Page(1).Single(b => b.Item1 == "QS").Attr("QS"));
+            Assert.Equal("OT25F3", build.Page(1).Single(b => b.Item1 == "QS").Attr("TYPE"));
             Dictionary<int, string> consumers = new Dictionary<int, string> { { 2, "П1-M1" }, { 3, "П1-EK1" }, { 4, "П1-M3" }, { 5, "П1-M2" } };
             foreach (KeyValuePair<int, string> consumer in consumers)
             {
@@ -122,6 +127,8 @@ namespace Tests
                 Assert.Equal("380В, 7.5кВт, 10.8A", stage.Attr("TAG2"));
                 Assert.Equal("10.8A", stage.Attr("I1"));
             }
+            Assert.Equal(new[] { "S203-C16", "S203-C16" }, build.Page(3).Where(b => b.Item1 == "QF3P").Select(b => b.Attr("TYPE")));
+            Assert.Equal("MS132-1.6", build.Page(4).Single(b => b.Item1 == "QFM").Attr("TYPE"));
             Assert.Equal("2QF1", build.Page(2).Single(b => b.Item1 == "QF3P").Attr("QF"));
             Assert.Equal("PRJ01_ОВ_ШУ1", build.Paper.Single(b => b.Item1 == "FORMAT_A1").Attr("CODE_PRJ"));
 

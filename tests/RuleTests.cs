@@ -10,6 +10,20 @@ namespace Tests
 {
     public class RuleTests
     {
+        /// <summary>DWGD on the example workbook with some cells changed, as the main window loads it; No to every question.</summary>
+        private static void DrawExample(Action change)
+        {
+            Desk.Run(DialogResult.No, () =>
+            {
+                BlockConfigManager.OpenForm1();
+                new BlockConfigManager().UCMENU();
+                Form1.Exel_Read(Desk.Example());
+                change();
+                BlockLayoutBuilder.Logic();
+                BlockConfigManager.DWGDiagram();
+            });
+        }
+
         [Fact]
         public void Loader_FillsTheArrayNamedBySheet_WithTheIndexItsNameEndsIn()
         {
@@ -41,7 +55,7 @@ namespace Tests
             }
             BlockConfigManager.sCONFIG4[15, 150, 1] = "KLEMX3";
 
-            LayoutHelper.Logic2();
+            Desk.Run(DialogResult.OK, LayoutHelper.Logic2);
 
             Assert.Equal(Tuple.Create("bl_TE1", 12.5, 0.0, "TE_П", "TE1", "QAM2120.040", "П1"), LayoutHelper.tBlocks2[3, 5]);
             Assert.Equal("KLEMX3", LayoutHelper.tBlocks2[15, 150].Item1);
@@ -49,17 +63,52 @@ namespace Tests
         }
 
         [Fact]
+        public void Logic_JudgesTheInputByTheRecuperatorToo_AndNamesTheFanConverterAfterTheFan()
+        {
+            BlockConfigManager.Exel_N1();
+            Form1.Exel_Read(Desk.Example());
+            BlockConfigManager.sCONFIG[1, 128, 7] = "1";
+            BlockConfigManager.sCONFIG[1, 160, 7] = "1";
+            BlockConfigManager.sCONFIG[1, 74, 3] = "";
+            string[] recuperator = { "", "M4", "", "1", "400", "1.5", "0.37", "3" };
+            for (int c = 1; c <= 7; c++)
+            {
+                BlockConfigManager.sCONFIG[1, 26, c] = recuperator[c];
+            }
+            BlockConfigManager.sCONFIG[1, 28, 1] = "UZ2";
+            BlockConfigManager.sCONFIG[1, 28, 2] = "ACS310-03E-02A6-4";
+
+            BlockLayoutBuilder.Logic();
+
+            Assert.Equal("QS", BlockLayoutBuilder.tBlocks[1, 21].Item1);
+            Assert.Equal(Tuple.Create("FC1F_DF", "M1"), Tuple.Create(BlockLayoutBuilder.tBlocks[2, 7].Item1, BlockLayoutBuilder.tBlocks[2, 7].Item5));
+        }
+
+        [Fact]
+        public void Dwgd_GivesTheSinglePhaseHeaterItsPage_AndTheThreePhasePumpContactItsCoil()
+        {
+            DrawExample(() =>
+            {
+                BlockConfigManager.sCONFIG[1, 74, 3] = "1";
+                BlockConfigManager.sCONFIG[1, 74, 7] = "1";
+                BlockConfigManager.sCONFIG[1, 85, 7] = "3";
+            });
+
+            List<Tuple<string, double, double, Dictionary<string, string>>> blocks = Desk.Blocks();
+            Func<int, List<Tuple<string, double, double, Dictionary<string, string>>>> page = p => blocks.Where(b => b.Item2 >= (p - 1) * 450 && b.Item2 < p * 450).ToList();
+            Assert.Equal("П1-EK1", page(3).Single(b => b.Item1 == "PG_EH1S1L").Attr("N_SYS1"));
+            Assert.Contains(page(6), b => b.Item1 == "POL648_10");
+            Tuple<string, double, double, Dictionary<string, string>> contact = page(4).Single(b => b.Item1 == "KM_3NO");
+            Assert.Equal(new[] { "4", "4KM1" }, new[] { contact.Attr("PG"), contact.Attr("K") });
+        }
+
+        [Fact]
         public void Dwgd_LabelsTheSinglePhaseMotorOnL3LikeThoseOnL1AndL2()
         {
-            Desk.Run(DialogResult.No, () =>
+            DrawExample(() =>
             {
-                BlockConfigManager.OpenForm1();
-                new BlockConfigManager().UCMENU();
-                Form1.Exel_Read(Desk.Example());
                 BlockConfigManager.sCONFIG[1, 128, 7] = "1";
                 BlockConfigManager.sCONFIG[1, 160, 7] = "1";
-                BlockLayoutBuilder.Logic();
-                BlockConfigManager.DWGDiagram();
             });
 
             List<Tuple<string, double, double, Dictionary<string, string>>> motors = Desk.Blocks().Where(b => b.Item1.StartsWith("MOTOR1F")).ToList();
@@ -85,7 +134,7 @@ namespace Tests
             Desk.Run(DialogResult.OK, BlockConfigManager.specif);
 
             string[] rows = File.ReadAllLines(Desk.Drawing.Name.Replace(".dwg", "_SPEC.csv"));
-            Assert.Equal(new[] { "Обозначение;Тип;Кол-во", "1QF2, 1QF3;S201-C6;2", "1QF1;S201-C10;1", "1;UT 4;1", "Длина DIN-рейки, мм;;60.5" },
+            Assert.Equal(new[] { "Обозначение;Тип;Кол-во", "1QF2, 1QF3;S201-C6;2", "1QF1;S201-C10;1", "1;UT 4;1", "Длина DIN-рейки, мм;;60,5" },
                 rows.Select(r => r.TrimStart('\uFEFF')));
         }
     }

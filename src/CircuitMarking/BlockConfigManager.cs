@@ -2226,7 +2226,8 @@ namespace App.Placeholders
 
 
                 MessageBox.Show("Подготовка данных завершена", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                Form1.form1.Hide();
+                if (Form1.form1 != null)
+                { Form1.form1.Hide(); }
 
 
                 CircuitMarker.Marking();                   //Маркировка перемычек клемм

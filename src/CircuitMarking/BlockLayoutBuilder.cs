@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -31,7 +32,7 @@ namespace App.Placeholders
             //Ток нагревателя
             string sI1val = Current1.Replace(",", ".");
             double I1val = 0;
-            bool parsedI1 = double.TryParse(sI1val, out var resultI1);
+            bool parsedI1 = double.TryParse(sI1val, NumberStyles.Float, CultureInfo.InvariantCulture, out var resultI1);
             if (parsedI1)
             {
                 I1val = resultI1;
@@ -42,7 +43,7 @@ namespace App.Placeholders
             }
             string sI2val = Current2.Replace(",", ".");
             double I2val = 0;
-            bool parsedI2 = double.TryParse(sI2val, out var resultI2);
+            bool parsedI2 = double.TryParse(sI2val, NumberStyles.Float, CultureInfo.InvariantCulture, out var resultI2);
             if (parsedI2)
             {
                 I2val = resultI2;
@@ -53,7 +54,7 @@ namespace App.Placeholders
             }
             string sI3val = Current3.Replace(",", ".");
             double I3val = 0;
-            bool parsedI3 = double.TryParse(sI3val, out var resultI3);
+            bool parsedI3 = double.TryParse(sI3val, NumberStyles.Float, CultureInfo.InvariantCulture, out var resultI3);
             if (parsedI3)
             {
                 I3val = resultI3;
@@ -476,15 +477,15 @@ namespace App.Placeholders
 
                 if (Phase != "3_31" && Phase != "3_32" && Phase != "3_3")
                 {
-                    if (Phase == "L1_11" || Phase == "L1_12" || Phase == "L1_1")
+                    if (Phase == "L1_11" || Phase == "L1_12" || Phase == "L1_1" || Phase == "L1_31" || Phase == "L1_32" || Phase == "L1_3")
                     {
                         tBlocks[iNum, 1] = ("PG_EH1S1L", 0.0, 0.0, Type, Name, NameSys, "").ToTuple();
                     }
-                    if (Phase == "L2_11" || Phase == "L2_12" || Phase == "L2_1")
+                    if (Phase == "L2_11" || Phase == "L2_12" || Phase == "L2_1" || Phase == "L2_31" || Phase == "L2_32" || Phase == "L2_3")
                     {
                         tBlocks[iNum, 1] = ("PG_EH1S2L", 0.0, 0.0, Type, Name, NameSys, "").ToTuple();
                     }
-                    if (Phase == "L3_11" || Phase == "L3_12" || Phase == "L3_1")
+                    if (Phase == "L3_11" || Phase == "L3_12" || Phase == "L3_1" || Phase == "L3_31" || Phase == "L3_32" || Phase == "L3_3")
                     {
                         tBlocks[iNum, 1] = ("PG_EH1S3L", 0.0, 0.0, Type, Name, NameSys, "").ToTuple();
                     }

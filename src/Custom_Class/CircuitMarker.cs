@@ -193,95 +193,95 @@ namespace App.Placeholders
                         }
                     }
                     circuitMarker.Fu_MarkCHN(list23);
+                    bool flag27 = list4 != null;
+                    if (flag27)
+                    {
+                        circuitMarker.Fu_MarkEQ(list4, "K");
+                    }
+                    bool flag28 = list6 != null;
+                    if (flag28)
+                    {
+                        circuitMarker.Fu_MarkEQ(list6, "KM");
+                    }
+                    bool flag29 = list18 != null;
+                    if (flag29)
+                    {
+                        circuitMarker.Fu_MarkEQ(list18, "QF");
+                    }
+                    bool flag30 = list21 != null;
+                    if (flag30)
+                    {
+                        circuitMarker.Fu_MarkEQ(list21, "SA");
+                    }
+                    bool flag31 = list22 != null;
+                    if (flag31)
+                    {
+                        circuitMarker.Fu_MarkEQ(list22, "HL");
+                    }
+                    bool flag32 = list13 != null;
+                    if (flag32)
+                    {
+                        circuitMarker.Fu_MarkEQ(list13, "QS");
+                    }
+                    bool flag33 = list14 != null;
+                    if (flag33)
+                    {
+                        circuitMarker.Fu_MarkEQ(list14, "FU");
+                    }
+                    bool flag34 = list17 != null && list15 != null;
+                    if (flag34)
+                    {
+                        circuitMarker.Fu_MarkContact(list17, list15);
+                    }
+                    bool flag35 = list5 != null && list15 != null;
+                    if (flag35)
+                    {
+                        circuitMarker.Fu_MarkContact(list5, list15);
+                    }
+                    bool flag36 = list8 != null;
+                    if (flag36)
+                    {
+                        circuitMarker.Fu_MarkKlemm(list8);
+                    }
+                    bool flag37 = list9 != null;
+                    if (flag37)
+                    {
+                        circuitMarker.Fu_MarkKlemm(list9);
+                    }
+                    bool flag38 = list11 != null;
+                    if (flag38)
+                    {
+                        circuitMarker.Fu_MarkKlemm(list11);
+                    }
+                    int lastNumber = 0;
+                    double num = 0.0;
+                    for (int j = 1; j <= 50; j++)
+                    {
+                        int num2 = 0;
+                        bool flag39 = list10 != null;
+                        if (flag39)
+                        {
+                            circuitMarker.Fu_MarkKlemm3(list10, num, 150.0, 287.0, lastNumber, out num2);
+                            bool flag40 = num2 > 0;
+                            if (flag40)
+                            {
+                                lastNumber = num2;
+                            }
+                        }
+                        bool flag41 = list12 != null;
+                        if (flag41)
+                        {
+                            circuitMarker.Fu_MarkKlemm3(list12, num, 0.0, 140.0, lastNumber, out num2);
+                            bool flag42 = num2 > 0;
+                            if (flag42)
+                            {
+                                lastNumber = num2;
+                            }
+                        }
+                        num += 450.0;
+                    }
                     transaction.Commit();
                 }
-            }
-            bool flag27 = list4 != null;
-            if (flag27)
-            {
-                circuitMarker.Fu_MarkEQ(list4, "K");
-            }
-            bool flag28 = list6 != null;
-            if (flag28)
-            {
-                circuitMarker.Fu_MarkEQ(list6, "KM");
-            }
-            bool flag29 = list18 != null;
-            if (flag29)
-            {
-                circuitMarker.Fu_MarkEQ(list18, "QF");
-            }
-            bool flag30 = list21 != null;
-            if (flag30)
-            {
-                circuitMarker.Fu_MarkEQ(list21, "SA");
-            }
-            bool flag31 = list22 != null;
-            if (flag31)
-            {
-                circuitMarker.Fu_MarkEQ(list22, "HL");
-            }
-            bool flag32 = list13 != null;
-            if (flag32)
-            {
-                circuitMarker.Fu_MarkEQ(list13, "QS");
-            }
-            bool flag33 = list14 != null;
-            if (flag33)
-            {
-                circuitMarker.Fu_MarkEQ(list14, "FU");
-            }
-            bool flag34 = list17 != null && list15 != null;
-            if (flag34)
-            {
-                circuitMarker.Fu_MarkContact(list17, list15);
-            }
-            bool flag35 = list5 != null && list15 != null;
-            if (flag35)
-            {
-                circuitMarker.Fu_MarkContact(list5, list15);
-            }
-            bool flag36 = list8 != null;
-            if (flag36)
-            {
-                circuitMarker.Fu_MarkKlemm(list8);
-            }
-            bool flag37 = list9 != null;
-            if (flag37)
-            {
-                circuitMarker.Fu_MarkKlemm(list9);
-            }
-            bool flag38 = list11 != null;
-            if (flag38)
-            {
-                circuitMarker.Fu_MarkKlemm(list11);
-            }
-            int lastNumber = 0;
-            double num = 0.0;
-            for (int j = 1; j <= 50; j++)
-            {
-                int num2 = 0;
-                bool flag39 = list10 != null;
-                if (flag39)
-                {
-                    circuitMarker.Fu_MarkKlemm3(list10, num, 150.0, 287.0, lastNumber, out num2);
-                    bool flag40 = num2 > 0;
-                    if (flag40)
-                    {
-                        lastNumber = num2;
-                    }
-                }
-                bool flag41 = list12 != null;
-                if (flag41)
-                {
-                    circuitMarker.Fu_MarkKlemm3(list12, num, 0.0, 140.0, lastNumber, out num2);
-                    bool flag42 = num2 > 0;
-                    if (flag42)
-                    {
-                        lastNumber = num2;
-                    }
-                }
-                num += 450.0;
             }
         }
 
@@ -824,6 +824,7 @@ namespace App.Placeholders
                                             }
                                         }
                                     }
+                                    n += 1;
                                 }
                             }
                         }

@@ -5,6 +5,7 @@ using Autodesk.AutoCAD.Runtime;
 using System.Windows.Forms;
 using System;
 using System.Linq;
+using System.Globalization;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using static App.Placeholders.BlockConfigManager;
@@ -46,7 +47,8 @@ namespace App.Placeholders //начало кода и описание прос�
                     if (sCONFIG[h, 128, 3] != "" && sCONFIG[h, 128, 7] == "3" || sCONFIG[h, 160, 3] != "" && sCONFIG[h, 160, 7] == "3" ||
                         sCONFIG[h, 39, 3] != "" && sCONFIG[h, 39, 7] == "3" || sCONFIG[h, 74, 3] != "" && sCONFIG[h, 74, 7] == "3" ||
                         sCONFIG[h, 85, 3] != "" && sCONFIG[h, 85, 7] == "3" || sCONFIG[h, 98, 3] != "" && sCONFIG[h, 98, 7] == "3" ||
-                        sCONFIG[h, 115, 3] != "" && sCONFIG[h, 115, 7] == "3" || sCONFIG[h, 123, 3] != "" && sCONFIG[h, 123, 7] == "3")
+                        sCONFIG[h, 115, 3] != "" && sCONFIG[h, 115, 7] == "3" || sCONFIG[h, 123, 3] != "" && sCONFIG[h, 123, 7] == "3" ||
+                        sCONFIG[h, 26, 3] != "" && sCONFIG[h, 26, 7] == "3")
                     {
 
                         inputTwoPhases = 3;
@@ -129,7 +131,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 128, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -173,7 +175,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 128, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -192,7 +194,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 26, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -235,7 +237,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 26, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -254,7 +256,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 39, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -301,7 +303,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 39, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -320,7 +322,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 65, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -363,7 +365,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 65, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -384,7 +386,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 74, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -430,7 +432,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 74, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -450,7 +452,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 85, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -496,7 +498,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 85, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -515,7 +517,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 98, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -559,7 +561,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 98, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -580,7 +582,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 115, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -624,7 +626,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 115, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -643,7 +645,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 123, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -689,7 +691,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 123, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -707,7 +709,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 160, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -755,7 +757,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 160, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -786,7 +788,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 128, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -803,7 +805,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 128, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -821,7 +823,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 26, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -836,7 +838,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 26, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -855,7 +857,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 39, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -870,7 +872,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 39, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -888,7 +890,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 65, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -904,7 +906,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 65, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -922,7 +924,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 74, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -938,7 +940,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 74, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -956,7 +958,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 85, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -972,7 +974,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 85, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -991,7 +993,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 98, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -1007,7 +1009,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 98, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -1026,7 +1028,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 115, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -1042,7 +1044,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 115, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -1061,7 +1063,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 123, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -1077,7 +1079,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 123, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -1097,7 +1099,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 160, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -1113,7 +1115,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 160, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -1145,7 +1147,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 65, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -1190,7 +1192,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 65, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -1217,7 +1219,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             string loadText = sCONFIG[h, 65, 5].Replace(",", ".");
                             double loadCurrent = 0;
-                            bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                            bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                             if (loadParsed)
                             {
                                 loadCurrent = loadNumber;
@@ -1236,7 +1238,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 string startText = sCONFIG[h, 65, 6].Replace(",", ".");
                                 double startValue = 0;
-                                bool startParsed = double.TryParse(startText, out double startNumber);
+                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
                                 if (startParsed)
                                 {
                                     startValue = startNumber;
@@ -1262,7 +1264,7 @@ namespace App.Placeholders //начало кода и описание прос�
                 {
                     string loadText = sCONFIG[h, 11, 5].Replace(",", ".");
                     double loadCurrent = 0;
-                    bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                    bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                     if (loadParsed)
                     {
                         loadCurrent = loadNumber;
@@ -1278,7 +1280,7 @@ namespace App.Placeholders //начало кода и описание прос�
                 {
                     string loadText = sCONFIG[h, 13, 5].Replace(",", ".");
                     double loadCurrent = 0;
-                    bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                    bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                     if (loadParsed)
                     {
                         loadCurrent = loadNumber;
@@ -1294,7 +1296,7 @@ namespace App.Placeholders //начало кода и описание прос�
                 {
                     string loadText = sCONFIG[h, 15, 5].Replace(",", ".");
                     double loadCurrent = 0;
-                    bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                    bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                     if (loadParsed)
                     {
                         loadCurrent = loadNumber;
@@ -1310,7 +1312,7 @@ namespace App.Placeholders //начало кода и описание прос�
                 {
                     string loadText = sCONFIG[h, 35, 5].Replace(",", ".");
                     double loadCurrent = 0;
-                    bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                    bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                     if (loadParsed)
                     {
                         loadCurrent = loadNumber;
@@ -1327,7 +1329,7 @@ namespace App.Placeholders //начало кода и описание прос�
                 {
                     string loadText = sCONFIG[h, 44, 5].Replace(",", ".");
                     double loadCurrent = 0;
-                    bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                    bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                     if (loadParsed)
                     {
                         loadCurrent = loadNumber;
@@ -1343,7 +1345,7 @@ namespace App.Placeholders //начало кода и описание прос�
                 {
                     string loadText = sCONFIG[h, 58, 5].Replace(",", ".");
                     double loadCurrent = 0;
-                    bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                    bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                     if (loadParsed)
                     {
                         loadCurrent = loadNumber;
@@ -1359,7 +1361,7 @@ namespace App.Placeholders //начало кода и описание прос�
                 {
                     string loadText = sCONFIG[h, 79, 5].Replace(",", ".");
                     double loadCurrent = 0;
-                    bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                    bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                     if (loadParsed)
                     {
                         loadCurrent = loadNumber;
@@ -1375,7 +1377,7 @@ namespace App.Placeholders //начало кода и описание прос�
                 {
                     string loadText = sCONFIG[h, 107, 5].Replace(",", ".");
                     double loadCurrent = 0;
-                    bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                    bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                     if (loadParsed)
                     {
                         loadCurrent = loadNumber;
@@ -1391,7 +1393,7 @@ namespace App.Placeholders //начало кода и описание прос�
                 {
                     string loadText = sCONFIG[h, 136, 5].Replace(",", ".");
                     double loadCurrent = 0;
-                    bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                    bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                     if (loadParsed)
                     {
                         loadCurrent = loadNumber;
@@ -1407,7 +1409,7 @@ namespace App.Placeholders //начало кода и описание прос�
                 {
                     string loadText = sCONFIG[h, 168, 5].Replace(",", ".");
                     double loadCurrent = 0;
-                    bool loadParsed = double.TryParse(loadText, out double loadNumber);
+                    bool loadParsed = double.TryParse(loadText, NumberStyles.Float, CultureInfo.InvariantCulture, out double loadNumber);
                     if (loadParsed)
                     {
                         loadCurrent = loadNumber;

@@ -57,6 +57,7 @@ namespace App.Placeholders
                 EQ_Lists[g] = new List<BlockReference>();
             }
 
+            List<string[]> rows = new List<string[]>();
             Document acDoc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             using (DocumentLock acLckDoc = acDoc.LockDocument())
             {
@@ -79,43 +80,42 @@ namespace App.Placeholders
                             }
                         }
                     }
+
+                    rows.Add(new string[] { "Обозначение", "Тип", "Кол-во" });
+                    double dDin = 0;
+                    for (int g = 0; g < EQ_Groups.Length; g++)
+                    {
+                        reader.Fu_ListEQ(EQ_Lists[g], EQ_Groups[g].Item3, out List<string> sTypes);
+                        List<string> sDone = new List<string>();
+                        foreach (string sType in sTypes)
+                        {
+                            if (!sDone.Contains(sType))
+                            {
+                                sDone.Add(sType);
+                                reader.Fu_SpecEQ(EQ_Lists[g], EQ_Groups[g].Item3, EQ_Groups[g].Item2, sType, out string Pos, out int N1);
+                                rows.Add(new string[] { Pos, sType, Convert.ToString(N1) });
+                            }
+                        }
+
+                        double dWidth = 0;
+                        if (EQ_Groups[g].Item2 == "XN")
+                        {
+                            reader.CalculateDiameterWidth(EQ_Lists[g], EQ_Groups[g].Item4, out dWidth);
+                        }
+                        else if (EQ_Groups[g].Item2 == "N_MOD")
+                        {
+                            reader.Fu_WModule(EQ_Lists[g], out dWidth);
+                        }
+                        else
+                        {
+                            reader.CalculateEquipmentWidth(EQ_Lists[g], EQ_Groups[g].Item4, out dWidth);
+                        }
+                        dDin = dDin + dWidth;
+                    }
+                    rows.Add(new string[] { "Длина DIN-рейки, мм", "", Convert.ToString(dDin) });
                     acTrans.Commit();
                 }
             }
-
-            List<string[]> rows = new List<string[]>();
-            rows.Add(new string[] { "Обозначение", "Тип", "Кол-во" });
-            double dDin = 0;
-            for (int g = 0; g < EQ_Groups.Length; g++)
-            {
-                reader.Fu_ListEQ(EQ_Lists[g], EQ_Groups[g].Item3, out List<string> sTypes);
-                List<string> sDone = new List<string>();
-                foreach (string sType in sTypes)
-                {
-                    if (!sDone.Contains(sType))
-                    {
-                        sDone.Add(sType);
-                        reader.Fu_SpecEQ(EQ_Lists[g], EQ_Groups[g].Item3, EQ_Groups[g].Item2, sType, out string Pos, out int N1);
-                        rows.Add(new string[] { Pos, sType, Convert.ToString(N1) });
-                    }
-                }
-
-                double dWidth = 0;
-                if (EQ_Groups[g].Item2 == "XN")
-                {
-                    reader.CalculateDiameterWidth(EQ_Lists[g], EQ_Groups[g].Item4, out dWidth);
-                }
-                else if (EQ_Groups[g].Item2 == "N_MOD")
-                {
-                    reader.Fu_WModule(EQ_Lists[g], out dWidth);
-                }
-                else
-                {
-                    reader.CalculateEquipmentWidth(EQ_Lists[g], EQ_Groups[g].Item4, out dWidth);
-                }
-                dDin = dDin + dWidth;
-            }
-            rows.Add(new string[] { "Длина DIN-рейки, мм", "", Convert.ToString(dDin) });
 
             LIB_SPEC = new String[rows.Count, 3];
             System.Text.StringBuilder sText = new System.Text.StringBuilder();

@@ -1,3 +1,4 @@
+using System.Globalization;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.ApplicationServices;
@@ -25,8 +26,8 @@ namespace App.Placeholders
 
                     if ((i >= 1) && (i <= 15) && (i2 >= 1))
                     {
-                        double.TryParse(BlockConfigManager.sCONFIG4[i, i2, 2].Replace(",", "."), out double x);
-                        double.TryParse(BlockConfigManager.sCONFIG4[i, i2, 3].Replace(",", "."), out double y);
+                        double.TryParse(BlockConfigManager.sCONFIG4[i, i2, 2].Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out double x);
+                        double.TryParse(BlockConfigManager.sCONFIG4[i, i2, 3].Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out double y);
 
                         tBlocks2[i, i2] = new System.Tuple<string, double, double, string, string, string, string>(BlockConfigManager.sCONFIG4[i, i2, 1], x, y,
                             BlockConfigManager.sCONFIG4[i, i2, 4], BlockConfigManager.sCONFIG4[i, i2, 5], BlockConfigManager.sCONFIG4[i, i2, 6], BlockConfigManager.sCONFIG4[i, i2, 7]);

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.IO;
+using System.Globalization;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -25,7 +26,7 @@ namespace App.Placeholders
             double dPower = 0;
             bool sresult;
             double outvalue;
-            sresult = Double.TryParse(sPower, out outvalue);
+            sresult = Double.TryParse(sPower, NumberStyles.Float, CultureInfo.InvariantCulture, out outvalue);
             if (sresult == true)
             {
                 dPower = outvalue;
@@ -38,7 +39,7 @@ namespace App.Placeholders
             double dCurrent = 0;
             bool cresult;
             double coutvalue;
-            cresult = Double.TryParse(sCurrent, out coutvalue);
+            cresult = Double.TryParse(sCurrent, NumberStyles.Float, CultureInfo.InvariantCulture, out coutvalue);
             if (cresult == true)
             {
                 dCurrent = coutvalue;
@@ -345,7 +346,7 @@ namespace App.Placeholders
                     {
                         tBlocks[iNum,  2] = Tuple.Create("MOTOR1F1L_FC", 0.0, 0.0, Type, Name, sCurrent, sPower);
                         tBlocks[iNum,  3] = Tuple.Create("QF1P", 60.0, 235.0, "", s16, sCurrent, s8);
-                        tBlocks[iNum,  7] = Tuple.Create("FC1F_DF", 0.0, 0.0, Type, NameSys, FC, TypeFC);
+                        tBlocks[iNum,  7] = Tuple.Create("FC1F_DF", 0.0, 0.0, Type, Name, FC, TypeFC);
                         tBlocks[iNum, 41] = Tuple.Create("KLEMX1", 60.0, 137.0, Type, "", s6, sCable);
                         tBlocks[iNum, 44] = Tuple.Create("KLEMX2", 95.7, 137.0, Type, "", s7, "");
                         tBlocks[iNum, 45] = Tuple.Create("KLEMX2", 102.7, 137.0, Type, "", s7, "");
@@ -688,7 +689,7 @@ namespace App.Placeholders
                 {
                     tBlocks[iNum,  2] = Tuple.Create("MOTOR1F3L", 0.0, 0.0, Type, Name, sCurrent, sPower);
                     tBlocks[iNum,  3] = Tuple.Create("QFM", 60.0, 235.0, "", s17, sCurrent, s10);
-                    tBlocks[iNum,  4] = Tuple.Create("KM_3NO", 60.0, 191.30, "KM", "", "", "123");
+                    tBlocks[iNum,  4] = Tuple.Create("KM_3NO", 60.0, 191.30, "KM", sNum, "", "123");
                     tBlocks[iNum, 41] = Tuple.Create("KLEMX1", 60.0, 137.0, Type, "", s6, sCable);
                     tBlocks[iNum, 44] = Tuple.Create("KLEMX2", 135.0, 137.0, Type, "", s7, "");
                     tBlocks[iNum, 45] = Tuple.Create("KLEMX2", 142.0, 137.0, Type, "", s7, "");
@@ -702,7 +703,7 @@ namespace App.Placeholders
                 {
                     tBlocks[iNum, 2] = Tuple.Create("MOTOR3F", 0.0, 0.0, Type, Name, sCurrent, sPower);
                     tBlocks[iNum, 3] = Tuple.Create("QFM", 60.0, 235.0, "", s17, sCurrent, s10);
-                    tBlocks[iNum, 4] = Tuple.Create("KM_3NO", 60.0, 191.30, "KM", "", "", "123");
+                    tBlocks[iNum, 4] = Tuple.Create("KM_3NO", 60.0, 191.30, "KM", sNum, "", "123");
                     tBlocks[iNum, 41] = Tuple.Create("KLEMX1", 60.0, 137.0, Type, "", s6, sCable);
                     tBlocks[iNum, 42] = Tuple.Create("KLEMX1", 67.0, 137.0, Type, "", s6, sCable);
                     tBlocks[iNum, 43] = Tuple.Create("KLEMX1", 74.0, 137.0, Type, "", s6, sCable);
@@ -729,6 +730,11 @@ namespace App.Placeholders
                     tBlocks[iNum, 14] = Tuple.Create("K1NO", 229.34, 203.6, "TK", sNum, "", "1");
                     tBlocks[iNum, 15] = Tuple.Create("K1NC", 229.34, 184.79, "PL", sNumP1, "", "3");
                 }
+                if (Reserv == "2")
+                {
+                    tBlocks[iNum, 14] = Tuple.Create("K1NO", 229.34, 203.6, "TK", sNum, "", "1");
+                    tBlocks[iNum, 15] = Tuple.Create("K1NC", 229.34, 184.79, "PL", sNumM1, "", "3");
+                }
 
             }
 
@@ -741,7 +747,7 @@ namespace App.Placeholders
             {
                 string sFcBlock = "FC3F_DFR";
                 //ПГ
-                if (Phase == "L1_1" | Phase == "L1_11" | Phase == "L1_12" | Phase == "L1_32" | Phase == "L1_3")
+                if (Phase == "L1_1" | Phase == "L1_11" | Phase == "L1_12" | Phase == "L1_31" | Phase == "L1_32" | Phase == "L1_3")
                 {
                     tBlocks[iNum,  1] = Tuple.Create("PG_REC1L", 0.0, 0.0, Type, Name, NameSys, sPower);
                     tBlocks[iNum,  3] = Tuple.Create("QF1P", 60.0, 235.0, "", s16, sCurrent, s8);
@@ -749,14 +755,14 @@ namespace App.Placeholders
                     tBlocks[iNum, 41] = Tuple.Create("KLEMX1", 60.0, 137.0, Type, "", s6, sCable);
                     sFcBlock = "FC1F_DFR";
                 }
-                if (Phase == "L2_1" | Phase == "L2_11" | Phase == "L2_12" | Phase == "L2_32" | Phase == "L2_3")
+                if (Phase == "L2_1" | Phase == "L2_11" | Phase == "L2_12" | Phase == "L2_31" | Phase == "L2_32" | Phase == "L2_3")
                 {
                     tBlocks[iNum,  1] = Tuple.Create("PG_REC2L", 0.0, 0.0, Type, Name, NameSys, sPower);
                     tBlocks[iNum,  3] = Tuple.Create("QF1P", 60.0, 235.0, "", s16, sCurrent, s8);
                     tBlocks[iNum, 41] = Tuple.Create("KLEMX1", 60.0, 137.0, Type, "", s6, sCable);
                     sFcBlock = "FC1F_DFR";
                 }
-                if (Phase == "L3_1" | Phase == "L3_11" | Phase == "L3_12" | Phase == "L3_32" | Phase == "L3_3")
+                if (Phase == "L3_1" | Phase == "L3_11" | Phase == "L3_12" | Phase == "L3_31" | Phase == "L3_32" | Phase == "L3_3")
                 {
                     tBlocks[iNum,  1] = Tuple.Create("PG_REC3L", 0.0, 0.0, Type, Name, NameSys, sPower);
                     tBlocks[iNum,  3] = Tuple.Create("QF1P", 60.0, 235.0, "", s16, sCurrent, s8);
