@@ -124,6 +124,12 @@ namespace Tests
             Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.Open(path);
         }
 
+        /// <summary>The blocks of one page (pages are 450 wide along X), in X order.</summary>
+        public static List<Tuple<string, double, double, Dictionary<string, string>>> Page(this List<Tuple<string, double, double, Dictionary<string, string>>> blocks, int page)
+        {
+            return blocks.Where(b => b.Item2 >= (page - 1) * 450 && b.Item2 < page * 450).OrderBy(b => b.Item2).ToList();
+        }
+
         public static string Attr(this Tuple<string, double, double, Dictionary<string, string>> block, string tag)
         {
             string value;

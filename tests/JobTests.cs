@@ -45,7 +45,7 @@ namespace Tests
 
         public List<Tuple<string, double, double, Dictionary<string, string>>> Page(int page)
         {
-            return Blocks.Where(b => b.Item2 >= (page - 1) * 450 && b.Item2 < page * 450).OrderBy(b => b.Item2).ToList();
+            return Blocks.Page(page);
         }
     }
 

@@ -95,10 +95,9 @@ namespace Tests
             });
 
             List<Tuple<string, double, double, Dictionary<string, string>>> blocks = Desk.Blocks();
-            Func<int, List<Tuple<string, double, double, Dictionary<string, string>>>> page = p => blocks.Where(b => b.Item2 >= (p - 1) * 450 && b.Item2 < p * 450).ToList();
-            Assert.Equal("П1-EK1", page(3).Single(b => b.Item1 == "PG_EH1S1L").Attr("N_SYS1"));
-            Assert.Contains(page(6), b => b.Item1 == "POL648_10");
-            Tuple<string, double, double, Dictionary<string, string>> contact = page(4).Single(b => b.Item1 == "KM_3NO");
+            Assert.Equal("П1-EK1", blocks.Page(3).Single(b => b.Item1 == "PG_EH1S1L").Attr("N_SYS1"));
+            Assert.Contains(blocks.Page(6), b => b.Item1 == "POL648_10");
+            Tuple<string, double, double, Dictionary<string, string>> contact = blocks.Page(4).Single(b => b.Item1 == "KM_3NO");
             Assert.Equal(new[] { "4", "4KM1" }, new[] { contact.Attr("PG"), contact.Attr("K") });
         }
 
