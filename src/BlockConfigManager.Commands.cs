@@ -41,7 +41,7 @@ namespace App.Placeholders
             
             try
             {
-                Document doc = Application.DocumentManager.Open(f_T);
+                Application.DocumentManager.Open(f_T);
             }
             catch (System.Exception)
             {

@@ -99,7 +99,7 @@ namespace App.Placeholders
 
             xDoc = new XmlDocument();
             xDoc.Load(assemblyFolder + "/path_n.xml");
-            path_n1 =  assemblyFolder.ToString();
+            path_n1 =  assemblyFolder;
 
 
             XmlElement root = xDoc.DocumentElement;

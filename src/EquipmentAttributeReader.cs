@@ -100,7 +100,7 @@ namespace App.Placeholders
                         double dWidth = 0;
                         if (EQ_Groups[g].Item2 == "XN")
                         {
-                            reader.CalculateDiameterWidth(EQ_Lists[g], EQ_Groups[g].Item4, out dWidth);
+                            reader.CalculateTerminalWidth(EQ_Lists[g], EQ_Groups[g].Item4, out dWidth);
                         }
                         else if (EQ_Groups[g].Item2 == "N_MOD")
                         {
@@ -146,7 +146,7 @@ namespace App.Placeholders
                     double[] BkX_Array = new double[BkArray.GetLength(0)];
                     for (int i = 0; i < (BkArray.GetLength(0)); i++)
                     {
-                        BkX_Array[i] = Convert.ToDouble(BkArray[i].Position.X);
+                        BkX_Array[i] = BkArray[i].Position.X;
                     }
                     Array.Sort(BkX_Array);
                     List<BlockReference> BKL_1 = new List<BlockReference>();
@@ -155,7 +155,7 @@ namespace App.Placeholders
                         if (i > 0 && BkX_Array[i] == BkX_Array[i - 1]) continue;
                         for (int j = 0; j < (BkArray.GetLength(0)); j++)
                         {
-                            if (BkX_Array[i] == Convert.ToDouble(BkArray[j].Position.X))
+                            if (BkX_Array[i] == BkArray[j].Position.X)
                             {
                                 BKL_1.Add(BkArray[j]);
                             }
@@ -168,7 +168,7 @@ namespace App.Placeholders
                     double dxx = 0;
                     for (int e = 0; e < (BkArray_2.GetLength(0)); e++)
                     {
-                        BkX_Array_2[e] = Convert.ToDouble(BkArray_2[e].Position.GetCoordinate(0));
+                        BkX_Array_2[e] = BkArray_2[e].Position.GetCoordinate(0);
                         dxx = 0;
                         H_1 = "";
                         for (int j = 1; j <= 50; j++)
@@ -243,7 +243,7 @@ namespace App.Placeholders
             }
         }
 
-        public void CalculateDiameterWidth(List<BlockReference> EQ_List, double dWidthOne, out double dWidth)
+        public void CalculateTerminalWidth(List<BlockReference> EQ_List, double dWidthOne, out double dWidth)
         {
             dWidth = 0;
             if (EQ_List != null)
@@ -259,7 +259,7 @@ namespace App.Placeholders
                         double[] BkX_Array = new double[BkArray.GetLength(0)];
                         for (int i = 0; i < (BkArray.GetLength(0)); i++)
                         {
-                            BkX_Array[i] = Convert.ToDouble(BkArray[i].Position.X);
+                            BkX_Array[i] = BkArray[i].Position.X;
                         }
                         Array.Sort(BkX_Array);
                         for (int i = 0; i < (BkArray.GetLength(0)); i++)
@@ -312,7 +312,7 @@ namespace App.Placeholders
             if (EQ_List != null)
             {
                 BlockReference[] BkArray = EQ_List.ToArray();
-                double N1 = Convert.ToDouble(BkArray.GetLength(0));
+                double N1 = BkArray.GetLength(0);
                 dWidth = dWidthOne * N1;
             }
         }
@@ -333,7 +333,7 @@ namespace App.Placeholders
                         double[] BkX_Array = new double[BkArray.GetLength(0)];
                         for (int i = 0; i < (BkArray.GetLength(0)); i++)
                         {
-                            BkX_Array[i] = Convert.ToDouble(BkArray[i].Position.X);
+                            BkX_Array[i] = BkArray[i].Position.X;
                         }
                         Array.Sort(BkX_Array);
 
