@@ -173,18 +173,18 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 128, 6] != "")
                             {
-                                string startText = sCONFIG[h, 128, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 128, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + startValue;
+                                    InputValues[2] = InputValues[2] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
 
                             }
@@ -235,18 +235,18 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 26, 6] != "")
                             {
-                                string startText = sCONFIG[h, 26, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 26, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + startValue;
+                                    InputValues[2] = InputValues[2] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
                             }
 
@@ -301,18 +301,18 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 39, 6] != "")
                             {
-                                string startText = sCONFIG[h, 39, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 39, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + startValue;
+                                    InputValues[2] = InputValues[2] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
                             }
 
@@ -363,18 +363,18 @@ namespace App.Placeholders //начало кода и описание прос�
                             }
                             if (sCONFIG[h, 65, 6] != "")
                             {
-                                string startText = sCONFIG[h, 65, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 65, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + startValue;
+                                    InputValues[2] = InputValues[2] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
 
                             }
@@ -430,18 +430,18 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 74, 6] != "")
                             {
-                                string startText = sCONFIG[h, 74, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 74, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + startValue;
+                                    InputValues[2] = InputValues[2] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
 
                             }
@@ -496,18 +496,18 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 85, 6] != "")
                             {
-                                string startText = sCONFIG[h, 85, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 85, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + startValue;
+                                    InputValues[2] = InputValues[2] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
                             }
 
@@ -559,18 +559,18 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 98, 6] != "")
                             {
-                                string startText = sCONFIG[h, 98, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 98, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + startValue;
+                                    InputValues[2] = InputValues[2] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
                             }
 
@@ -624,18 +624,18 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 115, 6] != "")
                             {
-                                string startText = sCONFIG[h, 115, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 115, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + startValue;
+                                    InputValues[2] = InputValues[2] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
                             }
 
@@ -689,18 +689,18 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 123, 6] != "")
                             {
-                                string startText = sCONFIG[h, 123, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 123, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + startValue;
+                                    InputValues[2] = InputValues[2] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
                             }
                         }
@@ -755,18 +755,18 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 160, 6] != "")
                             {
-                                string startText = sCONFIG[h, 160, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 160, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + startValue;
+                                    InputValues[2] = InputValues[2] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
                             }
                         }
@@ -803,18 +803,18 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 128, 6] != "")
                             {
-                                string startText = sCONFIG[h, 128, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 128, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + startValue;
+                                    InputValues[2] = InputValues[2] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
                             }
                         }
@@ -836,18 +836,18 @@ namespace App.Placeholders //начало кода и описание прос�
                             InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
                             if (sCONFIG[h, 26, 6] != "")
                             {
-                                string startText = sCONFIG[h, 26, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 26, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + startValue;
+                                    InputValues[2] = InputValues[2] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
                             }
 
@@ -870,18 +870,18 @@ namespace App.Placeholders //начало кода и описание прос�
                             InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
                             if (sCONFIG[h, 39, 6] != "")
                             {
-                                string startText = sCONFIG[h, 39, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 39, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + startValue;
+                                    InputValues[2] = InputValues[2] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
                             }
                         }
@@ -904,18 +904,18 @@ namespace App.Placeholders //начало кода и описание прос�
                             InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
                             if (sCONFIG[h, 65, 6] != "")
                             {
-                                string startText = sCONFIG[h, 65, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 65, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + startValue;
+                                    InputValues[2] = InputValues[2] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
                             }
                         }
@@ -938,18 +938,18 @@ namespace App.Placeholders //начало кода и описание прос�
                             InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
                             if (sCONFIG[h, 74, 6] != "")
                             {
-                                string startText = sCONFIG[h, 74, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 74, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + startValue;
+                                    InputValues[2] = InputValues[2] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
                             }
                         }
@@ -972,18 +972,18 @@ namespace App.Placeholders //начало кода и описание прос�
                             InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
                             if (sCONFIG[h, 85, 6] != "")
                             {
-                                string startText = sCONFIG[h, 85, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 85, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + startValue;
+                                    InputValues[2] = InputValues[2] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
                             }
 
@@ -1007,18 +1007,18 @@ namespace App.Placeholders //начало кода и описание прос�
                             InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
                             if (sCONFIG[h, 98, 6] != "")
                             {
-                                string startText = sCONFIG[h, 98, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 98, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + startValue;
+                                    InputValues[2] = InputValues[2] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
                             }
 
@@ -1042,18 +1042,18 @@ namespace App.Placeholders //начало кода и описание прос�
                             InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
                             if (sCONFIG[h, 115, 6] != "")
                             {
-                                string startText = sCONFIG[h, 115, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 115, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + startValue;
+                                    InputValues[2] = InputValues[2] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
                             }
 
@@ -1077,18 +1077,18 @@ namespace App.Placeholders //начало кода и описание прос�
                             InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
                             if (sCONFIG[h, 123, 6] != "")
                             {
-                                string startText = sCONFIG[h, 123, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 123, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + startValue;
+                                    InputValues[2] = InputValues[2] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
                             }
 
@@ -1113,18 +1113,18 @@ namespace App.Placeholders //начало кода и описание прос�
                             InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
                             if (sCONFIG[h, 160, 6] != "")
                             {
-                                string startText = sCONFIG[h, 160, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 160, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + startValue;
+                                    InputValues[2] = InputValues[2] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
                             }
 
@@ -1190,18 +1190,18 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 65, 6] != "")
                             {
-                                string startText = sCONFIG[h, 65, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 65, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[1] = InputValues[1] + startValue;
+                                    InputValues[1] = InputValues[1] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
                             }
 
@@ -1236,18 +1236,18 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 65, 6] != "")
                             {
-                                string startText = sCONFIG[h, 65, 6].Replace(",", ".");
-                                double startValue = 0;
-                                bool startParsed = double.TryParse(startText, NumberStyles.Float, CultureInfo.InvariantCulture, out double startNumber);
-                                if (startParsed)
+                                string powerText = sCONFIG[h, 65, 6].Replace(",", ".");
+                                double powerValue = 0;
+                                bool powerParsed = double.TryParse(powerText, NumberStyles.Float, CultureInfo.InvariantCulture, out double powerNumber);
+                                if (powerParsed)
                                 {
-                                    startValue = startNumber;
+                                    powerValue = powerNumber;
 
-                                    InputValues[1] = InputValues[1] + startValue;
+                                    InputValues[1] = InputValues[1] + powerValue;
                                 }
                                 else
                                 {
-                                    startValue = 0;
+                                    powerValue = 0;
                                 }
                             }
 
@@ -1473,7 +1473,7 @@ namespace App.Placeholders //начало кода и описание прос�
             string designation = "";
             string deviceKind = "";
             string ratedCurrent = "0";
-            string startCurrent = "0";
+            string ratedPower = "0";
             string phaseMark = "0";
             string poleMode = "";
 
@@ -1800,7 +1800,7 @@ namespace App.Placeholders //начало кода и описание прос�
                     {
                         designation = "";
                         deviceKind = "";
-                        startCurrent = "0";
+                        ratedPower = "0";
                         ratedCurrent = "0";
                         poleMode = "0";
                         phaseMark = "1";
@@ -1834,7 +1834,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         }
 
                         ratedCurrent = sCONFIG[i, 128, 5];
-                        startCurrent = sCONFIG[i, 128, 6];
+                        ratedPower = sCONFIG[i, 128, 6];
                         phaseMark = sCONFIG[i, 128, 7];
 
                         if (sCONFIG[i, 128, 3] == "1")
@@ -2024,7 +2024,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             }
                         }
 
-                        startF2.Operational_load(rowIndex, deviceKind, designation, auxDesignation, auxType, ratedCurrent, startCurrent, phaseMark, poleMode, driveDesignation, driveType, coilDesignation, coilType, cabinetName, extraType, extraDesignation, coilScheme, secondCoilDesignation, secondCoilType, secondCoilScheme);
+                        startF2.Operational_load(rowIndex, deviceKind, designation, auxDesignation, auxType, ratedCurrent, ratedPower, phaseMark, poleMode, driveDesignation, driveType, coilDesignation, coilType, cabinetName, extraType, extraDesignation, coilScheme, secondCoilDesignation, secondCoilType, secondCoilScheme);
 
 
                     }
@@ -2033,7 +2033,7 @@ namespace App.Placeholders //начало кода и описание прос�
                     {
                         designation = "";
                         deviceKind = "";
-                        startCurrent = "0";
+                        ratedPower = "0";
                         ratedCurrent = "0";
                         poleMode = "0";
                         phaseMark = "1";
@@ -2062,7 +2062,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         }
 
                         ratedCurrent = sCONFIG[i, 128, 5];
-                        startCurrent = sCONFIG[i, 128, 6];
+                        ratedPower = sCONFIG[i, 128, 6];
                         phaseMark = sCONFIG[i, 128, 7];
                         poleMode = "2"; //IHL у основного рубильника
 
@@ -2106,14 +2106,14 @@ namespace App.Placeholders //начало кода и описание прос�
                             }
                         }
 
-                        startF2.Operational_load(rowIndex, deviceKind, designation, auxDesignation, auxType, ratedCurrent, startCurrent, phaseMark, poleMode, driveDesignation, driveType, coilDesignation, coilType, cabinetName, extraType, extraDesignation, coilScheme, secondCoilDesignation, secondCoilType, secondCoilScheme);
+                        startF2.Operational_load(rowIndex, deviceKind, designation, auxDesignation, auxType, ratedCurrent, ratedPower, phaseMark, poleMode, driveDesignation, driveType, coilDesignation, coilType, cabinetName, extraType, extraDesignation, coilScheme, secondCoilDesignation, secondCoilType, secondCoilScheme);
                     }
 
                     if (sCONFIG[i, 26, 1] != "" && sCONFIG[i, 26, 3] == "1") //РЕК
                     {
                         designation = "";
                         deviceKind = "";
-                        startCurrent = "0";
+                        ratedPower = "0";
                         ratedCurrent = "0";
                         poleMode = "0";
                         phaseMark = "1";
@@ -2128,21 +2128,21 @@ namespace App.Placeholders //начало кода и описание прос�
                         deviceKind = "РЕК";
                         designation = sCONFIG[i, 26, 1];
                         ratedCurrent = sCONFIG[i, 26, 5];
-                        startCurrent = sCONFIG[i, 26, 6];
+                        ratedPower = sCONFIG[i, 26, 6];
                         phaseMark = sCONFIG[i, 26, 7];
                         extraDesignation = sCONFIG[i, 30, 1];
                         extraType = sCONFIG[i, 30, 2];
 
                         auxDesignation = sCONFIG[i, 28, 1];
                         auxType = sCONFIG[i, 28, 2];
-                        startF2.Operational_load(rowIndex, deviceKind, designation, auxDesignation, auxType, ratedCurrent, startCurrent, phaseMark, poleMode, "", "", "", "", cabinetName, extraType, extraDesignation, "", "", "", "");
+                        startF2.Operational_load(rowIndex, deviceKind, designation, auxDesignation, auxType, ratedCurrent, ratedPower, phaseMark, poleMode, "", "", "", "", cabinetName, extraType, extraDesignation, "", "", "", "");
                     }
 
                     if (sCONFIG[i, 39, 1] != "" && sCONFIG[i, 39, 3] == "1") //Disabler
                     {
                         designation = "";
                         deviceKind = "";
-                        startCurrent = "0";
+                        ratedPower = "0";
                         ratedCurrent = "0";
                         poleMode = "0";
                         phaseMark = "1";
@@ -2152,9 +2152,9 @@ namespace App.Placeholders //начало кода и описание прос�
                         deviceKind = "НГ";
                         designation = sCONFIG[i, 39, 1];
                         ratedCurrent = sCONFIG[i, 39, 5];
-                        startCurrent = sCONFIG[i, 39, 6];
+                        ratedPower = sCONFIG[i, 39, 6];
                         phaseMark = sCONFIG[i, 39, 7];
-                        startF2.Operational_load(rowIndex, deviceKind, designation, "", "", ratedCurrent, startCurrent, phaseMark, poleMode, "", "", "", "", cabinetName, "", "", "", "", "", "");
+                        startF2.Operational_load(rowIndex, deviceKind, designation, "", "", ratedCurrent, ratedPower, phaseMark, poleMode, "", "", "", "", cabinetName, "", "", "", "", "", "");
 
 
 
@@ -2164,7 +2164,7 @@ namespace App.Placeholders //начало кода и описание прос�
                     {
                         designation = "";
                         deviceKind = "";
-                        startCurrent = "0";
+                        ratedPower = "0";
                         ratedCurrent = "0";
                         poleMode = "0";
                         phaseMark = "1";
@@ -2174,9 +2174,9 @@ namespace App.Placeholders //начало кода и описание прос�
                         deviceKind = "НО1";
                         designation = sCONFIG[i, 65, 1];
                         ratedCurrent = sCONFIG[i, 65, 5];
-                        startCurrent = sCONFIG[i, 65, 6];
+                        ratedPower = sCONFIG[i, 65, 6];
                         phaseMark = sCONFIG[i, 65, 7];
-                        startF2.Operational_load(rowIndex, deviceKind, designation, "", "", ratedCurrent, startCurrent, phaseMark, poleMode, "", "", "", "", cabinetName, "", "", "", "", "", "");
+                        startF2.Operational_load(rowIndex, deviceKind, designation, "", "", ratedCurrent, ratedPower, phaseMark, poleMode, "", "", "", "", cabinetName, "", "", "", "", "", "");
 
 
 
@@ -2186,13 +2186,13 @@ namespace App.Placeholders //начало кода и описание прос�
                     {
                         designation = "";
                         deviceKind = "";
-                        string mainCurrent = "0";
-                        string mainStart = "0";
-                        string mainPhase = "1";
+                        string stageOneCurrent = "0";
+                        string stageOnePower = "0";
+                        string heaterPhase = "1";
                         string stageTwoCurrent = "0";
-                        string stageTwoStart = "0";
+                        string stageTwoPower = "0";
                         string stageThreeCurrent = "0";
-                        string stageThreeStart = "0";
+                        string stageThreePower = "0";
 
                         rowCounter++;
                         rowIndex = rowCounter;
@@ -2209,21 +2209,21 @@ namespace App.Placeholders //начало кода и описание прос�
                             deviceKind = "1ЭН3";
                         }
                         designation = sCONFIG[i, 74, 1];
-                        mainCurrent = sCONFIG[i, 74, 5];
-                        mainStart = sCONFIG[i, 74, 6];
-                        mainPhase = sCONFIG[i, 74, 7];
+                        stageOneCurrent = sCONFIG[i, 74, 5];
+                        stageOnePower = sCONFIG[i, 74, 6];
+                        heaterPhase = sCONFIG[i, 74, 7];
                         stageTwoCurrent = sCONFIG[i, 76, 5];
-                        stageTwoStart = sCONFIG[i, 76, 6];
+                        stageTwoPower = sCONFIG[i, 76, 6];
                         stageThreeCurrent = sCONFIG[i, 77, 5];
-                        stageThreeStart = sCONFIG[i, 77, 6];
-                        startF2.Operational_loadEH(rowIndex, deviceKind, designation, mainCurrent, stageTwoCurrent, stageThreeCurrent, mainStart, stageTwoStart, stageThreeStart, mainPhase, cabinetName);
+                        stageThreePower = sCONFIG[i, 77, 6];
+                        startF2.Operational_loadEH(rowIndex, deviceKind, designation, stageOneCurrent, stageTwoCurrent, stageThreeCurrent, stageOnePower, stageTwoPower, stageThreePower, heaterPhase, cabinetName);
                     }
 
                     if (sCONFIG[i, 85, 1] != "" && sCONFIG[i, 85, 3] == "1") //НХ
                     {
                         designation = "";
                         deviceKind = "";
-                        startCurrent = "0";
+                        ratedPower = "0";
                         ratedCurrent = "0";
                         poleMode = "0";
                         phaseMark = "1";
@@ -2233,16 +2233,16 @@ namespace App.Placeholders //начало кода и описание прос�
                         deviceKind = "НХ";
                         designation = sCONFIG[i, 85, 1];
                         ratedCurrent = sCONFIG[i, 85, 5];
-                        startCurrent = sCONFIG[i, 85, 6];
+                        ratedPower = sCONFIG[i, 85, 6];
                         phaseMark = sCONFIG[i, 85, 7];
-                        startF2.Operational_load(rowIndex, deviceKind, designation, "", "", ratedCurrent, startCurrent, phaseMark, poleMode, "", "", "", "", cabinetName, "", "", "", "", "", "");
+                        startF2.Operational_load(rowIndex, deviceKind, designation, "", "", ratedCurrent, ratedPower, phaseMark, poleMode, "", "", "", "", cabinetName, "", "", "", "", "", "");
                     }
 
                     if (sCONFIG[i, 98, 1] != "" && sCONFIG[i, 98, 3] == "1") //НУ
                     {
                         designation = "";
                         deviceKind = "";
-                        startCurrent = "0";
+                        ratedPower = "0";
                         ratedCurrent = "0";
                         poleMode = "0";
                         phaseMark = "1";
@@ -2252,9 +2252,9 @@ namespace App.Placeholders //начало кода и описание прос�
                         deviceKind = "НУ";
                         designation = sCONFIG[i, 98, 1];
                         ratedCurrent = sCONFIG[i, 98, 5];
-                        startCurrent = sCONFIG[i, 98, 6];
+                        ratedPower = sCONFIG[i, 98, 6];
                         phaseMark = sCONFIG[i, 98, 7];
-                        startF2.Operational_load(rowIndex, deviceKind, designation, "", "", ratedCurrent, startCurrent, phaseMark, poleMode, "", "", "", "", cabinetName, "", "", "", "", "", "");
+                        startF2.Operational_load(rowIndex, deviceKind, designation, "", "", ratedCurrent, ratedPower, phaseMark, poleMode, "", "", "", "", cabinetName, "", "", "", "", "", "");
                     }
 
 
@@ -2263,7 +2263,7 @@ namespace App.Placeholders //начало кода и описание прос�
                     {
                         designation = "";
                         deviceKind = "";
-                        startCurrent = "0";
+                        ratedPower = "0";
                         ratedCurrent = "0";
                         poleMode = "0";
                         phaseMark = "1";
@@ -2273,9 +2273,9 @@ namespace App.Placeholders //начало кода и описание прос�
                         deviceKind = "НО2";
                         designation = sCONFIG[i, 115, 1];
                         ratedCurrent = sCONFIG[i, 115, 5];
-                        startCurrent = sCONFIG[i, 115, 6];
+                        ratedPower = sCONFIG[i, 115, 6];
                         phaseMark = sCONFIG[i, 115, 7];
-                        startF2.Operational_load(rowIndex, deviceKind, designation, "", "", ratedCurrent, startCurrent, phaseMark, poleMode, "", "", "", "", cabinetName, "", "", "", "", "", "");
+                        startF2.Operational_load(rowIndex, deviceKind, designation, "", "", ratedCurrent, ratedPower, phaseMark, poleMode, "", "", "", "", cabinetName, "", "", "", "", "", "");
 
 
 
@@ -2285,13 +2285,13 @@ namespace App.Placeholders //начало кода и описание прос�
                     {
                         designation = "";
                         deviceKind = "";
-                        string mainCurrent = "0";
-                        string mainStart = "0";
-                        string mainPhase = "1";
+                        string stageOneCurrent = "0";
+                        string stageOnePower = "0";
+                        string heaterPhase = "1";
                         string stageTwoCurrent = "0";
-                        string stageTwoStart = "0";
+                        string stageTwoPower = "0";
                         string stageThreeCurrent = "0";
-                        string stageThreeStart = "0";
+                        string stageThreePower = "0";
 
                         rowCounter++;
                         rowIndex = rowCounter;
@@ -2308,21 +2308,21 @@ namespace App.Placeholders //начало кода и описание прос�
                             deviceKind = "2ЭН3";
                         }
                         designation = sCONFIG[i, 123, 1];
-                        mainCurrent = sCONFIG[i, 123, 5];
-                        mainStart = sCONFIG[i, 123, 6];
-                        mainPhase = sCONFIG[i, 123, 7];
+                        stageOneCurrent = sCONFIG[i, 123, 5];
+                        stageOnePower = sCONFIG[i, 123, 6];
+                        heaterPhase = sCONFIG[i, 123, 7];
                         stageTwoCurrent = sCONFIG[i, 125, 5];
-                        stageTwoStart = sCONFIG[i, 125, 6];
+                        stageTwoPower = sCONFIG[i, 125, 6];
                         stageThreeCurrent = sCONFIG[i, 126, 5];
-                        stageThreeStart = sCONFIG[i, 126, 6];
-                        startF2.Operational_loadEH(rowIndex, deviceKind, designation, mainCurrent, stageTwoCurrent, stageThreeCurrent, mainStart, stageTwoStart, stageThreeStart, mainPhase, cabinetName);
+                        stageThreePower = sCONFIG[i, 126, 6];
+                        startF2.Operational_loadEH(rowIndex, deviceKind, designation, stageOneCurrent, stageTwoCurrent, stageThreeCurrent, stageOnePower, stageTwoPower, stageThreePower, heaterPhase, cabinetName);
                     }
 
                     if (sCONFIG[i, 160, 1] != "" && (sCONFIG[i, 160, 3] == "1" || sCONFIG[i, 160, 3] == "2")) //Введенный автомат 1P
                     {
                         designation = "";
                         deviceKind = "";
-                        startCurrent = "0";
+                        ratedPower = "0";
                         ratedCurrent = "0";
                         poleMode = "0";
                         phaseMark = "1";
@@ -2351,7 +2351,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         }
 
                         ratedCurrent = sCONFIG[i, 160, 5];
-                        startCurrent = sCONFIG[i, 160, 6];
+                        ratedPower = sCONFIG[i, 160, 6];
                         phaseMark = sCONFIG[i, 160, 7];
 
                         if (sCONFIG[i, 160, 3] == "1")
@@ -2535,14 +2535,14 @@ namespace App.Placeholders //начало кода и описание прос�
                             }
                         }
 
-                        startF2.Operational_load(rowIndex, deviceKind, designation, auxDesignation, auxType, ratedCurrent, startCurrent, phaseMark, poleMode, "", "", coilDesignation, coilType, cabinetName, "", "", coilScheme, secondCoilDesignation, secondCoilType, secondCoilScheme);
+                        startF2.Operational_load(rowIndex, deviceKind, designation, auxDesignation, auxType, ratedCurrent, ratedPower, phaseMark, poleMode, "", "", coilDesignation, coilType, cabinetName, "", "", coilScheme, secondCoilDesignation, secondCoilType, secondCoilScheme);
                     } //Блок на IВ NBV
 
                     if (sCONFIG[i, 160, 1] != "" && (sCONFIG[i, 160, 3] == "2"))
                     {
                         designation = "";
                         deviceKind = "";
-                        startCurrent = "0";
+                        ratedPower = "0";
                         ratedCurrent = "0";
                         poleMode = "0";
                         phaseMark = "1";
@@ -2567,7 +2567,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         }
 
                         ratedCurrent = sCONFIG[i, 160, 5];
-                        startCurrent = sCONFIG[i, 160, 6];
+                        ratedPower = sCONFIG[i, 160, 6];
                         phaseMark = sCONFIG[i, 160, 7];
                         poleMode = "2"; //IHL у основного рубильника
 
@@ -2614,7 +2614,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             }
                         }
 
-                        startF2.Operational_load(rowIndex, deviceKind, designation, auxDesignation, auxType, ratedCurrent, startCurrent, phaseMark, poleMode, "", "", coilDesignation, coilType, cabinetName, "", "", coilScheme, secondCoilDesignation, secondCoilType, secondCoilScheme);
+                        startF2.Operational_load(rowIndex, deviceKind, designation, auxDesignation, auxType, ratedCurrent, ratedPower, phaseMark, poleMode, "", "", coilDesignation, coilType, cabinetName, "", "", coilScheme, secondCoilDesignation, secondCoilType, secondCoilScheme);
                     } //Блок на IВ NBV 2ф
 
 
