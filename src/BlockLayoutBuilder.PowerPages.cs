@@ -1482,18 +1482,18 @@ namespace App.Placeholders //начало кода и описание прос�
             string inputLabel = "ВВОД";
             string indicatorName = "1HL2";
 
-            string auxDesignation = "";
-            string coilDesignation = "";
-            string driveDesignation = "";
-            string auxType = "";
-            string coilType = "";
-            string driveType = "";
-            string extraDesignation = "";
-            string extraType = "";
-            string coilScheme = "";
-            string secondCoilDesignation = "";
-            string secondCoilType = "";
-            string secondCoilScheme = "";
+            string fcDesignation = "";
+            string damperDesignation = "";
+            string thermostatDesignation = "";
+            string fcType = "";
+            string damperType = "";
+            string thermostatType = "";
+            string pdsDesignation = "";
+            string pdsType = "";
+            string damperScheme = "";
+            string secondDamperDesignation = "";
+            string secondDamperType = "";
+            string secondDamperScheme = "";
             string inputOneSwitch = "";
             string inputTwoSwitch = "";
             string commonSwitch = "";
@@ -1806,18 +1806,18 @@ namespace App.Placeholders //начало кода и описание прос�
                         phaseMark = "1";
 
 
-                        auxDesignation = "";
-                        auxType = "";
-                        coilDesignation = "";
-                        coilType = "";
-                        driveDesignation = "";
-                        driveType = "";
-                        extraDesignation = "";
-                        extraType = "";
-                        coilScheme = "";
-                        secondCoilDesignation = "";
-                        secondCoilType = "";
-                        secondCoilScheme = "";
+                        fcDesignation = "";
+                        fcType = "";
+                        damperDesignation = "";
+                        damperType = "";
+                        thermostatDesignation = "";
+                        thermostatType = "";
+                        pdsDesignation = "";
+                        pdsType = "";
+                        damperScheme = "";
+                        secondDamperDesignation = "";
+                        secondDamperType = "";
+                        secondDamperScheme = "";
 
                         rowCounter++;
                         rowIndex = rowCounter;
@@ -1829,8 +1829,8 @@ namespace App.Placeholders //начало кода и описание прос�
                         }
                         if (sCONFIG[i, 130, 1] != "" && (sCONFIG[i, 130, 3] == "1" || sCONFIG[i, 130, 3] == "2"))
                         {
-                            auxDesignation = sCONFIG[i, 130, 1];
-                            auxType = sCONFIG[i, 130, 2];
+                            fcDesignation = sCONFIG[i, 130, 1];
+                            fcType = sCONFIG[i, 130, 2];
                         }
 
                         ratedCurrent = sCONFIG[i, 128, 5];
@@ -1850,8 +1850,8 @@ namespace App.Placeholders //начало кода и описание прос�
 
                         if (sCONFIG[i, 70, 1] != "" && sCONFIG[i, 70, 3] == "1")
                         {
-                            driveDesignation = sCONFIG[i, 70, 1];
-                            driveType = sCONFIG[i, 70, 2];
+                            thermostatDesignation = sCONFIG[i, 70, 1];
+                            thermostatType = sCONFIG[i, 70, 2];
                         } //доп приводы
 
                         if (sCONFIG[i, 11, 1] != "" && sCONFIG[i, 11, 3] == "1" && sCONFIG[i, 128, 3] == "1")
@@ -1860,38 +1860,38 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 if (sCONFIG[i, 11, 4] == "220" && (sCONFIG[i, 11, 8] == "П2т" || sCONFIG[i, 11, 8] == "П2т + DO" || sCONFIG[i, 11, 8] == "П2т + 2DO"))
                                 {
-                                    coilScheme = "1Y_220";
-                                    coilDesignation = sCONFIG[i, 11, 1];
-                                    coilType = sCONFIG[i, 11, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_220";
+                                    damperDesignation = sCONFIG[i, 11, 1];
+                                    damperType = sCONFIG[i, 11, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 11, 4] == "24" && (sCONFIG[i, 11, 8] == "П2т" || sCONFIG[i, 11, 8] == "П2т + DO" || sCONFIG[i, 11, 8] == "П2т + 2DO"))
                                 {
-                                    coilScheme = "1Y_24";
-                                    coilDesignation = sCONFIG[i, 11, 1];
-                                    coilType = sCONFIG[i, 11, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_24";
+                                    damperDesignation = sCONFIG[i, 11, 1];
+                                    damperType = sCONFIG[i, 11, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 11, 4] == "220" && (sCONFIG[i, 11, 8] == "П3т" || sCONFIG[i, 11, 8] == "П3т + DO" || sCONFIG[i, 11, 8] == "П3т + 2DO"))
                                 {
-                                    coilScheme = "1Y_220_3";
-                                    coilDesignation = sCONFIG[i, 11, 1];
-                                    coilType = sCONFIG[i, 11, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_220_3";
+                                    damperDesignation = sCONFIG[i, 11, 1];
+                                    damperType = sCONFIG[i, 11, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 11, 4] == "24" && (sCONFIG[i, 11, 8] == "П3т" || sCONFIG[i, 11, 8] == "П3т + DO" || sCONFIG[i, 11, 8] == "П3т + 2DO"))
                                 {
-                                    coilScheme = "1Y_24_3";
-                                    coilDesignation = sCONFIG[i, 11, 1];
-                                    coilType = sCONFIG[i, 11, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_24_3";
+                                    damperDesignation = sCONFIG[i, 11, 1];
+                                    damperType = sCONFIG[i, 11, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
 
                                 }
                             }
@@ -1901,38 +1901,38 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 if (sCONFIG[i, 136, 4] == "220" && (sCONFIG[i, 136, 8] == "П2т" || sCONFIG[i, 136, 8] == "П2т + DO" || sCONFIG[i, 136, 8] == "П2т + 2DO"))
                                 {
-                                    coilScheme = "1Y_220";
-                                    coilDesignation = sCONFIG[i, 136, 1];
-                                    coilType = sCONFIG[i, 136, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_220";
+                                    damperDesignation = sCONFIG[i, 136, 1];
+                                    damperType = sCONFIG[i, 136, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 136, 4] == "24" && (sCONFIG[i, 136, 8] == "П2т" || sCONFIG[i, 136, 8] == "П2т + DO" || sCONFIG[i, 136, 8] == "П2т + 2DO"))
                                 {
-                                    coilScheme = "1Y_24";
-                                    coilDesignation = sCONFIG[i, 136, 1];
-                                    coilType = sCONFIG[i, 136, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_24";
+                                    damperDesignation = sCONFIG[i, 136, 1];
+                                    damperType = sCONFIG[i, 136, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 136, 4] == "220" && (sCONFIG[i, 136, 8] == "П3т" || sCONFIG[i, 136, 8] == "П3т + DO" || sCONFIG[i, 136, 8] == "П3т + 2DO"))
                                 {
-                                    coilScheme = "1Y_220_3";
-                                    coilDesignation = sCONFIG[i, 136, 1];
-                                    coilType = sCONFIG[i, 136, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_220_3";
+                                    damperDesignation = sCONFIG[i, 136, 1];
+                                    damperType = sCONFIG[i, 136, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 136, 4] == "24" && (sCONFIG[i, 136, 8] == "П3т" || sCONFIG[i, 136, 8] == "П3т + DO" || sCONFIG[i, 136, 8] == "П3т + 2DO"))
                                 {
-                                    coilScheme = "1Y_24_3";
-                                    coilDesignation = sCONFIG[i, 136, 1];
-                                    coilType = sCONFIG[i, 136, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_24_3";
+                                    damperDesignation = sCONFIG[i, 136, 1];
+                                    damperType = sCONFIG[i, 136, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
 
                                 }
 
@@ -1945,38 +1945,38 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 if (sCONFIG[i, 11, 4] == "220" && (sCONFIG[i, 11, 8] == "П2т" || sCONFIG[i, 11, 8] == "П2т + DO" || sCONFIG[i, 11, 8] == "П2т + 2DO"))
                                 {
-                                    coilScheme = "1YR_220";
-                                    coilDesignation = sCONFIG[i, 11, 1];
-                                    coilType = sCONFIG[i, 11, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1YR_220";
+                                    damperDesignation = sCONFIG[i, 11, 1];
+                                    damperType = sCONFIG[i, 11, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 11, 4] == "24" && (sCONFIG[i, 11, 8] == "П2т" || sCONFIG[i, 11, 8] == "П2т + DO" || sCONFIG[i, 11, 8] == "П2т + 2DO"))
                                 {
-                                    coilScheme = "1YR_24";
-                                    coilDesignation = sCONFIG[i, 11, 1];
-                                    coilType = sCONFIG[i, 11, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1YR_24";
+                                    damperDesignation = sCONFIG[i, 11, 1];
+                                    damperType = sCONFIG[i, 11, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 11, 4] == "220" && (sCONFIG[i, 11, 8] == "П3т" || sCONFIG[i, 11, 8] == "П3т + DO" || sCONFIG[i, 11, 8] == "П3т + 2DO"))
                                 {
-                                    coilScheme = "1YR_220_3";
-                                    coilDesignation = sCONFIG[i, 11, 1];
-                                    coilType = sCONFIG[i, 11, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1YR_220_3";
+                                    damperDesignation = sCONFIG[i, 11, 1];
+                                    damperType = sCONFIG[i, 11, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 11, 4] == "24" && (sCONFIG[i, 11, 8] == "П3т" || sCONFIG[i, 11, 8] == "П3т + DO" || sCONFIG[i, 11, 8] == "П3т + 2DO"))
                                 {
-                                    coilScheme = "1YR_24_3";
-                                    coilDesignation = sCONFIG[i, 11, 1];
-                                    coilType = sCONFIG[i, 11, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1YR_24_3";
+                                    damperDesignation = sCONFIG[i, 11, 1];
+                                    damperType = sCONFIG[i, 11, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
 
                                 }
                             }
@@ -1986,45 +1986,45 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 if (sCONFIG[i, 136, 4] == "220" && (sCONFIG[i, 136, 8] == "П2т" || sCONFIG[i, 136, 8] == "П2т + DO" || sCONFIG[i, 136, 8] == "П2т + 2DO"))
                                 {
-                                    coilScheme = "1Y_220";
-                                    coilDesignation = sCONFIG[i, 136, 1];
-                                    coilType = sCONFIG[i, 136, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_220";
+                                    damperDesignation = sCONFIG[i, 136, 1];
+                                    damperType = sCONFIG[i, 136, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 136, 4] == "24" && (sCONFIG[i, 136, 8] == "П2т" || sCONFIG[i, 136, 8] == "П2т + DO" || sCONFIG[i, 136, 8] == "П2т + 2DO"))
                                 {
-                                    coilScheme = "1Y_24";
-                                    coilDesignation = sCONFIG[i, 136, 1];
-                                    coilType = sCONFIG[i, 136, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_24";
+                                    damperDesignation = sCONFIG[i, 136, 1];
+                                    damperType = sCONFIG[i, 136, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 136, 4] == "220" && (sCONFIG[i, 136, 8] == "П3т" || sCONFIG[i, 136, 8] == "П3т + DO" || sCONFIG[i, 136, 8] == "П3т + 2DO"))
                                 {
-                                    coilScheme = "1Y_220_3";
-                                    coilDesignation = sCONFIG[i, 136, 1];
-                                    coilType = sCONFIG[i, 136, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_220_3";
+                                    damperDesignation = sCONFIG[i, 136, 1];
+                                    damperType = sCONFIG[i, 136, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 136, 4] == "24" && (sCONFIG[i, 136, 8] == "П3т" || sCONFIG[i, 136, 8] == "П3т + DO" || sCONFIG[i, 136, 8] == "П3т + 2DO"))
                                 {
-                                    coilScheme = "1Y_24_3";
-                                    coilDesignation = sCONFIG[i, 136, 1];
-                                    coilType = sCONFIG[i, 136, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_24_3";
+                                    damperDesignation = sCONFIG[i, 136, 1];
+                                    damperType = sCONFIG[i, 136, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
 
                                 }
 
                             }
                         }
 
-                        startF2.Operational_load(rowIndex, deviceKind, designation, auxDesignation, auxType, ratedCurrent, ratedPower, phaseMark, poleMode, driveDesignation, driveType, coilDesignation, coilType, cabinetName, extraType, extraDesignation, coilScheme, secondCoilDesignation, secondCoilType, secondCoilScheme);
+                        startF2.Operational_load(rowIndex, deviceKind, designation, fcDesignation, fcType, ratedCurrent, ratedPower, phaseMark, poleMode, thermostatDesignation, thermostatType, damperDesignation, damperType, cabinetName, pdsType, pdsDesignation, damperScheme, secondDamperDesignation, secondDamperType, secondDamperScheme);
 
 
                     }
@@ -2038,18 +2038,18 @@ namespace App.Placeholders //начало кода и описание прос�
                         poleMode = "0";
                         phaseMark = "1";
 
-                        auxDesignation = "";
-                        auxType = "";
-                        coilDesignation = "";
-                        coilType = "";
-                        driveDesignation = "";
-                        driveType = "";
-                        extraDesignation = "";
-                        extraType = "";
-                        coilScheme = "";
-                        secondCoilDesignation = "";
-                        secondCoilType = "";
-                        secondCoilScheme = "";
+                        fcDesignation = "";
+                        fcType = "";
+                        damperDesignation = "";
+                        damperType = "";
+                        thermostatDesignation = "";
+                        thermostatType = "";
+                        pdsDesignation = "";
+                        pdsType = "";
+                        damperScheme = "";
+                        secondDamperDesignation = "";
+                        secondDamperType = "";
+                        secondDamperScheme = "";
 
                         rowCounter++;
                         rowIndex = rowCounter;
@@ -2057,8 +2057,8 @@ namespace App.Placeholders //начало кода и описание прос�
                         designation = sCONFIG[i, 128, 1] + ".2";
                         if (sCONFIG[i, 130, 1] != "" && (sCONFIG[i, 130, 3] == "1" || sCONFIG[i, 130, 3] == "2"))
                         {
-                            auxDesignation = sCONFIG[i, 130, 1];
-                            auxType = sCONFIG[i, 130, 2];
+                            fcDesignation = sCONFIG[i, 130, 1];
+                            fcType = sCONFIG[i, 130, 2];
                         }
 
                         ratedCurrent = sCONFIG[i, 128, 5];
@@ -2070,43 +2070,43 @@ namespace App.Placeholders //начало кода и описание прос�
                         {
                             if (sCONFIG[i, 136, 4] == "220" && (sCONFIG[i, 136, 8] == "П2т" || sCONFIG[i, 136, 8] == "П2т + DO" || sCONFIG[i, 136, 8] == "П2т + 2DO"))
                             {
-                                coilScheme = "1Y_220";
-                                coilDesignation = sCONFIG[i, 136, 1];
-                                coilType = sCONFIG[i, 136, 2];
+                                damperScheme = "1Y_220";
+                                damperDesignation = sCONFIG[i, 136, 1];
+                                damperType = sCONFIG[i, 136, 2];
                             }
                             if (sCONFIG[i, 136, 4] == "24" && (sCONFIG[i, 136, 8] == "П2т" || sCONFIG[i, 136, 8] == "П2т + DO" || sCONFIG[i, 136, 8] == "П2т + 2DO"))
                             {
-                                coilScheme = "1Y_24";
-                                coilDesignation = sCONFIG[i, 136, 1];
-                                coilType = sCONFIG[i, 136, 2];
+                                damperScheme = "1Y_24";
+                                damperDesignation = sCONFIG[i, 136, 1];
+                                damperType = sCONFIG[i, 136, 2];
                             }
                             if (sCONFIG[i, 136, 4] == "220" && (sCONFIG[i, 136, 8] == "П3т" || sCONFIG[i, 136, 8] == "П3т + DO" || sCONFIG[i, 136, 8] == "П3т + 2DO"))
                             {
-                                coilScheme = "1Y_220_3";
-                                coilDesignation = sCONFIG[i, 136, 1];
-                                coilType = sCONFIG[i, 136, 2];
+                                damperScheme = "1Y_220_3";
+                                damperDesignation = sCONFIG[i, 136, 1];
+                                damperType = sCONFIG[i, 136, 2];
                             }
                             if (sCONFIG[i, 136, 4] == "24" && (sCONFIG[i, 136, 8] == "П3т" || sCONFIG[i, 136, 8] == "П3т + DO" || sCONFIG[i, 136, 8] == "П3т + 2DO"))
                             {
-                                coilScheme = "1Y_24_3";
-                                coilDesignation = sCONFIG[i, 136, 1];
-                                coilType = sCONFIG[i, 136, 2];
+                                damperScheme = "1Y_24_3";
+                                damperDesignation = sCONFIG[i, 136, 1];
+                                damperType = sCONFIG[i, 136, 2];
                             }
                             if (sCONFIG[i, 11, 4] == "220" && (sCONFIG[i, 11, 8] == "П2т" || sCONFIG[i, 11, 8] == "П2т + DO" || sCONFIG[i, 11, 8] == "П2т + 2DO"))
                             {
-                                secondCoilScheme = "2Y_220";
-                                secondCoilDesignation = sCONFIG[i, 11, 1];
-                                secondCoilType = sCONFIG[i, 11, 2];
+                                secondDamperScheme = "2Y_220";
+                                secondDamperDesignation = sCONFIG[i, 11, 1];
+                                secondDamperType = sCONFIG[i, 11, 2];
                             }
                             if (sCONFIG[i, 11, 4] == "24" && (sCONFIG[i, 11, 8] == "П2т" || sCONFIG[i, 11, 8] == "П2т + DO" || sCONFIG[i, 11, 8] == "П2т + 2DO"))
                             {
-                                secondCoilScheme = "2Y_24";
-                                secondCoilDesignation = sCONFIG[i, 11, 1];
-                                secondCoilType = sCONFIG[i, 11, 2];
+                                secondDamperScheme = "2Y_24";
+                                secondDamperDesignation = sCONFIG[i, 11, 1];
+                                secondDamperType = sCONFIG[i, 11, 2];
                             }
                         }
 
-                        startF2.Operational_load(rowIndex, deviceKind, designation, auxDesignation, auxType, ratedCurrent, ratedPower, phaseMark, poleMode, driveDesignation, driveType, coilDesignation, coilType, cabinetName, extraType, extraDesignation, coilScheme, secondCoilDesignation, secondCoilType, secondCoilScheme);
+                        startF2.Operational_load(rowIndex, deviceKind, designation, fcDesignation, fcType, ratedCurrent, ratedPower, phaseMark, poleMode, thermostatDesignation, thermostatType, damperDesignation, damperType, cabinetName, pdsType, pdsDesignation, damperScheme, secondDamperDesignation, secondDamperType, secondDamperScheme);
                     }
 
                     if (sCONFIG[i, 26, 1] != "" && sCONFIG[i, 26, 3] == "1") //РЕК
@@ -2118,10 +2118,10 @@ namespace App.Placeholders //начало кода и описание прос�
                         poleMode = "0";
                         phaseMark = "1";
 
-                        auxDesignation = "";
-                        auxType = "";
-                        extraDesignation = "";
-                        extraType = "";
+                        fcDesignation = "";
+                        fcType = "";
+                        pdsDesignation = "";
+                        pdsType = "";
 
                         rowCounter++;
                         rowIndex = rowCounter;
@@ -2130,12 +2130,12 @@ namespace App.Placeholders //начало кода и описание прос�
                         ratedCurrent = sCONFIG[i, 26, 5];
                         ratedPower = sCONFIG[i, 26, 6];
                         phaseMark = sCONFIG[i, 26, 7];
-                        extraDesignation = sCONFIG[i, 30, 1];
-                        extraType = sCONFIG[i, 30, 2];
+                        pdsDesignation = sCONFIG[i, 30, 1];
+                        pdsType = sCONFIG[i, 30, 2];
 
-                        auxDesignation = sCONFIG[i, 28, 1];
-                        auxType = sCONFIG[i, 28, 2];
-                        startF2.Operational_load(rowIndex, deviceKind, designation, auxDesignation, auxType, ratedCurrent, ratedPower, phaseMark, poleMode, "", "", "", "", cabinetName, extraType, extraDesignation, "", "", "", "");
+                        fcDesignation = sCONFIG[i, 28, 1];
+                        fcType = sCONFIG[i, 28, 2];
+                        startF2.Operational_load(rowIndex, deviceKind, designation, fcDesignation, fcType, ratedCurrent, ratedPower, phaseMark, poleMode, "", "", "", "", cabinetName, pdsType, pdsDesignation, "", "", "", "");
                     }
 
                     if (sCONFIG[i, 39, 1] != "" && sCONFIG[i, 39, 3] == "1") //Disabler
@@ -2327,14 +2327,14 @@ namespace App.Placeholders //начало кода и описание прос�
                         poleMode = "0";
                         phaseMark = "1";
 
-                        auxDesignation = "";
-                        auxType = "";
-                        coilDesignation = "";
-                        coilType = "";
-                        coilScheme = "";
-                        secondCoilDesignation = "";
-                        secondCoilType = "";
-                        secondCoilScheme = "";
+                        fcDesignation = "";
+                        fcType = "";
+                        damperDesignation = "";
+                        damperType = "";
+                        damperScheme = "";
+                        secondDamperDesignation = "";
+                        secondDamperType = "";
+                        secondDamperScheme = "";
 
                         rowCounter++;
                         rowIndex = rowCounter;
@@ -2346,8 +2346,8 @@ namespace App.Placeholders //начало кода и описание прос�
                         }
                         if (sCONFIG[i, 162, 1] != "" && (sCONFIG[i, 162, 3] == "1" || sCONFIG[i, 162, 3] == "2"))
                         {
-                            auxDesignation = sCONFIG[i, 162, 1];
-                            auxType = sCONFIG[i, 162, 2];
+                            fcDesignation = sCONFIG[i, 162, 1];
+                            fcType = sCONFIG[i, 162, 2];
                         }
 
                         ratedCurrent = sCONFIG[i, 160, 5];
@@ -2371,38 +2371,38 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 if (sCONFIG[i, 15, 4] == "220" && (sCONFIG[i, 15, 8] == "В2т" || sCONFIG[i, 15, 8] == "В2т + DO" || sCONFIG[i, 15, 8] == "В2т + 2DO"))
                                 {
-                                    coilScheme = "1Y_220";
-                                    coilDesignation = sCONFIG[i, 15, 1];
-                                    coilType = sCONFIG[i, 15, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_220";
+                                    damperDesignation = sCONFIG[i, 15, 1];
+                                    damperType = sCONFIG[i, 15, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 15, 4] == "24" && (sCONFIG[i, 15, 8] == "В2т" || sCONFIG[i, 15, 8] == "В2т + DO" || sCONFIG[i, 15, 8] == "В2т + 2DO"))
                                 {
-                                    coilScheme = "1Y_24";
-                                    coilDesignation = sCONFIG[i, 15, 1];
-                                    coilType = sCONFIG[i, 15, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_24";
+                                    damperDesignation = sCONFIG[i, 15, 1];
+                                    damperType = sCONFIG[i, 15, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 15, 4] == "220" && (sCONFIG[i, 15, 8] == "В3т" || sCONFIG[i, 15, 8] == "В3т + DO" || sCONFIG[i, 15, 8] == "В3т + 2DO"))
                                 {
-                                    coilScheme = "1Y_220_3";
-                                    coilDesignation = sCONFIG[i, 15, 1];
-                                    coilType = sCONFIG[i, 15, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_220_3";
+                                    damperDesignation = sCONFIG[i, 15, 1];
+                                    damperType = sCONFIG[i, 15, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 15, 4] == "24" && (sCONFIG[i, 15, 8] == "В3т" || sCONFIG[i, 15, 8] == "В3т + DO" || sCONFIG[i, 15, 8] == "В3т + 2DO"))
                                 {
-                                    coilScheme = "1Y_24_3";
-                                    coilDesignation = sCONFIG[i, 15, 1];
-                                    coilType = sCONFIG[i, 15, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_24_3";
+                                    damperDesignation = sCONFIG[i, 15, 1];
+                                    damperType = sCONFIG[i, 15, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
 
                                 }
                             }
@@ -2412,38 +2412,38 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 if (sCONFIG[i, 168, 4] == "220" && (sCONFIG[i, 168, 8] == "В2т" || sCONFIG[i, 168, 8] == "В2т + DO" || sCONFIG[i, 168, 8] == "В2т + 2DO"))
                                 {
-                                    coilScheme = "1Y_220";
-                                    coilDesignation = sCONFIG[i, 168, 1];
-                                    coilType = sCONFIG[i, 168, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_220";
+                                    damperDesignation = sCONFIG[i, 168, 1];
+                                    damperType = sCONFIG[i, 168, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 168, 4] == "24" && (sCONFIG[i, 168, 8] == "В2т" || sCONFIG[i, 168, 8] == "В2т + DO" || sCONFIG[i, 168, 8] == "В2т + 2DO"))
                                 {
-                                    coilScheme = "1Y_24";
-                                    coilDesignation = sCONFIG[i, 168, 1];
-                                    coilType = sCONFIG[i, 168, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_24";
+                                    damperDesignation = sCONFIG[i, 168, 1];
+                                    damperType = sCONFIG[i, 168, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 168, 4] == "220" && (sCONFIG[i, 168, 8] == "В3т" || sCONFIG[i, 168, 8] == "В3т + DO" || sCONFIG[i, 168, 8] == "В3т + 2DO"))
                                 {
-                                    coilScheme = "1Y_220_3";
-                                    coilDesignation = sCONFIG[i, 168, 1];
-                                    coilType = sCONFIG[i, 168, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_220_3";
+                                    damperDesignation = sCONFIG[i, 168, 1];
+                                    damperType = sCONFIG[i, 168, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 168, 4] == "24" && (sCONFIG[i, 168, 8] == "В3т" || sCONFIG[i, 168, 8] == "В3т + DO" || sCONFIG[i, 168, 8] == "В3т + 2DO"))
                                 {
-                                    coilScheme = "1Y_24_3";
-                                    coilDesignation = sCONFIG[i, 168, 1];
-                                    coilType = sCONFIG[i, 168, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_24_3";
+                                    damperDesignation = sCONFIG[i, 168, 1];
+                                    damperType = sCONFIG[i, 168, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
 
                                 }
 
@@ -2456,38 +2456,38 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 if (sCONFIG[i, 15, 4] == "220" && (sCONFIG[i, 15, 8] == "В2т" || sCONFIG[i, 15, 8] == "В2т + DO" || sCONFIG[i, 15, 8] == "В2т + 2DO"))
                                 {
-                                    coilScheme = "1YR_220";
-                                    coilDesignation = sCONFIG[i, 15, 1];
-                                    coilType = sCONFIG[i, 15, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1YR_220";
+                                    damperDesignation = sCONFIG[i, 15, 1];
+                                    damperType = sCONFIG[i, 15, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 15, 4] == "24" && (sCONFIG[i, 15, 8] == "В2т" || sCONFIG[i, 15, 8] == "В2т + DO" || sCONFIG[i, 15, 8] == "В2т + 2DO"))
                                 {
-                                    coilScheme = "1YR_24";
-                                    coilDesignation = sCONFIG[i, 15, 1];
-                                    coilType = sCONFIG[i, 15, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1YR_24";
+                                    damperDesignation = sCONFIG[i, 15, 1];
+                                    damperType = sCONFIG[i, 15, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 15, 4] == "220" && (sCONFIG[i, 15, 8] == "В3т" || sCONFIG[i, 15, 8] == "В3т + DO" || sCONFIG[i, 15, 8] == "В3т + 2DO"))
                                 {
-                                    coilScheme = "1YR_220_3";
-                                    coilDesignation = sCONFIG[i, 15, 1];
-                                    coilType = sCONFIG[i, 15, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1YR_220_3";
+                                    damperDesignation = sCONFIG[i, 15, 1];
+                                    damperType = sCONFIG[i, 15, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 15, 4] == "24" && (sCONFIG[i, 15, 8] == "В3т" || sCONFIG[i, 15, 8] == "В3т + DO" || sCONFIG[i, 15, 8] == "В3т + 2DO"))
                                 {
-                                    coilScheme = "1YR_24_3";
-                                    coilDesignation = sCONFIG[i, 15, 1];
-                                    coilType = sCONFIG[i, 15, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1YR_24_3";
+                                    damperDesignation = sCONFIG[i, 15, 1];
+                                    damperType = sCONFIG[i, 15, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
 
                                 }
                             }
@@ -2497,45 +2497,45 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 if (sCONFIG[i, 168, 4] == "220" && (sCONFIG[i, 168, 8] == "В2т" || sCONFIG[i, 168, 8] == "В2т + DO" || sCONFIG[i, 168, 8] == "В2т + 2DO"))
                                 {
-                                    coilScheme = "1Y_220";
-                                    coilDesignation = sCONFIG[i, 168, 1];
-                                    coilType = sCONFIG[i, 168, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_220";
+                                    damperDesignation = sCONFIG[i, 168, 1];
+                                    damperType = sCONFIG[i, 168, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 168, 4] == "24" && (sCONFIG[i, 168, 8] == "В2т" || sCONFIG[i, 168, 8] == "В2т + DO" || sCONFIG[i, 168, 8] == "В2т + 2DO"))
                                 {
-                                    coilScheme = "1Y_24";
-                                    coilDesignation = sCONFIG[i, 168, 1];
-                                    coilType = sCONFIG[i, 168, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_24";
+                                    damperDesignation = sCONFIG[i, 168, 1];
+                                    damperType = sCONFIG[i, 168, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 168, 4] == "220" && (sCONFIG[i, 168, 8] == "В3т" || sCONFIG[i, 168, 8] == "В3т + DO" || sCONFIG[i, 168, 8] == "В3т + 2DO"))
                                 {
-                                    coilScheme = "1Y_220_3";
-                                    coilDesignation = sCONFIG[i, 168, 1];
-                                    coilType = sCONFIG[i, 168, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_220_3";
+                                    damperDesignation = sCONFIG[i, 168, 1];
+                                    damperType = sCONFIG[i, 168, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
                                 }
 
                                 if (sCONFIG[i, 168, 4] == "24" && (sCONFIG[i, 168, 8] == "В3т" || sCONFIG[i, 168, 8] == "В3т + DO" || sCONFIG[i, 168, 8] == "В3т + 2DO"))
                                 {
-                                    coilScheme = "1Y_24_3";
-                                    coilDesignation = sCONFIG[i, 168, 1];
-                                    coilType = sCONFIG[i, 168, 2];
-                                    secondCoilDesignation = "";
-                                    secondCoilType = "";
+                                    damperScheme = "1Y_24_3";
+                                    damperDesignation = sCONFIG[i, 168, 1];
+                                    damperType = sCONFIG[i, 168, 2];
+                                    secondDamperDesignation = "";
+                                    secondDamperType = "";
 
                                 }
 
                             }
                         }
 
-                        startF2.Operational_load(rowIndex, deviceKind, designation, auxDesignation, auxType, ratedCurrent, ratedPower, phaseMark, poleMode, "", "", coilDesignation, coilType, cabinetName, "", "", coilScheme, secondCoilDesignation, secondCoilType, secondCoilScheme);
+                        startF2.Operational_load(rowIndex, deviceKind, designation, fcDesignation, fcType, ratedCurrent, ratedPower, phaseMark, poleMode, "", "", damperDesignation, damperType, cabinetName, "", "", damperScheme, secondDamperDesignation, secondDamperType, secondDamperScheme);
                     } //Блок на IВ NBV
 
                     if (sCONFIG[i, 160, 1] != "" && (sCONFIG[i, 160, 3] == "2"))
@@ -2547,14 +2547,14 @@ namespace App.Placeholders //начало кода и описание прос�
                         poleMode = "0";
                         phaseMark = "1";
 
-                        auxDesignation = "";
-                        auxType = "";
-                        coilDesignation = "";
-                        coilType = "";
-                        coilScheme = "";
-                        secondCoilDesignation = "";
-                        secondCoilType = "";
-                        secondCoilScheme = "";
+                        fcDesignation = "";
+                        fcType = "";
+                        damperDesignation = "";
+                        damperType = "";
+                        damperScheme = "";
+                        secondDamperDesignation = "";
+                        secondDamperType = "";
+                        secondDamperScheme = "";
 
                         rowCounter++;
                         rowIndex = rowCounter;
@@ -2562,8 +2562,8 @@ namespace App.Placeholders //начало кода и описание прос�
                         designation = sCONFIG[i, 160, 1] + ".2";
                         if (sCONFIG[i, 162, 1] != "" && (sCONFIG[i, 162, 3] == "1" || sCONFIG[i, 162, 3] == "2"))
                         {
-                            auxDesignation = sCONFIG[i, 162, 1];
-                            auxType = sCONFIG[i, 162, 2];
+                            fcDesignation = sCONFIG[i, 162, 1];
+                            fcType = sCONFIG[i, 162, 2];
                         }
 
                         ratedCurrent = sCONFIG[i, 160, 5];
@@ -2577,44 +2577,44 @@ namespace App.Placeholders //начало кода и описание прос�
                             {
                                 if (sCONFIG[i, 168, 4] == "220" && (sCONFIG[i, 168, 8] == "В2т" || sCONFIG[i, 168, 8] == "В2т + DO" || sCONFIG[i, 168, 8] == "В2т + 2DO"))
                                 {
-                                    coilScheme = "1Y_220";
-                                    coilDesignation = sCONFIG[i, 168, 1];
-                                    coilType = sCONFIG[i, 168, 2];
+                                    damperScheme = "1Y_220";
+                                    damperDesignation = sCONFIG[i, 168, 1];
+                                    damperType = sCONFIG[i, 168, 2];
                                 }
                                 if (sCONFIG[i, 168, 4] == "24" && (sCONFIG[i, 168, 8] == "В2т" || sCONFIG[i, 168, 8] == "В2т + DO" || sCONFIG[i, 168, 8] == "В2т + 2DO"))
                                 {
-                                    coilScheme = "1Y_24";
-                                    coilDesignation = sCONFIG[i, 168, 1];
-                                    coilType = sCONFIG[i, 168, 2];
+                                    damperScheme = "1Y_24";
+                                    damperDesignation = sCONFIG[i, 168, 1];
+                                    damperType = sCONFIG[i, 168, 2];
                                 }
                                 if (sCONFIG[i, 168, 4] == "220" && (sCONFIG[i, 168, 8] == "В3т" || sCONFIG[i, 168, 8] == "В3т + DO" || sCONFIG[i, 168, 8] == "В3т + 2DO"))
                                 {
-                                    coilScheme = "1Y_220_3";
-                                    coilDesignation = sCONFIG[i, 168, 1];
-                                    coilType = sCONFIG[i, 168, 2];
+                                    damperScheme = "1Y_220_3";
+                                    damperDesignation = sCONFIG[i, 168, 1];
+                                    damperType = sCONFIG[i, 168, 2];
                                 }
                                 if (sCONFIG[i, 168, 4] == "24" && (sCONFIG[i, 168, 8] == "В3т" || sCONFIG[i, 168, 8] == "В3т + DO" || sCONFIG[i, 168, 8] == "В3т + 2DO"))
                                 {
-                                    coilScheme = "1Y_24_3";
-                                    coilDesignation = sCONFIG[i, 168, 1];
-                                    coilType = sCONFIG[i, 168, 2];
+                                    damperScheme = "1Y_24_3";
+                                    damperDesignation = sCONFIG[i, 168, 1];
+                                    damperType = sCONFIG[i, 168, 2];
                                 }
                                 if (sCONFIG[i, 15, 4] == "220" && (sCONFIG[i, 15, 8] == "В2т" || sCONFIG[i, 15, 8] == "В2т + DO" || sCONFIG[i, 15, 8] == "В2т + 2DO"))
                                 {
-                                    secondCoilScheme = "2Y_220";
-                                    secondCoilDesignation = sCONFIG[i, 15, 1];
-                                    secondCoilType = sCONFIG[i, 15, 2];
+                                    secondDamperScheme = "2Y_220";
+                                    secondDamperDesignation = sCONFIG[i, 15, 1];
+                                    secondDamperType = sCONFIG[i, 15, 2];
                                 }
                                 if (sCONFIG[i, 15, 4] == "24" && (sCONFIG[i, 15, 8] == "В2т" || sCONFIG[i, 15, 8] == "В2т + DO" || sCONFIG[i, 15, 8] == "В2т + 2DO"))
                                 {
-                                    secondCoilScheme = "2Y_24";
-                                    secondCoilDesignation = sCONFIG[i, 15, 1];
-                                    secondCoilType = sCONFIG[i, 15, 2];
+                                    secondDamperScheme = "2Y_24";
+                                    secondDamperDesignation = sCONFIG[i, 15, 1];
+                                    secondDamperType = sCONFIG[i, 15, 2];
                                 }
                             }
                         }
 
-                        startF2.Operational_load(rowIndex, deviceKind, designation, auxDesignation, auxType, ratedCurrent, ratedPower, phaseMark, poleMode, "", "", coilDesignation, coilType, cabinetName, "", "", coilScheme, secondCoilDesignation, secondCoilType, secondCoilScheme);
+                        startF2.Operational_load(rowIndex, deviceKind, designation, fcDesignation, fcType, ratedCurrent, ratedPower, phaseMark, poleMode, "", "", damperDesignation, damperType, cabinetName, "", "", damperScheme, secondDamperDesignation, secondDamperType, secondDamperScheme);
                     } //Блок на IВ NBV 2ф
 
 
