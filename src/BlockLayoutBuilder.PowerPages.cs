@@ -33,7 +33,7 @@ namespace App.Placeholders //начало кода и описание прос�
             InputTwoValues = new double[4]; //ток для выбора ВА по ЦСД ОЛ = ток ввода 3ф для ВА 3Ф и ток 1ф нагрузки для ВА 1Ф вводы
             InputValues = new double[4]; //ток для выбора ВА по РТ ОЛ = ток для всех ВА
 
-            int nextPhase = 3;
+            int lastPhase = 3;
             int inputTwoPhases = 1;
             int inputOnePhases = 1;
             int commonPhases = 1;
@@ -151,21 +151,21 @@ namespace App.Placeholders //начало кода и описание прос�
                             }
                             if (sCONFIG[h, 128, 7] == "1")
                             {
-                                if (nextPhase == 3)
+                                if (lastPhase == 3)
                                 {
-                                    nextPhase = 1;
+                                    lastPhase = 1;
                                     InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
                                     sCONFIG[h, 128, 7] = "L1" + inputTwoSuffix;
                                 }
-                                else if (nextPhase == 2)
+                                else if (lastPhase == 2)
                                 {
-                                    nextPhase = 3;
+                                    lastPhase = 3;
                                     InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
                                     sCONFIG[h, 128, 7] = "L3" + inputTwoSuffix;
                                 }
-                                else if (nextPhase == 1)
+                                else if (lastPhase == 1)
                                 {
-                                    nextPhase = 2;
+                                    lastPhase = 2;
                                     InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
                                     sCONFIG[h, 128, 7] = "L2" + inputTwoSuffix;
                                 }
@@ -213,21 +213,21 @@ namespace App.Placeholders //начало кода и описание прос�
                             }
                             if (sCONFIG[h, 26, 7] == "1")
                             {
-                                if (nextPhase == 3)
+                                if (lastPhase == 3)
                                 {
-                                    nextPhase = 1;
+                                    lastPhase = 1;
                                     InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
                                     sCONFIG[h, 26, 7] = "L1" + inputTwoSuffix;
                                 }
-                                else if (nextPhase == 2)
+                                else if (lastPhase == 2)
                                 {
-                                    nextPhase = 3;
+                                    lastPhase = 3;
                                     InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
                                     sCONFIG[h, 26, 7] = "L3" + inputTwoSuffix;
                                 }
-                                else if (nextPhase == 1)
+                                else if (lastPhase == 1)
                                 {
-                                    nextPhase = 2;
+                                    lastPhase = 2;
                                     InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
                                     sCONFIG[h, 26, 7] = "L2" + inputTwoSuffix;
                                 }
@@ -276,23 +276,23 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 39, 7] == "1")
                             {
-                                if (nextPhase == 3)
+                                if (lastPhase == 3)
                                 {
-                                    nextPhase = 1;
+                                    lastPhase = 1;
                                     InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
                                     sCONFIG[h, 39, 7] = "L1" + inputTwoSuffix;
 
                                 }
-                                else if (nextPhase == 2)
+                                else if (lastPhase == 2)
                                 {
-                                    nextPhase = 3;
+                                    lastPhase = 3;
                                     InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
                                     sCONFIG[h, 39, 7] = "L3" + inputTwoSuffix;
 
                                 }
-                                else if (nextPhase == 1)
+                                else if (lastPhase == 1)
                                 {
-                                    nextPhase = 2;
+                                    lastPhase = 2;
                                     InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
                                     sCONFIG[h, 39, 7] = "L2" + inputTwoSuffix;
 
@@ -342,21 +342,21 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 65, 7] == "1")
                             {
-                                if (nextPhase == 3)
+                                if (lastPhase == 3)
                                 {
-                                    nextPhase = 1;
+                                    lastPhase = 1;
                                     InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
                                     sCONFIG[h, 65, 7] = "L1" + inputTwoSuffix;
                                 }
-                                else if (nextPhase == 2)
+                                else if (lastPhase == 2)
                                 {
-                                    nextPhase = 3;
+                                    lastPhase = 3;
                                     InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
                                     sCONFIG[h, 65, 7] = "L3" + inputTwoSuffix;
                                 }
-                                else if (nextPhase == 1)
+                                else if (lastPhase == 1)
                                 {
-                                    nextPhase = 2;
+                                    lastPhase = 2;
                                     InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
                                     sCONFIG[h, 65, 7] = "L2" + inputTwoSuffix;
                                 }
@@ -408,21 +408,21 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 74, 7] == "1")
                             {
-                                if (nextPhase == 3)
+                                if (lastPhase == 3)
                                 {
-                                    nextPhase = 1;
+                                    lastPhase = 1;
                                     InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
                                     sCONFIG[h, 74, 7] = "L1" + inputTwoSuffix;
                                 }
-                                else if (nextPhase == 2)
+                                else if (lastPhase == 2)
                                 {
-                                    nextPhase = 3;
+                                    lastPhase = 3;
                                     InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
                                     sCONFIG[h, 74, 7] = "L3" + inputTwoSuffix;
                                 }
-                                else if (nextPhase == 1)
+                                else if (lastPhase == 1)
                                 {
-                                    nextPhase = 2;
+                                    lastPhase = 2;
                                     InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
                                     sCONFIG[h, 74, 7] = "L2" + inputTwoSuffix;
                                 }
@@ -474,21 +474,21 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 85, 7] == "1")
                             {
-                                if (nextPhase == 3)
+                                if (lastPhase == 3)
                                 {
-                                    nextPhase = 1;
+                                    lastPhase = 1;
                                     InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
                                     sCONFIG[h, 85, 7] = "L1" + inputTwoSuffix;
                                 }
-                                else if (nextPhase == 2)
+                                else if (lastPhase == 2)
                                 {
-                                    nextPhase = 3;
+                                    lastPhase = 3;
                                     InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
                                     sCONFIG[h, 85, 7] = "L3" + inputTwoSuffix;
                                 }
-                                else if (nextPhase == 1)
+                                else if (lastPhase == 1)
                                 {
-                                    nextPhase = 2;
+                                    lastPhase = 2;
                                     InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
                                     sCONFIG[h, 85, 7] = "L2" + inputTwoSuffix;
                                 }
@@ -537,21 +537,21 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 98, 7] == "1")
                             {
-                                if (nextPhase == 3)
+                                if (lastPhase == 3)
                                 {
-                                    nextPhase = 1;
+                                    lastPhase = 1;
                                     InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
                                     sCONFIG[h, 98, 7] = "L1" + inputTwoSuffix;
                                 }
-                                else if (nextPhase == 2)
+                                else if (lastPhase == 2)
                                 {
-                                    nextPhase = 3;
+                                    lastPhase = 3;
                                     InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
                                     sCONFIG[h, 98, 7] = "L3" + inputTwoSuffix;
                                 }
-                                else if (nextPhase == 1)
+                                else if (lastPhase == 1)
                                 {
-                                    nextPhase = 2;
+                                    lastPhase = 2;
                                     InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
                                     sCONFIG[h, 98, 7] = "L2" + inputTwoSuffix;
                                 }
@@ -602,21 +602,21 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 115, 7] == "1")
                             {
-                                if (nextPhase == 3)
+                                if (lastPhase == 3)
                                 {
-                                    nextPhase = 1;
+                                    lastPhase = 1;
                                     InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
                                     sCONFIG[h, 115, 7] = "L1" + inputTwoSuffix;
                                 }
-                                else if (nextPhase == 2)
+                                else if (lastPhase == 2)
                                 {
-                                    nextPhase = 3;
+                                    lastPhase = 3;
                                     InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
                                     sCONFIG[h, 115, 7] = "L3" + inputTwoSuffix;
                                 }
-                                else if (nextPhase == 1)
+                                else if (lastPhase == 1)
                                 {
-                                    nextPhase = 2;
+                                    lastPhase = 2;
                                     InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
                                     sCONFIG[h, 115, 7] = "L2" + inputTwoSuffix;
                                 }
@@ -665,23 +665,23 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 123, 7] == "1")
                             {
-                                if (nextPhase == 3)
+                                if (lastPhase == 3)
                                 {
-                                    nextPhase = 1;
+                                    lastPhase = 1;
                                     InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
                                     sCONFIG[h, 123, 7] = "L1" + inputTwoSuffix;
 
                                 }
-                                else if (nextPhase == 2)
+                                else if (lastPhase == 2)
                                 {
-                                    nextPhase = 3;
+                                    lastPhase = 3;
                                     InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
                                     sCONFIG[h, 123, 7] = "L3" + inputTwoSuffix;
 
                                 }
-                                else if (nextPhase == 1)
+                                else if (lastPhase == 1)
                                 {
-                                    nextPhase = 2;
+                                    lastPhase = 2;
                                     InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
                                     sCONFIG[h, 123, 7] = "L2" + inputTwoSuffix;
                                 }
@@ -729,23 +729,23 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 160, 7] == "1")
                             {
-                                if (nextPhase == 3)
+                                if (lastPhase == 3)
                                 {
-                                    nextPhase = 1;
+                                    lastPhase = 1;
                                     InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
                                     sCONFIG[h, 160, 7] = "L1" + inputTwoSuffix;
 
                                 }
-                                else if (nextPhase == 2)
+                                else if (lastPhase == 2)
                                 {
-                                    nextPhase = 3;
+                                    lastPhase = 3;
                                     InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
                                     sCONFIG[h, 160, 7] = "L3" + inputTwoSuffix;
 
                                 }
-                                else if (nextPhase == 1)
+                                else if (lastPhase == 1)
                                 {
-                                    nextPhase = 2;
+                                    lastPhase = 2;
                                     InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
                                     sCONFIG[h, 160, 7] = "L2" + inputTwoSuffix;
 
@@ -1138,7 +1138,7 @@ namespace App.Placeholders //начало кода и описание прос�
 
             if (inputOneSuffix == "_31")
             {
-                nextPhase = 3;
+                lastPhase = 3;
                 for (h = 1; h <= 10; h++)
                 {
                     if (sCONFIG[h, 1, 1] != "")
@@ -1168,21 +1168,21 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 65, 7] == "1")
                             {
-                                if (nextPhase == 3)
+                                if (lastPhase == 3)
                                 {
-                                    nextPhase = 1;
+                                    lastPhase = 1;
                                     InputOneValues[1] = InputOneValues[1] + loadCurrent;
                                     sCONFIG[h, 65, 7] = "L1" + inputOneSuffix;
                                 }
-                                else if (nextPhase == 2)
+                                else if (lastPhase == 2)
                                 {
-                                    nextPhase = 3;
+                                    lastPhase = 3;
                                     InputOneValues[3] = InputOneValues[3] + loadCurrent;
                                     sCONFIG[h, 65, 7] = "L3" + "_31";
                                 }
-                                else if (nextPhase == 1)
+                                else if (lastPhase == 1)
                                 {
-                                    nextPhase = 2;
+                                    lastPhase = 2;
                                     InputOneValues[2] = InputOneValues[2] + loadCurrent;
                                     sCONFIG[h, 65, 7] = "L2" + "_31";
                                 }
@@ -1465,7 +1465,7 @@ namespace App.Placeholders //начало кода и описание прос�
 
             //---------------Основная работа с переменными для формирования ОЛ------------------------
 
-            BlockLayoutBuilder startF2 = new BlockLayoutBuilder();
+            BlockLayoutBuilder layoutBuilder = new BlockLayoutBuilder();
 
             int rowIndex = 1;
             int rowCounter = 1;
@@ -1475,7 +1475,7 @@ namespace App.Placeholders //начало кода и описание прос�
             string ratedCurrent = "0";
             string ratedPower = "0";
             string phaseMark = "0";
-            string poleMode = "";
+            string reserveMode = "";
 
             bool hasTwoInputs = false;
 
@@ -1802,7 +1802,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         deviceKind = "";
                         ratedPower = "0";
                         ratedCurrent = "0";
-                        poleMode = "0";
+                        reserveMode = "0";
                         phaseMark = "1";
 
 
@@ -1839,11 +1839,11 @@ namespace App.Placeholders //начало кода и описание прос�
 
                         if (sCONFIG[i, 128, 3] == "1")
                         {
-                            poleMode = "0";
+                            reserveMode = "0";
                         }
                         if (sCONFIG[i, 128, 3] == "2")
                         {
-                            poleMode = "1";
+                            reserveMode = "1";
                         }
 
 
@@ -2024,7 +2024,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             }
                         }
 
-                        startF2.Operational_load(rowIndex, deviceKind, designation, fcDesignation, fcType, ratedCurrent, ratedPower, phaseMark, poleMode, thermostatDesignation, thermostatType, damperDesignation, damperType, cabinetName, pdsType, pdsDesignation, damperScheme, secondDamperDesignation, secondDamperType, secondDamperScheme);
+                        layoutBuilder.Operational_load(rowIndex, deviceKind, designation, fcDesignation, fcType, ratedCurrent, ratedPower, phaseMark, reserveMode, thermostatDesignation, thermostatType, damperDesignation, damperType, cabinetName, pdsType, pdsDesignation, damperScheme, secondDamperDesignation, secondDamperType, secondDamperScheme);
 
 
                     }
@@ -2035,7 +2035,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         deviceKind = "";
                         ratedPower = "0";
                         ratedCurrent = "0";
-                        poleMode = "0";
+                        reserveMode = "0";
                         phaseMark = "1";
 
                         fcDesignation = "";
@@ -2064,7 +2064,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         ratedCurrent = sCONFIG[i, 128, 5];
                         ratedPower = sCONFIG[i, 128, 6];
                         phaseMark = sCONFIG[i, 128, 7];
-                        poleMode = "2"; //IHL у основного рубильника
+                        reserveMode = "2"; //IHL у основного рубильника
 
                         if (sCONFIG[i, 11, 1] != "" && sCONFIG[i, 11, 3] == "1" && sCONFIG[i, 136, 3] == "1")
                         {
@@ -2106,7 +2106,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             }
                         }
 
-                        startF2.Operational_load(rowIndex, deviceKind, designation, fcDesignation, fcType, ratedCurrent, ratedPower, phaseMark, poleMode, thermostatDesignation, thermostatType, damperDesignation, damperType, cabinetName, pdsType, pdsDesignation, damperScheme, secondDamperDesignation, secondDamperType, secondDamperScheme);
+                        layoutBuilder.Operational_load(rowIndex, deviceKind, designation, fcDesignation, fcType, ratedCurrent, ratedPower, phaseMark, reserveMode, thermostatDesignation, thermostatType, damperDesignation, damperType, cabinetName, pdsType, pdsDesignation, damperScheme, secondDamperDesignation, secondDamperType, secondDamperScheme);
                     }
 
                     if (sCONFIG[i, 26, 1] != "" && sCONFIG[i, 26, 3] == "1") //РЕК
@@ -2115,7 +2115,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         deviceKind = "";
                         ratedPower = "0";
                         ratedCurrent = "0";
-                        poleMode = "0";
+                        reserveMode = "0";
                         phaseMark = "1";
 
                         fcDesignation = "";
@@ -2135,7 +2135,7 @@ namespace App.Placeholders //начало кода и описание прос�
 
                         fcDesignation = sCONFIG[i, 28, 1];
                         fcType = sCONFIG[i, 28, 2];
-                        startF2.Operational_load(rowIndex, deviceKind, designation, fcDesignation, fcType, ratedCurrent, ratedPower, phaseMark, poleMode, "", "", "", "", cabinetName, pdsType, pdsDesignation, "", "", "", "");
+                        layoutBuilder.Operational_load(rowIndex, deviceKind, designation, fcDesignation, fcType, ratedCurrent, ratedPower, phaseMark, reserveMode, "", "", "", "", cabinetName, pdsType, pdsDesignation, "", "", "", "");
                     }
 
                     if (sCONFIG[i, 39, 1] != "" && sCONFIG[i, 39, 3] == "1") //Disabler
@@ -2144,7 +2144,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         deviceKind = "";
                         ratedPower = "0";
                         ratedCurrent = "0";
-                        poleMode = "0";
+                        reserveMode = "0";
                         phaseMark = "1";
 
                         rowCounter++;
@@ -2154,7 +2154,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         ratedCurrent = sCONFIG[i, 39, 5];
                         ratedPower = sCONFIG[i, 39, 6];
                         phaseMark = sCONFIG[i, 39, 7];
-                        startF2.Operational_load(rowIndex, deviceKind, designation, "", "", ratedCurrent, ratedPower, phaseMark, poleMode, "", "", "", "", cabinetName, "", "", "", "", "", "");
+                        layoutBuilder.Operational_load(rowIndex, deviceKind, designation, "", "", ratedCurrent, ratedPower, phaseMark, reserveMode, "", "", "", "", cabinetName, "", "", "", "", "", "");
 
 
 
@@ -2166,7 +2166,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         deviceKind = "";
                         ratedPower = "0";
                         ratedCurrent = "0";
-                        poleMode = "0";
+                        reserveMode = "0";
                         phaseMark = "1";
 
                         rowCounter++;
@@ -2176,7 +2176,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         ratedCurrent = sCONFIG[i, 65, 5];
                         ratedPower = sCONFIG[i, 65, 6];
                         phaseMark = sCONFIG[i, 65, 7];
-                        startF2.Operational_load(rowIndex, deviceKind, designation, "", "", ratedCurrent, ratedPower, phaseMark, poleMode, "", "", "", "", cabinetName, "", "", "", "", "", "");
+                        layoutBuilder.Operational_load(rowIndex, deviceKind, designation, "", "", ratedCurrent, ratedPower, phaseMark, reserveMode, "", "", "", "", cabinetName, "", "", "", "", "", "");
 
 
 
@@ -2216,7 +2216,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         stageTwoPower = sCONFIG[i, 76, 6];
                         stageThreeCurrent = sCONFIG[i, 77, 5];
                         stageThreePower = sCONFIG[i, 77, 6];
-                        startF2.Operational_loadEH(rowIndex, deviceKind, designation, stageOneCurrent, stageTwoCurrent, stageThreeCurrent, stageOnePower, stageTwoPower, stageThreePower, heaterPhase, cabinetName);
+                        layoutBuilder.Operational_loadEH(rowIndex, deviceKind, designation, stageOneCurrent, stageTwoCurrent, stageThreeCurrent, stageOnePower, stageTwoPower, stageThreePower, heaterPhase, cabinetName);
                     }
 
                     if (sCONFIG[i, 85, 1] != "" && sCONFIG[i, 85, 3] == "1") //НХ
@@ -2225,7 +2225,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         deviceKind = "";
                         ratedPower = "0";
                         ratedCurrent = "0";
-                        poleMode = "0";
+                        reserveMode = "0";
                         phaseMark = "1";
 
                         rowCounter++;
@@ -2235,7 +2235,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         ratedCurrent = sCONFIG[i, 85, 5];
                         ratedPower = sCONFIG[i, 85, 6];
                         phaseMark = sCONFIG[i, 85, 7];
-                        startF2.Operational_load(rowIndex, deviceKind, designation, "", "", ratedCurrent, ratedPower, phaseMark, poleMode, "", "", "", "", cabinetName, "", "", "", "", "", "");
+                        layoutBuilder.Operational_load(rowIndex, deviceKind, designation, "", "", ratedCurrent, ratedPower, phaseMark, reserveMode, "", "", "", "", cabinetName, "", "", "", "", "", "");
                     }
 
                     if (sCONFIG[i, 98, 1] != "" && sCONFIG[i, 98, 3] == "1") //НУ
@@ -2244,7 +2244,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         deviceKind = "";
                         ratedPower = "0";
                         ratedCurrent = "0";
-                        poleMode = "0";
+                        reserveMode = "0";
                         phaseMark = "1";
 
                         rowCounter++;
@@ -2254,7 +2254,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         ratedCurrent = sCONFIG[i, 98, 5];
                         ratedPower = sCONFIG[i, 98, 6];
                         phaseMark = sCONFIG[i, 98, 7];
-                        startF2.Operational_load(rowIndex, deviceKind, designation, "", "", ratedCurrent, ratedPower, phaseMark, poleMode, "", "", "", "", cabinetName, "", "", "", "", "", "");
+                        layoutBuilder.Operational_load(rowIndex, deviceKind, designation, "", "", ratedCurrent, ratedPower, phaseMark, reserveMode, "", "", "", "", cabinetName, "", "", "", "", "", "");
                     }
 
 
@@ -2265,7 +2265,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         deviceKind = "";
                         ratedPower = "0";
                         ratedCurrent = "0";
-                        poleMode = "0";
+                        reserveMode = "0";
                         phaseMark = "1";
 
                         rowCounter++;
@@ -2275,7 +2275,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         ratedCurrent = sCONFIG[i, 115, 5];
                         ratedPower = sCONFIG[i, 115, 6];
                         phaseMark = sCONFIG[i, 115, 7];
-                        startF2.Operational_load(rowIndex, deviceKind, designation, "", "", ratedCurrent, ratedPower, phaseMark, poleMode, "", "", "", "", cabinetName, "", "", "", "", "", "");
+                        layoutBuilder.Operational_load(rowIndex, deviceKind, designation, "", "", ratedCurrent, ratedPower, phaseMark, reserveMode, "", "", "", "", cabinetName, "", "", "", "", "", "");
 
 
 
@@ -2315,7 +2315,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         stageTwoPower = sCONFIG[i, 125, 6];
                         stageThreeCurrent = sCONFIG[i, 126, 5];
                         stageThreePower = sCONFIG[i, 126, 6];
-                        startF2.Operational_loadEH(rowIndex, deviceKind, designation, stageOneCurrent, stageTwoCurrent, stageThreeCurrent, stageOnePower, stageTwoPower, stageThreePower, heaterPhase, cabinetName);
+                        layoutBuilder.Operational_loadEH(rowIndex, deviceKind, designation, stageOneCurrent, stageTwoCurrent, stageThreeCurrent, stageOnePower, stageTwoPower, stageThreePower, heaterPhase, cabinetName);
                     }
 
                     if (sCONFIG[i, 160, 1] != "" && (sCONFIG[i, 160, 3] == "1" || sCONFIG[i, 160, 3] == "2")) //Введенный автомат 1P
@@ -2324,7 +2324,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         deviceKind = "";
                         ratedPower = "0";
                         ratedCurrent = "0";
-                        poleMode = "0";
+                        reserveMode = "0";
                         phaseMark = "1";
 
                         fcDesignation = "";
@@ -2356,11 +2356,11 @@ namespace App.Placeholders //начало кода и описание прос�
 
                         if (sCONFIG[i, 160, 3] == "1")
                         {
-                            poleMode = "0";
+                            reserveMode = "0";
                         }
                         if (sCONFIG[i, 160, 3] == "2")
                         {
-                            poleMode = "1";
+                            reserveMode = "1";
                         }
 
 
@@ -2535,7 +2535,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             }
                         }
 
-                        startF2.Operational_load(rowIndex, deviceKind, designation, fcDesignation, fcType, ratedCurrent, ratedPower, phaseMark, poleMode, "", "", damperDesignation, damperType, cabinetName, "", "", damperScheme, secondDamperDesignation, secondDamperType, secondDamperScheme);
+                        layoutBuilder.Operational_load(rowIndex, deviceKind, designation, fcDesignation, fcType, ratedCurrent, ratedPower, phaseMark, reserveMode, "", "", damperDesignation, damperType, cabinetName, "", "", damperScheme, secondDamperDesignation, secondDamperType, secondDamperScheme);
                     } //Блок на IВ NBV
 
                     if (sCONFIG[i, 160, 1] != "" && (sCONFIG[i, 160, 3] == "2"))
@@ -2544,7 +2544,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         deviceKind = "";
                         ratedPower = "0";
                         ratedCurrent = "0";
-                        poleMode = "0";
+                        reserveMode = "0";
                         phaseMark = "1";
 
                         fcDesignation = "";
@@ -2569,7 +2569,7 @@ namespace App.Placeholders //начало кода и описание прос�
                         ratedCurrent = sCONFIG[i, 160, 5];
                         ratedPower = sCONFIG[i, 160, 6];
                         phaseMark = sCONFIG[i, 160, 7];
-                        poleMode = "2"; //IHL у основного рубильника
+                        reserveMode = "2"; //IHL у основного рубильника
 
                         if (sCONFIG[i, 15, 1] != "" && sCONFIG[i, 15, 3] == "1")
                         {
@@ -2614,7 +2614,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             }
                         }
 
-                        startF2.Operational_load(rowIndex, deviceKind, designation, fcDesignation, fcType, ratedCurrent, ratedPower, phaseMark, poleMode, "", "", damperDesignation, damperType, cabinetName, "", "", damperScheme, secondDamperDesignation, secondDamperType, secondDamperScheme);
+                        layoutBuilder.Operational_load(rowIndex, deviceKind, designation, fcDesignation, fcType, ratedCurrent, ratedPower, phaseMark, reserveMode, "", "", damperDesignation, damperType, cabinetName, "", "", damperScheme, secondDamperDesignation, secondDamperType, secondDamperScheme);
                     } //Блок на IВ NBV 2ф
 
 
