@@ -25,9 +25,9 @@ namespace App.Placeholders
                    string Phase, string NameSys)
         {
             string sNum = Convert.ToString(iNum);
-            string sQF1Item = "";
-            string sQF2Item = "";
-            string sQF3Item = "";
+            string sCable1 = "";
+            string sCable2 = "";
+            string sCable3 = "";
 
             //Ток нагревателя
             string sI1val = Current1.Replace(",", ".");
@@ -71,110 +71,110 @@ namespace App.Placeholders
             string sKLItem = BlockConfigManager.sKLEMTYPE[iKlemma, 1];
             if (I1val <= 15)
             {
-                sQF1Item = "2,5";
+                sCable1 = "2,5";
                 sKL1Item = BlockConfigManager.sKLEMTYPE[iKlemma, 1];
             }
             if (I1val > 15 && I1val <= 23)
             {
-                sQF1Item = "4";
+                sCable1 = "4";
                 sKL1Item = BlockConfigManager.sKLEMTYPE[iKlemma, 2];
             }
             if (I1val > 23 && I1val <= 30)
             {
-                sQF1Item = "6";
+                sCable1 = "6";
                 sKL1Item = BlockConfigManager.sKLEMTYPE[iKlemma, 3];
             }
             if (I1val > 30 && I1val <= 50)
             {
-                sQF1Item = "10";
+                sCable1 = "10";
                 sKL1Item = BlockConfigManager.sKLEMTYPE[iKlemma, 4];
             }
             if (I1val > 50 && I1val <= 63)
             {
-                sQF1Item = "16";
+                sCable1 = "16";
                 sKL1Item = BlockConfigManager.sKLEMTYPE[iKlemma, 5];
             }
             if (I1val > 63 && I1val <= 100)
             {
-                sQF1Item = "35";
+                sCable1 = "35";
                 sKL1Item = BlockConfigManager.sKLEMTYPE[iKlemma, 6];
             }
 
             if (I2val <= 15)
             {
-                sQF2Item = "2,5";
+                sCable2 = "2,5";
                 sKL2Item = BlockConfigManager.sKLEMTYPE[iKlemma, 1];
             }
             if (I2val > 15 && I2val <= 23)
             {
-                sQF2Item = "4";
+                sCable2 = "4";
                 sKL2Item = BlockConfigManager.sKLEMTYPE[iKlemma, 2];
             }
             if (I2val > 23 && I2val <= 30)
             {
-                sQF2Item = "6";
+                sCable2 = "6";
                 sKL2Item = BlockConfigManager.sKLEMTYPE[iKlemma, 3];
             }
             if (I2val > 30 && I2val <= 50)
             {
-                sQF2Item = "10";
+                sCable2 = "10";
                 sKL2Item = BlockConfigManager.sKLEMTYPE[iKlemma, 4];
             }
             if (I2val > 50 && I2val <= 63)
             {
-                sQF2Item = "16";
+                sCable2 = "16";
                 sKL2Item = BlockConfigManager.sKLEMTYPE[iKlemma, 5];
             }
             if (I2val > 63 && I2val <= 100)
             {
-                sQF2Item = "35";
+                sCable2 = "35";
                 sKL2Item = BlockConfigManager.sKLEMTYPE[iKlemma, 6];
             }
 
             if (I3val <= 15)
             {
-                sQF3Item = "2,5";
+                sCable3 = "2,5";
                 sKL3Item = BlockConfigManager.sKLEMTYPE[iKlemma, 1];
             }
             if (I3val > 15 && I3val <= 23)
             {
-                sQF3Item = "4";
+                sCable3 = "4";
                 sKL3Item = BlockConfigManager.sKLEMTYPE[iKlemma, 2];
             }
             if (I3val > 23 && I3val <= 30)
             {
-                sQF3Item = "6";
+                sCable3 = "6";
                 sKL3Item = BlockConfigManager.sKLEMTYPE[iKlemma, 3];
             }
             if (I3val > 30 && I3val <= 50)
             {
-                sQF3Item = "10";
+                sCable3 = "10";
                 sKL3Item = BlockConfigManager.sKLEMTYPE[iKlemma, 4];
             }
             if (I3val > 50 && I3val <= 63)
             {
-                sQF3Item = "16";
+                sCable3 = "16";
                 sKL3Item = BlockConfigManager.sKLEMTYPE[iKlemma, 5];
             }
             if (I3val > 63 && I3val <= 100)
             {
-                sQF3Item = "35";
+                sCable3 = "35";
                 sKL3Item = BlockConfigManager.sKLEMTYPE[iKlemma, 6];
             }
             //-------------Реле------------------
-            string s1Item = "";
-            string s2Item = "";
-            string s3Item = "";
-            string s4Item = "";
-            string s5Item = "";
-            string s6Item = "";
+            string sQF1PModel1 = "";
+            string sQF1PModel2 = "";
+            string sQF1PModel3 = "";
+            string sQF3PModel1 = "";
+            string sQF3PModel2 = "";
+            string sQF3PModel3 = "";
 
-            string s7Item = "";
-            string s8Item = "";
-            string s9Item = "";
-            string s10Item = "";
-            string s11Item = "";
-            string s12Item = "";
+            string sKMModel1 = "";
+            string sKMModel2 = "";
+            string sKMModel3 = "";
+            string sKMDop1 = "";
+            string sKMDop2 = "";
+            string sKMDop3 = "";
             //---------------K2P----------------
             string sK2Item = BlockConfigManager.sK2TYPE[iK2Type, 1];
 
@@ -185,10 +185,10 @@ namespace App.Placeholders
             string sK4Item = BlockConfigManager.sK4TYPE[iK4Type, 1];
 
             //----------QF1----------
-            string sQF1 = BlockConfigManager.sQF1TYPE[iQFType, 10];
+            string sQFDop = BlockConfigManager.sQF1TYPE[iQFType, 10];
 
             //---------------QM1-QM2-QM3-----------------
-            string sQM1 = BlockConfigManager.QmTypeTable[iQFMType, 15];
+            string sQFMDop = BlockConfigManager.QmTypeTable[iQFMType, 15];
 
             //---------------Реле тепла-----------------
             string sRH1 = BlockConfigManager.sRHTYPE[1, 1];
@@ -196,84 +196,84 @@ namespace App.Placeholders
 
             if (I1val > 0 && I1val <= 5)
             {
-                s1Item = BlockConfigManager.sQF1TYPE[iQFType, 1];
-                s4Item = BlockConfigManager.sQF3TYPE[iQFType, 1];
+                sQF1PModel1 = BlockConfigManager.sQF1TYPE[iQFType, 1];
+                sQF3PModel1 = BlockConfigManager.sQF3TYPE[iQFType, 1];
 
-                s7Item = BlockConfigManager.KmTypeTable[iKMType, 1];
-                s10Item = BlockConfigManager.KmTypeTable[iKMType, 14];
+                sKMModel1 = BlockConfigManager.KmTypeTable[iKMType, 1];
+                sKMDop1 = BlockConfigManager.KmTypeTable[iKMType, 14];
                 sRH3 = BlockConfigManager.sRHTYPE[1, 2];
             }
             if (I1val > 5 && I1val <= 8)
             {
-                s1Item = BlockConfigManager.sQF1TYPE[iQFType, 2];
-                s4Item = BlockConfigManager.sQF3TYPE[iQFType, 2];
+                sQF1PModel1 = BlockConfigManager.sQF1TYPE[iQFType, 2];
+                sQF3PModel1 = BlockConfigManager.sQF3TYPE[iQFType, 2];
 
-                s7Item = BlockConfigManager.KmTypeTable[iKMType, 2];
-                s10Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel1 = BlockConfigManager.KmTypeTable[iKMType, 2];
+                sKMDop1 = BlockConfigManager.KmTypeTable[iKMType, 15];
                 sRH3 = BlockConfigManager.sRHTYPE[1, 2];
             }
             if (I1val > 8 && I1val <= 14)
             {
-                s1Item = BlockConfigManager.sQF1TYPE[iQFType, 3];
-                s4Item = BlockConfigManager.sQF3TYPE[iQFType, 3];
+                sQF1PModel1 = BlockConfigManager.sQF1TYPE[iQFType, 3];
+                sQF3PModel1 = BlockConfigManager.sQF3TYPE[iQFType, 3];
 
-                s7Item = BlockConfigManager.KmTypeTable[iKMType, 3];
-                s10Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel1 = BlockConfigManager.KmTypeTable[iKMType, 3];
+                sKMDop1 = BlockConfigManager.KmTypeTable[iKMType, 15];
                 sRH3 = BlockConfigManager.sRHTYPE[1, 2];
             }
             if (I1val > 14 && I1val <= 18)
             {
-                s1Item = BlockConfigManager.sQF1TYPE[iQFType, 4];
-                s4Item = BlockConfigManager.sQF3TYPE[iQFType, 4];
+                sQF1PModel1 = BlockConfigManager.sQF1TYPE[iQFType, 4];
+                sQF3PModel1 = BlockConfigManager.sQF3TYPE[iQFType, 4];
 
-                s7Item = BlockConfigManager.KmTypeTable[iKMType, 4];
-                s10Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel1 = BlockConfigManager.KmTypeTable[iKMType, 4];
+                sKMDop1 = BlockConfigManager.KmTypeTable[iKMType, 15];
                 sRH3 = BlockConfigManager.sRHTYPE[1, 2];
             }
             
             if (I1val > 18 && I1val <= 23)
             {
-                s1Item = BlockConfigManager.sQF1TYPE[iQFType, 4];
-                s4Item = BlockConfigManager.sQF3TYPE[iQFType, 4];
+                sQF1PModel1 = BlockConfigManager.sQF1TYPE[iQFType, 4];
+                sQF3PModel1 = BlockConfigManager.sQF3TYPE[iQFType, 4];
 
-                s7Item = BlockConfigManager.KmTypeTable[iKMType, 5];
-                s10Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel1 = BlockConfigManager.KmTypeTable[iKMType, 5];
+                sKMDop1 = BlockConfigManager.KmTypeTable[iKMType, 15];
                 sRH3 = BlockConfigManager.sRHTYPE[1, 2];
             }
             if (I1val > 23 && I1val <= 30)
             {
-                s1Item = BlockConfigManager.sQF1TYPE[iQFType, 5];
-                s4Item = BlockConfigManager.sQF3TYPE[iQFType, 5];
+                sQF1PModel1 = BlockConfigManager.sQF1TYPE[iQFType, 5];
+                sQF3PModel1 = BlockConfigManager.sQF3TYPE[iQFType, 5];
 
-                s7Item = BlockConfigManager.KmTypeTable[iKMType, 6];
-                s10Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel1 = BlockConfigManager.KmTypeTable[iKMType, 6];
+                sKMDop1 = BlockConfigManager.KmTypeTable[iKMType, 15];
                 sRH3 = BlockConfigManager.sRHTYPE[1, 3];
             }
             if (I1val > 30 && I1val <= 40)
             {
-                s1Item = BlockConfigManager.sQF1TYPE[iQFType, 6];
-                s4Item = BlockConfigManager.sQF3TYPE[iQFType, 6];
+                sQF1PModel1 = BlockConfigManager.sQF1TYPE[iQFType, 6];
+                sQF3PModel1 = BlockConfigManager.sQF3TYPE[iQFType, 6];
 
-                s7Item = BlockConfigManager.KmTypeTable[iKMType, 7];
-                s10Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel1 = BlockConfigManager.KmTypeTable[iKMType, 7];
+                sKMDop1 = BlockConfigManager.KmTypeTable[iKMType, 15];
                 sRH3 = BlockConfigManager.sRHTYPE[1, 3];
             }
             if (I1val > 40 && I1val <= 50)
             {
-                s1Item = BlockConfigManager.sQF1TYPE[iQFType, 7];
-                s4Item = BlockConfigManager.sQF3TYPE[iQFType, 7];
+                sQF1PModel1 = BlockConfigManager.sQF1TYPE[iQFType, 7];
+                sQF3PModel1 = BlockConfigManager.sQF3TYPE[iQFType, 7];
 
-                s7Item = BlockConfigManager.KmTypeTable[iKMType, 8];
-                s10Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel1 = BlockConfigManager.KmTypeTable[iKMType, 8];
+                sKMDop1 = BlockConfigManager.KmTypeTable[iKMType, 15];
                 sRH3 = BlockConfigManager.sRHTYPE[1, 4];
             }
             if (I1val > 50 && I1val <= 63)
             {
-                s1Item = BlockConfigManager.sQF1TYPE[iQFType, 8];
-                s4Item = BlockConfigManager.sQF3TYPE[iQFType, 8];
+                sQF1PModel1 = BlockConfigManager.sQF1TYPE[iQFType, 8];
+                sQF3PModel1 = BlockConfigManager.sQF3TYPE[iQFType, 8];
 
-                s7Item = BlockConfigManager.KmTypeTable[iKMType, 9];
-                s10Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel1 = BlockConfigManager.KmTypeTable[iKMType, 9];
+                sKMDop1 = BlockConfigManager.KmTypeTable[iKMType, 15];
                 sRH3 = BlockConfigManager.sRHTYPE[1, 4];
             }
             if (I1val > 63 && I1val <= 80)
@@ -283,165 +283,165 @@ namespace App.Placeholders
 
             if (I2val > 0 && I2val <= 5)
             {
-                s2Item = BlockConfigManager.sQF1TYPE[iQFType, 1];
-                s5Item = BlockConfigManager.sQF3TYPE[iQFType, 1];
+                sQF1PModel2 = BlockConfigManager.sQF1TYPE[iQFType, 1];
+                sQF3PModel2 = BlockConfigManager.sQF3TYPE[iQFType, 1];
 
-                s8Item = BlockConfigManager.KmTypeTable[iKMType, 1];
-                s11Item = BlockConfigManager.KmTypeTable[iKMType, 14];
+                sKMModel2 = BlockConfigManager.KmTypeTable[iKMType, 1];
+                sKMDop2 = BlockConfigManager.KmTypeTable[iKMType, 14];
             }
             if (I2val > 5 && I2val <= 8)
             {
-                s2Item = BlockConfigManager.sQF1TYPE[iQFType, 2];
-                s5Item = BlockConfigManager.sQF3TYPE[iQFType, 2];
+                sQF1PModel2 = BlockConfigManager.sQF1TYPE[iQFType, 2];
+                sQF3PModel2 = BlockConfigManager.sQF3TYPE[iQFType, 2];
 
-                s8Item = BlockConfigManager.KmTypeTable[iKMType, 2];
-                s11Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel2 = BlockConfigManager.KmTypeTable[iKMType, 2];
+                sKMDop2 = BlockConfigManager.KmTypeTable[iKMType, 15];
             }
             if (I2val > 8 && I2val <= 14)
             {
-                s2Item = BlockConfigManager.sQF1TYPE[iQFType, 3];
-                s5Item = BlockConfigManager.sQF3TYPE[iQFType, 3];
+                sQF1PModel2 = BlockConfigManager.sQF1TYPE[iQFType, 3];
+                sQF3PModel2 = BlockConfigManager.sQF3TYPE[iQFType, 3];
 
-                s8Item = BlockConfigManager.KmTypeTable[iKMType, 3];
-                s11Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel2 = BlockConfigManager.KmTypeTable[iKMType, 3];
+                sKMDop2 = BlockConfigManager.KmTypeTable[iKMType, 15];
             }
             if (I2val > 14 && I2val <= 18)
             {
-                s2Item = BlockConfigManager.sQF1TYPE[iQFType, 4];
-                s5Item = BlockConfigManager.sQF3TYPE[iQFType, 4];
+                sQF1PModel2 = BlockConfigManager.sQF1TYPE[iQFType, 4];
+                sQF3PModel2 = BlockConfigManager.sQF3TYPE[iQFType, 4];
 
-                s8Item = BlockConfigManager.KmTypeTable[iKMType, 4];
-                s11Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel2 = BlockConfigManager.KmTypeTable[iKMType, 4];
+                sKMDop2 = BlockConfigManager.KmTypeTable[iKMType, 15];
             }
 
             if (I2val > 18 && I2val <= 23)
             {
-                s2Item = BlockConfigManager.sQF1TYPE[iQFType, 4];
-                s5Item = BlockConfigManager.sQF3TYPE[iQFType, 4];
+                sQF1PModel2 = BlockConfigManager.sQF1TYPE[iQFType, 4];
+                sQF3PModel2 = BlockConfigManager.sQF3TYPE[iQFType, 4];
 
-                s8Item = BlockConfigManager.KmTypeTable[iKMType, 5];
-                s11Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel2 = BlockConfigManager.KmTypeTable[iKMType, 5];
+                sKMDop2 = BlockConfigManager.KmTypeTable[iKMType, 15];
             }
             if (I2val > 23 && I2val <= 30)
             {
-                s2Item = BlockConfigManager.sQF1TYPE[iQFType, 5];
-                s5Item = BlockConfigManager.sQF3TYPE[iQFType, 5];
+                sQF1PModel2 = BlockConfigManager.sQF1TYPE[iQFType, 5];
+                sQF3PModel2 = BlockConfigManager.sQF3TYPE[iQFType, 5];
 
-                s8Item = BlockConfigManager.KmTypeTable[iKMType, 6];
-                s11Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel2 = BlockConfigManager.KmTypeTable[iKMType, 6];
+                sKMDop2 = BlockConfigManager.KmTypeTable[iKMType, 15];
             }
             if (I2val > 30 && I2val <= 40)
             {
-                s2Item = BlockConfigManager.sQF1TYPE[iQFType, 6];
-                s5Item = BlockConfigManager.sQF3TYPE[iQFType, 6];
+                sQF1PModel2 = BlockConfigManager.sQF1TYPE[iQFType, 6];
+                sQF3PModel2 = BlockConfigManager.sQF3TYPE[iQFType, 6];
 
-                s8Item = BlockConfigManager.KmTypeTable[iKMType, 7];
-                s11Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel2 = BlockConfigManager.KmTypeTable[iKMType, 7];
+                sKMDop2 = BlockConfigManager.KmTypeTable[iKMType, 15];
             }
             if (I2val > 40 && I2val <= 50)
             {
-                s2Item = BlockConfigManager.sQF1TYPE[iQFType, 7];
-                s5Item = BlockConfigManager.sQF3TYPE[iQFType, 7];
+                sQF1PModel2 = BlockConfigManager.sQF1TYPE[iQFType, 7];
+                sQF3PModel2 = BlockConfigManager.sQF3TYPE[iQFType, 7];
 
-                s8Item = BlockConfigManager.KmTypeTable[iKMType, 8];
-                s11Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel2 = BlockConfigManager.KmTypeTable[iKMType, 8];
+                sKMDop2 = BlockConfigManager.KmTypeTable[iKMType, 15];
             }
             if (I2val > 50 && I2val <= 63)
             {
-                s2Item = BlockConfigManager.sQF1TYPE[iQFType, 8];
-                s5Item = BlockConfigManager.sQF3TYPE[iQFType, 8];
+                sQF1PModel2 = BlockConfigManager.sQF1TYPE[iQFType, 8];
+                sQF3PModel2 = BlockConfigManager.sQF3TYPE[iQFType, 8];
 
-                s8Item = BlockConfigManager.KmTypeTable[iKMType, 9];
-                s11Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel2 = BlockConfigManager.KmTypeTable[iKMType, 9];
+                sKMDop2 = BlockConfigManager.KmTypeTable[iKMType, 15];
             }
 
             if (I3val > 0 && I3val <= 5)
             {
-                s3Item = BlockConfigManager.sQF1TYPE[iQFType, 1];
-                s6Item = BlockConfigManager.sQF3TYPE[iQFType, 1];
+                sQF1PModel3 = BlockConfigManager.sQF1TYPE[iQFType, 1];
+                sQF3PModel3 = BlockConfigManager.sQF3TYPE[iQFType, 1];
 
-                s9Item = BlockConfigManager.KmTypeTable[iKMType, 1];
-                s12Item = BlockConfigManager.KmTypeTable[iKMType, 14];
+                sKMModel3 = BlockConfigManager.KmTypeTable[iKMType, 1];
+                sKMDop3 = BlockConfigManager.KmTypeTable[iKMType, 14];
             }
             if (I3val > 5 && I3val <= 8)
             {
-                s3Item = BlockConfigManager.sQF1TYPE[iQFType, 2];
-                s6Item = BlockConfigManager.sQF3TYPE[iQFType, 2];
+                sQF1PModel3 = BlockConfigManager.sQF1TYPE[iQFType, 2];
+                sQF3PModel3 = BlockConfigManager.sQF3TYPE[iQFType, 2];
 
-                s9Item = BlockConfigManager.KmTypeTable[iKMType, 2];
-                s12Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel3 = BlockConfigManager.KmTypeTable[iKMType, 2];
+                sKMDop3 = BlockConfigManager.KmTypeTable[iKMType, 15];
             }
             if (I3val > 8 && I3val <= 14)
             {
-                s3Item = BlockConfigManager.sQF1TYPE[iQFType, 3];
-                s6Item = BlockConfigManager.sQF3TYPE[iQFType, 3];
+                sQF1PModel3 = BlockConfigManager.sQF1TYPE[iQFType, 3];
+                sQF3PModel3 = BlockConfigManager.sQF3TYPE[iQFType, 3];
 
-                s9Item = BlockConfigManager.KmTypeTable[iKMType, 3];
-                s12Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel3 = BlockConfigManager.KmTypeTable[iKMType, 3];
+                sKMDop3 = BlockConfigManager.KmTypeTable[iKMType, 15];
             }
             if (I3val > 14 && I3val <= 18)
             {
-                s3Item = BlockConfigManager.sQF1TYPE[iQFType, 4];
-                s6Item = BlockConfigManager.sQF3TYPE[iQFType, 4];
+                sQF1PModel3 = BlockConfigManager.sQF1TYPE[iQFType, 4];
+                sQF3PModel3 = BlockConfigManager.sQF3TYPE[iQFType, 4];
 
-                s9Item = BlockConfigManager.KmTypeTable[iKMType, 4];
-                s12Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel3 = BlockConfigManager.KmTypeTable[iKMType, 4];
+                sKMDop3 = BlockConfigManager.KmTypeTable[iKMType, 15];
             }
 
             if (I3val > 18 && I3val <= 23)
             {
-                s3Item = BlockConfigManager.sQF1TYPE[iQFType, 4];
-                s6Item = BlockConfigManager.sQF3TYPE[iQFType, 4];
+                sQF1PModel3 = BlockConfigManager.sQF1TYPE[iQFType, 4];
+                sQF3PModel3 = BlockConfigManager.sQF3TYPE[iQFType, 4];
 
-                s9Item = BlockConfigManager.KmTypeTable[iKMType, 5];
-                s12Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel3 = BlockConfigManager.KmTypeTable[iKMType, 5];
+                sKMDop3 = BlockConfigManager.KmTypeTable[iKMType, 15];
             }
             if (I3val > 23 && I3val <= 30)
             {
-                s3Item = BlockConfigManager.sQF1TYPE[iQFType, 5];
-                s6Item = BlockConfigManager.sQF3TYPE[iQFType, 5];
+                sQF1PModel3 = BlockConfigManager.sQF1TYPE[iQFType, 5];
+                sQF3PModel3 = BlockConfigManager.sQF3TYPE[iQFType, 5];
 
-                s9Item = BlockConfigManager.KmTypeTable[iKMType, 6];
-                s12Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel3 = BlockConfigManager.KmTypeTable[iKMType, 6];
+                sKMDop3 = BlockConfigManager.KmTypeTable[iKMType, 15];
             }
             if (I3val > 30 && I3val <= 40)
             {
-                s3Item = BlockConfigManager.sQF1TYPE[iQFType, 6];
-                s6Item = BlockConfigManager.sQF3TYPE[iQFType, 6];
+                sQF1PModel3 = BlockConfigManager.sQF1TYPE[iQFType, 6];
+                sQF3PModel3 = BlockConfigManager.sQF3TYPE[iQFType, 6];
 
-                s9Item = BlockConfigManager.KmTypeTable[iKMType, 7];
-                s12Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel3 = BlockConfigManager.KmTypeTable[iKMType, 7];
+                sKMDop3 = BlockConfigManager.KmTypeTable[iKMType, 15];
             }
             if (I3val > 40 && I3val <= 50)
             {
-                s3Item = BlockConfigManager.sQF1TYPE[iQFType, 7];
-                s6Item = BlockConfigManager.sQF3TYPE[iQFType, 7];
+                sQF1PModel3 = BlockConfigManager.sQF1TYPE[iQFType, 7];
+                sQF3PModel3 = BlockConfigManager.sQF3TYPE[iQFType, 7];
 
-                s9Item = BlockConfigManager.KmTypeTable[iKMType, 8];
-                s12Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel3 = BlockConfigManager.KmTypeTable[iKMType, 8];
+                sKMDop3 = BlockConfigManager.KmTypeTable[iKMType, 15];
             }
             if (I3val > 50 && I3val <= 63)
             {
-                s3Item = BlockConfigManager.sQF1TYPE[iQFType, 8];
-                s6Item = BlockConfigManager.sQF3TYPE[iQFType, 8];
+                sQF1PModel3 = BlockConfigManager.sQF1TYPE[iQFType, 8];
+                sQF3PModel3 = BlockConfigManager.sQF3TYPE[iQFType, 8];
 
-                s9Item = BlockConfigManager.KmTypeTable[iKMType, 9];
-                s12Item = BlockConfigManager.KmTypeTable[iKMType, 15];
+                sKMModel3 = BlockConfigManager.KmTypeTable[iKMType, 9];
+                sKMDop3 = BlockConfigManager.KmTypeTable[iKMType, 15];
             }
             //------------Фаза нагревателя--------------
-            string sPhItem1Type = "1";
+            string sBusCode = "1";
 
             if (Phase == "3_31" || Phase == "L1_31" || Phase == "L2_31" || Phase == "L3_31")
             {
-                sPhItem1Type = "1";
+                sBusCode = "1";
             }
             if (Phase == "3_32" || Phase == "L1_32" || Phase == "L2_32" || Phase == "L3_32")
             {
-                sPhItem1Type = "2";
+                sBusCode = "2";
             }
             if (Phase == "3_3" || Phase == "L1_3" || Phase == "L2_3" || Phase == "L3_3")
             {
-                sPhItem1Type = "3";
+                sBusCode = "3";
             }
             
             //******************************ЭH1*****************************************
@@ -494,7 +494,7 @@ namespace App.Placeholders
 
                     tBlocks[iNum, 2] = ("EH1def", 0.0, 0.0, "", Current1, Power1, "1").ToTuple();
 
-                    tBlocks[iNum, 3] = ("QF1P", 50.0, 245.0, "QF1", sQF1, sI1val, s1Item).ToTuple();
+                    tBlocks[iNum, 3] = ("QF1P", 50.0, 245.0, "QF1", sQFDop, sI1val, sQF1PModel1).ToTuple();
                     tBlocks[iNum, 4] = ("K1NO", 50.0, 195.0, "KM1", sNum, "", "12").ToTuple();
 
                     tBlocks[iNum, 9] = ("K1NO", 250.0, 245.0, "TK", sNum, "", "1").ToTuple();
@@ -502,7 +502,7 @@ namespace App.Placeholders
 
                     tBlocks[iNum, 11] = ("K1NC", 344.62, 220.0, "AL", sNum, "", "1").ToTuple();
                     tBlocks[iNum, 12] = ("K1NO", 325.0, 220.0, "QF1", sNum, "", "11").ToTuple();
-                    tBlocks[iNum, 13] = ("KM", 250.0, 166.0, "KM1", s10Item, "220VAC", s7Item).ToTuple();
+                    tBlocks[iNum, 13] = ("KM", 250.0, 166.0, "KM1", sKMDop1, "220VAC", sKMModel1).ToTuple();
 
                     tBlocks[iNum, 14] = ("K1NO", 250.0, 195.0, "DO1", "", "", "1").ToTuple();
 
@@ -512,7 +512,7 @@ namespace App.Placeholders
 
                     tBlocks[iNum, 29] = (sRH2Item, 0.0, 0.0, Type, Name, "", sRH1).ToTuple();
 
-                    tBlocks[iNum, 41] = ("KLEMX1", 50.0, 137.0, Type, "", sKL1Item, sQF1Item).ToTuple();
+                    tBlocks[iNum, 41] = ("KLEMX1", 50.0, 137.0, Type, "", sKL1Item, sCable1).ToTuple();
                     tBlocks[iNum, 44] = ("KLEMX2", 78.0, 137.0, Type, "", sKLItem, "").ToTuple();
                     tBlocks[iNum, 45] = ("KLEMX2", 85.0, 137.0, Type, "", sKLItem, "").ToTuple();
                     tBlocks[iNum, 46] = ("KLEMX2", 117.0, 137.0, Type, "", sKLItem, "").ToTuple();
@@ -526,7 +526,7 @@ namespace App.Placeholders
 
                     tBlocks[iNum, 2] = ("EH1def", 0.0, 0.0, "", Current1, Power1, "3").ToTuple();
 
-                    tBlocks[iNum, 3] = ("QF3P", 50.0, 245.0, "QF1", sQF1, sI1val, s4Item).ToTuple();
+                    tBlocks[iNum, 3] = ("QF3P", 50.0, 245.0, "QF1", sQFDop, sI1val, sQF3PModel1).ToTuple();
                     tBlocks[iNum, 4] = ("KM_3NO", 50.0, 195.0, "KM1", sNum, "", "123").ToTuple();
 
                     tBlocks[iNum, 9] = ("K1NO", 250.0, 245.0, "TK", sNum, "", "1").ToTuple();
@@ -534,7 +534,7 @@ namespace App.Placeholders
 
                     tBlocks[iNum, 11] = ("K1NC", 344.62, 220.0, "AL", sNum, "", "1").ToTuple();
                     tBlocks[iNum, 12] = ("K1NO", 325.0, 220.0, "QF1", sNum, "", "11").ToTuple();
-                    tBlocks[iNum, 13] = ("KM", 250.0, 166.0, "KM1", s10Item, "220VAC", s7Item).ToTuple();
+                    tBlocks[iNum, 13] = ("KM", 250.0, 166.0, "KM1", sKMDop1, "220VAC", sKMModel1).ToTuple();
 
                     tBlocks[iNum, 14] = ("K1NO", 250.0, 195.0, "DO1", "", "", "1").ToTuple();
 
@@ -544,9 +544,9 @@ namespace App.Placeholders
 
                     tBlocks[iNum, 29] = (sRH2Item, 0.0, 0.0, Type, Name, "", sRH3).ToTuple();
 
-                    tBlocks[iNum, 41] = ("KLEMX1", 50.0, 137.0, Type, "", sKL1Item, sQF1Item).ToTuple();
-                    tBlocks[iNum, 42] = ("KLEMX1", 57.0, 137.0, Type, "", sKL1Item, sQF1Item).ToTuple();
-                    tBlocks[iNum, 43] = ("KLEMX1", 64.0, 137.0, Type, "", sKL1Item, sQF1Item).ToTuple();
+                    tBlocks[iNum, 41] = ("KLEMX1", 50.0, 137.0, Type, "", sKL1Item, sCable1).ToTuple();
+                    tBlocks[iNum, 42] = ("KLEMX1", 57.0, 137.0, Type, "", sKL1Item, sCable1).ToTuple();
+                    tBlocks[iNum, 43] = ("KLEMX1", 64.0, 137.0, Type, "", sKL1Item, sCable1).ToTuple();
 
                     tBlocks[iNum, 44] = ("KLEMX2", 78.0, 137.0, Type, "", sKLItem, "").ToTuple();
                     tBlocks[iNum, 45] = ("KLEMX2", 85.0, 137.0, Type, "", sKLItem, "").ToTuple();
@@ -563,16 +563,16 @@ namespace App.Placeholders
                 {
                     string sRH2Item = "R_EH3F";
 
-                    tBlocks[iNum, 1] = ("PG_EH2S", 0.0, 0.0, Type, Name, NameSys, sPhItem1Type).ToTuple();
+                    tBlocks[iNum, 1] = ("PG_EH2S", 0.0, 0.0, Type, Name, NameSys, sBusCode).ToTuple();
 
                     tBlocks[iNum, 2] = ("EH1def", 0.0, 0.0, "", Current1, Power1, "3").ToTuple();
 
-                    tBlocks[iNum, 3] = ("QF3P", 50.0, 245.0, "QF1", sQF1, sI1val, s4Item).ToTuple();
+                    tBlocks[iNum, 3] = ("QF3P", 50.0, 245.0, "QF1", sQFDop, sI1val, sQF3PModel1).ToTuple();
                     tBlocks[iNum, 4] = ("KM_3NO", 50.0, 195.0, "KM1", sNum, "", "123").ToTuple();
 
                     tBlocks[iNum, 5] = ("EH2def", 0.0, 0.0, "", Current2, Power2, "3").ToTuple();
 
-                    tBlocks[iNum, 6] = ("QF3P", 100.0, 245.0, "QF2", sQF1, sI2val, s5Item).ToTuple();
+                    tBlocks[iNum, 6] = ("QF3P", 100.0, 245.0, "QF2", sQFDop, sI2val, sQF3PModel2).ToTuple();
                     tBlocks[iNum, 7] = ("KM_3NO", 100.0, 195.0, "KM2", sNum, "", "123").ToTuple();
 
                     tBlocks[iNum, 9] = ("K1NO", 250.0, 245.0, "TK", sNum, "", "1").ToTuple();
@@ -580,12 +580,12 @@ namespace App.Placeholders
 
                     tBlocks[iNum, 11] = ("K1NC", 344.62, 220.0, "AL", sNum, "", "1").ToTuple();
                     tBlocks[iNum, 12] = ("K1NO", 325.0, 220.0, "QF1", sNum, "", "11").ToTuple();
-                    tBlocks[iNum, 13] = ("KM", 250.0, 166.0, "KM1", s10Item, "220VAC", s7Item).ToTuple();
+                    tBlocks[iNum, 13] = ("KM", 250.0, 166.0, "KM1", sKMDop1, "220VAC", sKMModel1).ToTuple();
 
                     tBlocks[iNum, 14] = ("K1NO", 250.0, 195.0, "DO1", "", "", "1").ToTuple();
 
                     tBlocks[iNum, 15] = ("K1NO", 325.0, 195.0, "QF2", sNum, "", "11").ToTuple();
-                    tBlocks[iNum, 16] = ("KM", 275.0, 166.0, "KM2", s11Item, "220VAC", s8Item).ToTuple();
+                    tBlocks[iNum, 16] = ("KM", 275.0, 166.0, "KM2", sKMDop2, "220VAC", sKMModel2).ToTuple();
 
                     tBlocks[iNum, 17] = ("K1NO", 275.0, 195.0, "DO2", "", "", "1").ToTuple();
 
@@ -595,17 +595,17 @@ namespace App.Placeholders
 
                     tBlocks[iNum, 29] = (sRH2Item, 0.0, 0.0, Type, Name, "", sRH3).ToTuple();
 
-                    tBlocks[iNum, 41] = ("KLEMX1", 50.0, 137.0, Type, "", sKL1Item, sQF1Item).ToTuple();
-                    tBlocks[iNum, 42] = ("KLEMX1", 57.0, 137.0, Type, "", sKL1Item, sQF1Item).ToTuple();
-                    tBlocks[iNum, 43] = ("KLEMX1", 64.0, 137.0, Type, "", sKL1Item, sQF1Item).ToTuple();
+                    tBlocks[iNum, 41] = ("KLEMX1", 50.0, 137.0, Type, "", sKL1Item, sCable1).ToTuple();
+                    tBlocks[iNum, 42] = ("KLEMX1", 57.0, 137.0, Type, "", sKL1Item, sCable1).ToTuple();
+                    tBlocks[iNum, 43] = ("KLEMX1", 64.0, 137.0, Type, "", sKL1Item, sCable1).ToTuple();
                     tBlocks[iNum, 44] = ("KLEMX2", 78.0, 137.0, Type, "", sKLItem, "").ToTuple();
                     tBlocks[iNum, 45] = ("KLEMX2", 85.0, 137.0, Type, "", sKLItem, "").ToTuple();
 
                     tBlocks[iNum, 46] = ("KLEMX2", 152.0, 137.0, Type, "", sKLItem, "").ToTuple();
                     tBlocks[iNum, 47] = ("KLEMX2", 159.0, 137.0, Type, "", sKLItem, "").ToTuple();
-                    tBlocks[iNum, 48] = ("KLEMX1", 100.0, 137.0, Type, "", sKL2Item, sQF2Item).ToTuple();
-                    tBlocks[iNum, 49] = ("KLEMX1", 107.0, 137.0, Type, "", sKL2Item, sQF2Item).ToTuple();
-                    tBlocks[iNum, 50] = ("KLEMX1", 114.0, 137.0, Type, "", sKL2Item, sQF2Item).ToTuple();
+                    tBlocks[iNum, 48] = ("KLEMX1", 100.0, 137.0, Type, "", sKL2Item, sCable2).ToTuple();
+                    tBlocks[iNum, 49] = ("KLEMX1", 107.0, 137.0, Type, "", sKL2Item, sCable2).ToTuple();
+                    tBlocks[iNum, 50] = ("KLEMX1", 114.0, 137.0, Type, "", sKL2Item, sCable2).ToTuple();
                 }
             }
             //******************************ЭH3*****************************************
@@ -615,16 +615,16 @@ namespace App.Placeholders
                 {
                     string sRH2Item = "R_EH3F";
 
-                    tBlocks[iNum, 1] = ("PG_EH3S", 0.0, 0.0, Type, Name, NameSys, sPhItem1Type).ToTuple();
+                    tBlocks[iNum, 1] = ("PG_EH3S", 0.0, 0.0, Type, Name, NameSys, sBusCode).ToTuple();
 
                     tBlocks[iNum, 2] = ("EH1def", 0.0, 0.0, "", Current1, Power1, "3").ToTuple();
 
-                    tBlocks[iNum, 3] = ("QF3P", 50.0, 245.0, "QF1", sQF1, sI1val, s4Item).ToTuple();
+                    tBlocks[iNum, 3] = ("QF3P", 50.0, 245.0, "QF1", sQFDop, sI1val, sQF3PModel1).ToTuple();
                     tBlocks[iNum, 4] = ("KM_3NO", 50.0, 195.0, "KM1", sNum, "", "123").ToTuple();
 
                     tBlocks[iNum, 5] = ("EH2def", 0.0, 0.0, "", Current2, Power2, "3").ToTuple();
 
-                    tBlocks[iNum, 6] = ("QF3P", 100.0, 245.0, "QF2", sQF1, sI2val, s5Item).ToTuple();
+                    tBlocks[iNum, 6] = ("QF3P", 100.0, 245.0, "QF2", sQFDop, sI2val, sQF3PModel2).ToTuple();
                     tBlocks[iNum, 7] = ("KM_3NO", 100.0, 195.0, "KM2", sNum, "", "123").ToTuple();
 
                     tBlocks[iNum, 9] = ("K1NO", 250.0, 245.0, "TK", sNum, "", "1").ToTuple();
@@ -632,21 +632,21 @@ namespace App.Placeholders
 
                     tBlocks[iNum, 11] = ("K1NC", 344.62, 220.0, "AL", sNum, "", "1").ToTuple();
                     tBlocks[iNum, 12] = ("K1NO", 325.0, 245.0, "QF1", sNum, "", "11").ToTuple();
-                    tBlocks[iNum, 13] = ("KM", 250.0, 166.0, "KM1", s10Item, "220VAC", s7Item).ToTuple();
+                    tBlocks[iNum, 13] = ("KM", 250.0, 166.0, "KM1", sKMDop1, "220VAC", sKMModel1).ToTuple();
 
                     tBlocks[iNum, 14] = ("K1NO", 250.0, 195.0, "DO1", "", "", "1").ToTuple();
 
                     tBlocks[iNum, 15] = ("K1NO", 325.0, 220.0, "QF2", sNum, "", "11").ToTuple();
-                    tBlocks[iNum, 16] = ("KM", 275.0, 166.0, "KM2", s11Item, "220VAC", s8Item).ToTuple();
+                    tBlocks[iNum, 16] = ("KM", 275.0, 166.0, "KM2", sKMDop2, "220VAC", sKMModel2).ToTuple();
 
                     tBlocks[iNum, 17] = ("K1NO", 275.0, 195.0, "DO2", "", "", "1").ToTuple();
 
                     tBlocks[iNum, 18] = ("K1NO", 325.0, 195.0, "QF3", sNum, "", "11").ToTuple();
-                    tBlocks[iNum, 19] = ("KM", 300.0, 166.0, "KM3", s12Item, "220VAC", s9Item).ToTuple();
+                    tBlocks[iNum, 19] = ("KM", 300.0, 166.0, "KM3", sKMDop3, "220VAC", sKMModel3).ToTuple();
 
                     tBlocks[iNum, 20] = ("K1NO", 300.0, 195.0, "DO3", "", "", "1").ToTuple();
 
-                    tBlocks[iNum, 21] = ("QF3P", 150.0, 245.0, "QF3", sQF1, sI3val, s6Item).ToTuple();
+                    tBlocks[iNum, 21] = ("QF3P", 150.0, 245.0, "QF3", sQFDop, sI3val, sQF3PModel3).ToTuple();
                     tBlocks[iNum, 22] = ("KM_3NO", 150.0, 195.0, "KM3", sNum, "", "123").ToTuple();
 
                     tBlocks[iNum, 25] = ("EH3def", 0.0, 0.0, "", Current3, Power3, "3").ToTuple();
@@ -657,22 +657,22 @@ namespace App.Placeholders
 
                     tBlocks[iNum, 29] = (sRH2Item, 0.0, 0.0, Type, Name, "", sRH3).ToTuple();
 
-                    tBlocks[iNum, 41] = ("KLEMX1", 50.0, 137.0, Type, "", sKL1Item, sQF1Item).ToTuple();
-                    tBlocks[iNum, 42] = ("KLEMX1", 57.0, 137.0, Type, "", sKL1Item, sQF1Item).ToTuple();
-                    tBlocks[iNum, 43] = ("KLEMX1", 64.0, 137.0, Type, "", sKL1Item, sQF1Item).ToTuple();
+                    tBlocks[iNum, 41] = ("KLEMX1", 50.0, 137.0, Type, "", sKL1Item, sCable1).ToTuple();
+                    tBlocks[iNum, 42] = ("KLEMX1", 57.0, 137.0, Type, "", sKL1Item, sCable1).ToTuple();
+                    tBlocks[iNum, 43] = ("KLEMX1", 64.0, 137.0, Type, "", sKL1Item, sCable1).ToTuple();
                     tBlocks[iNum, 44] = ("KLEMX2", 78.0, 137.0, Type, "", sKLItem, "").ToTuple();
                     tBlocks[iNum, 45] = ("KLEMX2", 85.0, 137.0, Type, "", sKLItem, "").ToTuple();
 
                     tBlocks[iNum, 46] = ("KLEMX2", 197.0, 137.0, Type, "", sKLItem, "").ToTuple();
                     tBlocks[iNum, 47] = ("KLEMX2", 204.0, 137.0, Type, "", sKLItem, "").ToTuple();
 
-                    tBlocks[iNum, 48] = ("KLEMX1", 100.0, 137.0, Type, "", sKL2Item, sQF2Item).ToTuple();
-                    tBlocks[iNum, 49] = ("KLEMX1", 107.0, 137.0, Type, "", sKL2Item, sQF2Item).ToTuple();
-                    tBlocks[iNum, 50] = ("KLEMX1", 114.0, 137.0, Type, "", sKL2Item, sQF2Item).ToTuple();
+                    tBlocks[iNum, 48] = ("KLEMX1", 100.0, 137.0, Type, "", sKL2Item, sCable2).ToTuple();
+                    tBlocks[iNum, 49] = ("KLEMX1", 107.0, 137.0, Type, "", sKL2Item, sCable2).ToTuple();
+                    tBlocks[iNum, 50] = ("KLEMX1", 114.0, 137.0, Type, "", sKL2Item, sCable2).ToTuple();
 
-                    tBlocks[iNum, 51] = ("KLEMX1", 150.0, 137.0, Type, "", sKL3Item, sQF3Item).ToTuple();
-                    tBlocks[iNum, 52] = ("KLEMX1", 157.0, 137.0, Type, "", sKL3Item, sQF3Item).ToTuple();
-                    tBlocks[iNum, 53] = ("KLEMX1", 164.0, 137.0, Type, "", sKL3Item, sQF3Item).ToTuple();
+                    tBlocks[iNum, 51] = ("KLEMX1", 150.0, 137.0, Type, "", sKL3Item, sCable3).ToTuple();
+                    tBlocks[iNum, 52] = ("KLEMX1", 157.0, 137.0, Type, "", sKL3Item, sCable3).ToTuple();
+                    tBlocks[iNum, 53] = ("KLEMX1", 164.0, 137.0, Type, "", sKL3Item, sCable3).ToTuple();
 
                 }
             }
