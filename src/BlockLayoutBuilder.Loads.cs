@@ -27,7 +27,7 @@ namespace App.Placeholders
             bool powerParsed;
             double parsedPower;
             powerParsed = Double.TryParse(sPower, NumberStyles.Float, CultureInfo.InvariantCulture, out parsedPower);
-            if (powerParsed == true)
+            if (powerParsed)
             {
                 dPower = parsedPower;
             }
@@ -40,7 +40,7 @@ namespace App.Placeholders
             bool currentParsed;
             double parsedCurrent;
             currentParsed = Double.TryParse(sCurrent, NumberStyles.Float, CultureInfo.InvariantCulture, out parsedCurrent);
-            if (currentParsed == true)
+            if (currentParsed)
             {
                 dCurrent = parsedCurrent;
             }
