@@ -25,18 +25,18 @@ namespace App.Placeholders
 
             string dwgPath = path_n1 + "/DWG_LIB.dwg";
 
-            Database databaseB = new Database(false, true);
-            databaseB.ReadDwgFile(dwgPath, FileShare.ReadWrite, true, "");                      //Считаем библиотеку
+            Database libDb = new Database(false, true);
+            libDb.ReadDwgFile(dwgPath, FileShare.ReadWrite, true, "");                      //Считаем библиотеку
 
             ObjectIds = new ObjectIdCollection();      
 
 
-            using (Transaction tr = databaseB.TransactionManager.StartTransaction())
+            using (Transaction tr = libDb.TransactionManager.StartTransaction())
             {
-                BlockTable bt = (BlockTable)tr.GetObject(databaseB.BlockTableId, OpenMode.ForRead);
-                foreach (ObjectId ddd in bt)                                                        //Собираем id блоков из библиотеки
+                BlockTable bt = (BlockTable)tr.GetObject(libDb.BlockTableId, OpenMode.ForRead);
+                foreach (ObjectId libBlockId in bt)                                                        //Собираем id блоков из библиотеки
                 {
-                    ObjectIds.Add(ddd);
+                    ObjectIds.Add(libBlockId);
                 }
                 tr.Commit();
             }
@@ -58,11 +58,11 @@ namespace App.Placeholders
                 editor.WriteMessage("\nБиблиотека загружена");
 
 
-                double col = 0;             
-                double col2 = 0;             
+                double cur1 = 0;             
+                double cur2 = 0;             
                 double pow1 = 0;             
                 double pow2 = 0;             
-                double col2_sdv = 0;             
+                double cur2_sdv = 0;             
                 double pow2_sdv = 0;             
 
                 string res_name1;       
@@ -74,19 +74,19 @@ namespace App.Placeholders
                 double x_kod2 = 0;      
                 double kol_ref = 0;        
 
-                double[] Tabl19R11 = new double[4]; 
+                double[] phaseCurrents = new double[4]; 
 
 
-                col = Math.Round(BlockLayoutBuilder.InputOneValues.Max(), 2)+2;                      //Опред. номинальный ток по фазам
+                cur1 = Math.Round(BlockLayoutBuilder.InputOneValues.Max(), 2)+2;                      //Опред. номинальный ток по фазам
                 pow1 = Math.Round(BlockLayoutBuilder.InputValues[1], 2)+0.2;                       //Опред. номинальные мощности по фазам
-                col2 = Math.Round(BlockLayoutBuilder.InputTwoValues.Max(), 2);                       //Опред. номинальный ток 2-го ввода
+                cur2 = Math.Round(BlockLayoutBuilder.InputTwoValues.Max(), 2);                       //Опред. номинальный ток 2-го ввода
                 pow2 = Math.Round(BlockLayoutBuilder.InputValues[2], 2);                           //Опред. номинальная мощность 2-го ввода
-                Tabl19R11[1] = BlockLayoutBuilder.InputOneValues[1] + BlockLayoutBuilder.InputTwoValues[1];                      //Опред. номинальные токи
-                Tabl19R11[2] = BlockLayoutBuilder.InputOneValues[2] + BlockLayoutBuilder.InputTwoValues[2];
-                Tabl19R11[3] = BlockLayoutBuilder.InputOneValues[3] + BlockLayoutBuilder.InputTwoValues[3];
+                phaseCurrents[1] = BlockLayoutBuilder.InputOneValues[1] + BlockLayoutBuilder.InputTwoValues[1];                      //Опред. номинальные токи
+                phaseCurrents[2] = BlockLayoutBuilder.InputOneValues[2] + BlockLayoutBuilder.InputTwoValues[2];
+                phaseCurrents[3] = BlockLayoutBuilder.InputOneValues[3] + BlockLayoutBuilder.InputTwoValues[3];
 
 
-                col2_sdv = col2+1;                                   
+                cur2_sdv = cur2+1;                                   
                 pow2_sdv = pow2+0.2;                                   
 
 
@@ -104,7 +104,7 @@ namespace App.Placeholders
                     {
                         x_cab = (i - 1) * 450;                          //определение координаты блока по X      
 
-                        string phaseLabel = tBL[i, 60].Item4;
+                        string busbarL1 = tBL[i, 60].Item4;
 
                         if (tBL[i, 1].Item1 != "")
                         {
@@ -120,7 +120,7 @@ namespace App.Placeholders
 
                             string name_k1 = tBL[i, 1].Item6 + res_name1 + tBL[i, 1].Item5;
                             string aa2 = tBL[i, i2].Item5;
-                            string IndexK2 = tBL[i, i2].Item6;
+                            string terminalType = tBL[i, i2].Item6;
                             string parB2 = tBL[i, i2].Item6;
                             string parB3 = tBL[i, i2].Item6;
                             string kw = tBL[i, i2].Item7;
@@ -195,8 +195,8 @@ namespace App.Placeholders
                                                 {
                                                     if (attrib.Tag == "POW_INP1")
                                                     {
-                                                        if (sCONFIG[1, 0, 2] == "2") { attrib.TextString = Convert.ToString(pow1) + "кВт, " + Convert.ToString(col) + "А"; }
-                                                        if (sCONFIG[1, 0, 2] == "1") { attrib.TextString = Convert.ToString(pow2_sdv) + "кВт, " + Convert.ToString(col2_sdv) + "А"; }
+                                                        if (sCONFIG[1, 0, 2] == "2") { attrib.TextString = Convert.ToString(pow1) + "кВт, " + Convert.ToString(cur1) + "А"; }
+                                                        if (sCONFIG[1, 0, 2] == "1") { attrib.TextString = Convert.ToString(pow2_sdv) + "кВт, " + Convert.ToString(cur2_sdv) + "А"; }
                                                     }
                                                     if (attrib.Tag == "N_PANEL") { attrib.TextString = sCONFIG[1, 0, 1]; }
                                                 }
@@ -205,14 +205,14 @@ namespace App.Placeholders
                                                 //Блоки "PG1_IN2", "PG1_IN2F1"
                                                 if ((hs1 == "PG1_IN2") || (hs1 == "PG1_IN2F1"))
                                                 {
-                                                    if (attrib.Tag == "POW_INP2") { attrib.TextString = Convert.ToString(pow2) + "кВт, " + Convert.ToString(col2) + "А"; }
+                                                    if (attrib.Tag == "POW_INP2") { attrib.TextString = Convert.ToString(pow2) + "кВт, " + Convert.ToString(cur2) + "А"; }
                                                 }
 
 
                                                 //Блоки "KLEMX1", "KLEMX2", "KLEMX3", "KLEMX4"
                                                 if ((hs1 == "KLEMX1") || (hs1 == "KLEMX2") || (hs1 == "KLEMX3") || (hs1 == "KLEMX4"))
                                                 {
-                                                    if (attrib.Tag == "TYPE") { attrib.TextString = IndexK2; }
+                                                    if (attrib.Tag == "TYPE") { attrib.TextString = terminalType; }
                                                     if (attrib.Tag == "DIAM") { attrib.TextString = aa3; }
                                                 }
 
@@ -360,7 +360,7 @@ namespace App.Placeholders
                                                 //"MOTOR3F", "MOTOR3F_FC", "PG_REC3F"
                                                 if ((hs1 == "MOTOR3F") || (hs1 == "MOTOR3F_FC") || (hs1 == "PG_REC3F"))
                                                 {
-                                                    if (phaseLabel == "1-1L1")
+                                                    if (busbarL1 == "1-1L1")
                                                     {
                                                         if (attrib.Tag == "N_CL1") { attrib.TextString = Convert.ToString(i) + "-11L1"; }
                                                         if (attrib.Tag == "N_CL2") { attrib.TextString = Convert.ToString(i) + "-11L2"; }
@@ -370,7 +370,7 @@ namespace App.Placeholders
                                                         if (attrib.Tag == "N_CL12") { attrib.TextString = Convert.ToString(i) + "-12L2"; }
                                                         if (attrib.Tag == "N_CL13") { attrib.TextString = Convert.ToString(i) + "-12L3"; }
                                                     }
-                                                    if (phaseLabel == "1-2L1")
+                                                    if (busbarL1 == "1-2L1")
                                                     {
                                                         if (attrib.Tag == "N_CL1") { attrib.TextString = Convert.ToString(i) + "-21L1"; }
                                                         if (attrib.Tag == "N_CL2") { attrib.TextString = Convert.ToString(i) + "-21L2"; }
@@ -380,7 +380,7 @@ namespace App.Placeholders
                                                         if (attrib.Tag == "N_CL12") { attrib.TextString = Convert.ToString(i) + "-22L2"; }
                                                         if (attrib.Tag == "N_CL13") { attrib.TextString = Convert.ToString(i) + "-22L3"; }
                                                     }
-                                                    if (phaseLabel == "1-L1")
+                                                    if (busbarL1 == "1-L1")
                                                     {
                                                         if (attrib.Tag == "N_CL1") { attrib.TextString = Convert.ToString(i) + "-1L1"; }
                                                         if (attrib.Tag == "N_CL2") { attrib.TextString = Convert.ToString(i) + "-1L2"; }
@@ -396,7 +396,7 @@ namespace App.Placeholders
                                                 // "MOTOR1F1L_FC", "MOTOR1F1L", "PG_EH1L1", "PG_REC1L"
                                                 if ((hs1 == "MOTOR1F1L_FC") || (hs1 == "MOTOR1F1L") || (hs1 == "PG_EH1L1") || (hs1 == "PG_REC1L"))
                                                 {
-                                                    if (phaseLabel == "1-1L1")
+                                                    if (busbarL1 == "1-1L1")
                                                     {
                                                         if (attrib.Tag == "N_CL1") { attrib.TextString = Convert.ToString(i) + "-11L1"; }
                                                         if (attrib.Tag == "N_CL2") { attrib.TextString = Convert.ToString(i) + "-12L1"; }
@@ -404,7 +404,7 @@ namespace App.Placeholders
                                                         if (attrib.Tag == "N_CL4") { attrib.TextString = Convert.ToString(i) + "-14L1"; }
                                                         if (attrib.Tag == "N_CL5") { attrib.TextString = Convert.ToString(i) + "-15L1"; }
                                                     }
-                                                    if (phaseLabel == "1-2L1")
+                                                    if (busbarL1 == "1-2L1")
                                                     {
                                                         if (attrib.Tag == "N_CL1") { attrib.TextString = Convert.ToString(i) + "-21L1"; }
                                                         if (attrib.Tag == "N_CL2") { attrib.TextString = Convert.ToString(i) + "-22L1"; }
@@ -412,7 +412,7 @@ namespace App.Placeholders
                                                         if (attrib.Tag == "N_CL4") { attrib.TextString = Convert.ToString(i) + "-24L1"; }
                                                         if (attrib.Tag == "N_CL5") { attrib.TextString = Convert.ToString(i) + "-25L1"; }
                                                     }
-                                                    if (phaseLabel == "1-L1")
+                                                    if (busbarL1 == "1-L1")
                                                     {
                                                         if (attrib.Tag == "N_CL1") { attrib.TextString = Convert.ToString(i) + "-1L1"; }
                                                         if (attrib.Tag == "N_CL2") { attrib.TextString = Convert.ToString(i) + "-2L1"; }
@@ -426,7 +426,7 @@ namespace App.Placeholders
                                                 // "MOTOR1F2L_FC", "MOTOR1F2L", "PG_EH1L2", "PG_REC2L"
                                                 if ((hs1 == "MOTOR1F2L_FC") || (hs1 == "MOTOR1F2L") || (hs1 == "PG_EH1L2") || (hs1 == "PG_REC2L"))
                                                 {
-                                                    if (phaseLabel == "1-1L1")
+                                                    if (busbarL1 == "1-1L1")
                                                     {
                                                         if (attrib.Tag == "N_CL1") { attrib.TextString = Convert.ToString(i) + "-11L2"; }
                                                         if (attrib.Tag == "N_CL2") { attrib.TextString = Convert.ToString(i) + "-12L2"; }
@@ -434,7 +434,7 @@ namespace App.Placeholders
                                                         if (attrib.Tag == "N_CL4") { attrib.TextString = Convert.ToString(i) + "-14L2"; }
                                                         if (attrib.Tag == "N_CL5") { attrib.TextString = Convert.ToString(i) + "-15L2"; }
                                                     }
-                                                    if (phaseLabel == "1-2L1")
+                                                    if (busbarL1 == "1-2L1")
                                                     {
                                                         if (attrib.Tag == "N_CL1") { attrib.TextString = Convert.ToString(i) + "-21L2"; }
                                                         if (attrib.Tag == "N_CL2") { attrib.TextString = Convert.ToString(i) + "-22L2"; }
@@ -442,7 +442,7 @@ namespace App.Placeholders
                                                         if (attrib.Tag == "N_CL4") { attrib.TextString = Convert.ToString(i) + "-24L2"; }
                                                         if (attrib.Tag == "N_CL5") { attrib.TextString = Convert.ToString(i) + "-25L2"; }
                                                     }
-                                                    if (phaseLabel == "1-L1")
+                                                    if (busbarL1 == "1-L1")
                                                     {
                                                         if (attrib.Tag == "N_CL1") { attrib.TextString = Convert.ToString(i) + "-1L2"; }
                                                         if (attrib.Tag == "N_CL2") { attrib.TextString = Convert.ToString(i) + "-2L2"; }
@@ -456,7 +456,7 @@ namespace App.Placeholders
                                                 // "MOTOR1F3L_FC", "MOTOR1F3L", "PG_EH1L3", "PG_REC3L"
                                                 if ((hs1 == "MOTOR1F3L_FC") || (hs1 == "MOTOR1F3L") || (hs1 == "PG_EH1L3") || (hs1 == "PG_REC3L"))
                                                 {
-                                                    if (phaseLabel == "1-1L1")
+                                                    if (busbarL1 == "1-1L1")
                                                     {
                                                         if (attrib.Tag == "N_CL1") { attrib.TextString = Convert.ToString(i) + "-11L3"; }
                                                         if (attrib.Tag == "N_CL2") { attrib.TextString = Convert.ToString(i) + "-12L3"; }
@@ -464,7 +464,7 @@ namespace App.Placeholders
                                                         if (attrib.Tag == "N_CL4") { attrib.TextString = Convert.ToString(i) + "-14L3"; }
                                                         if (attrib.Tag == "N_CL5") { attrib.TextString = Convert.ToString(i) + "-15L3"; }
                                                     }
-                                                    if (phaseLabel == "1-2L1")
+                                                    if (busbarL1 == "1-2L1")
                                                     {
                                                         if (attrib.Tag == "N_CL1") { attrib.TextString = Convert.ToString(i) + "-21L3"; }
                                                         if (attrib.Tag == "N_CL2") { attrib.TextString = Convert.ToString(i) + "-22L3"; }
@@ -472,7 +472,7 @@ namespace App.Placeholders
                                                         if (attrib.Tag == "N_CL4") { attrib.TextString = Convert.ToString(i) + "-24L3"; }
                                                         if (attrib.Tag == "N_CL5") { attrib.TextString = Convert.ToString(i) + "-25L3"; }
                                                     }
-                                                    if (phaseLabel == "1-L1")
+                                                    if (busbarL1 == "1-L1")
                                                     {
                                                         if (attrib.Tag == "N_CL1") { attrib.TextString = Convert.ToString(i) + "-1L3"; }
                                                         if (attrib.Tag == "N_CL2") { attrib.TextString = Convert.ToString(i) + "-2L3"; }
@@ -508,7 +508,7 @@ namespace App.Placeholders
                                                     if (attrib.Tag == "N_3CL13") { attrib.TextString = Convert.ToString(i) + "-26L3"; }
 
 
-                                                    if (phaseLabel == "1-L1")
+                                                    if (busbarL1 == "1-L1")
                                                     {
                                                         if (attrib.Tag == "N_1CL1") { attrib.TextString = Convert.ToString(i) + "-1L1"; }
                                                         if (attrib.Tag == "N_1CL2") { attrib.TextString = Convert.ToString(i) + "-1L2"; }
@@ -707,7 +707,7 @@ namespace App.Placeholders
                                 string kab = al_4 + res_name1 + al_5;
                                 string kab2 = res_name2 + res_name3 + kab; 
                                 string al_6 = LayoutHelper.tBlocks2[i, i2].Item6;
-                                string al_7 = LayoutHelper.tBlocks2[i, 1].Item1;
+                                string plcBlock = LayoutHelper.tBlocks2[i, 1].Item1;
 
                                 if ((hs3 != null) && (hs3 != "") && (hs3 != "NA") && (hs3 != "24"))
                                 {
@@ -2186,7 +2186,7 @@ namespace App.Placeholders
                                                     //KLEMX3
                                                     if (hs3 == "KLEMX3")
                                                     {
-                                                        if ((al_7 == "POL648_10") || (al_7 == "POL648_80"))
+                                                        if ((plcBlock == "POL648_10") || (plcBlock == "POL648_80"))
                                                         {
                                                             if ((attrib.Tag == "X1") && (i2 == 59))
                                                             {
@@ -2199,7 +2199,7 @@ namespace App.Placeholders
                                                     //KLEMX3
                                                     if (hs3 == "KLEMX3")
                                                     {
-                                                        if ((al_7 == "POL955") || (al_7 == "POL945") || (al_7 == "POL925"))
+                                                        if ((plcBlock == "POL955") || (plcBlock == "POL945") || (plcBlock == "POL925"))
                                                         {
                                                             if ((attrib.Tag == "X1") && (i2 == 51))
                                                             {
@@ -2291,15 +2291,15 @@ namespace App.Placeholders
 
                     if (result == DialogResult.Yes)
                     {
-                        string ss9 = "";
-                        string ss1 = "";
-                        string ss2 = "";
-                        ss9 = path_Conf.Replace(".xlsm", "");
-                        ss1 = ss9 + "_" + Form1.NameCab2 + ".dwg ";
-                        ss2 = ss1.Replace("/", "\\");
+                        string confBase = "";
+                        string saveName = "";
+                        string saveNameWin = "";
+                        confBase = path_Conf.Replace(".xlsm", "");
+                        saveName = confBase + "_" + Form1.NameCab2 + ".dwg ";
+                        saveNameWin = saveName.Replace("/", "\\");
                         doc.SendStringToExecute("_.FILEDIA 0 ", true, false, true);
                         doc.SendStringToExecute("_.SAVEAS 2013 ", true, false, true);
-                        doc.SendStringToExecute(ss2 + "\n", false, false, false);
+                        doc.SendStringToExecute(saveNameWin + "\n", false, false, false);
                         MessageBox.Show("Чертеж сохранен", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }
