@@ -678,8 +678,7 @@ namespace App.Placeholders
 
 
                 //Второй массив
-                double poz_hs2 = 0;
-                poz_hs2 = kol_ref;
+                double poz_hs2 = kol_ref;
 
                 string hs2 = "";
 
@@ -2236,9 +2235,7 @@ namespace App.Placeholders
                 CircuitMarker.MarkingDI();                 //Маркировка дискретных модулей
 
 
-                string code_proj = "";
-
-                code_proj = sProj1 + "_" + sProj2 + "_" + Form1.NameCab2;
+                string code_proj = sProj1 + "_" + sProj2 + "_" + Form1.NameCab2;
 
                 // Получаем объект Database текущей модели
                 Database dbCurrent = doc.Database;
@@ -2291,12 +2288,9 @@ namespace App.Placeholders
 
                     if (result == DialogResult.Yes)
                     {
-                        string confBase = "";
-                        string saveName = "";
-                        string saveNameWin = "";
-                        confBase = path_Conf.Replace(".xlsm", "");
-                        saveName = confBase + "_" + Form1.NameCab2 + ".dwg ";
-                        saveNameWin = saveName.Replace("/", "\\");
+                        string confBase = path_Conf.Replace(".xlsm", "");
+                        string saveName = confBase + "_" + Form1.NameCab2 + ".dwg ";
+                        string saveNameWin = saveName.Replace("/", "\\");
                         doc.SendStringToExecute("_.FILEDIA 0 ", true, false, true);
                         doc.SendStringToExecute("_.SAVEAS 2013 ", true, false, true);
                         doc.SendStringToExecute(saveNameWin + "\n", false, false, false);
