@@ -16,42 +16,42 @@ namespace App.Placeholders
         public static void Marking()
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
-            List<ObjectId> list = new List<ObjectId>();
-            List<BlockReference> list2 = new List<BlockReference>();
-            List<BlockReference> list3 = new List<BlockReference>();
-            List<BlockReference> list4 = new List<BlockReference>();
-            List<BlockReference> list5 = new List<BlockReference>();
-            List<BlockReference> list6 = new List<BlockReference>();
-            List<BlockReference> list7 = new List<BlockReference>();
-            List<BlockReference> list8 = new List<BlockReference>();
-            List<BlockReference> list9 = new List<BlockReference>();
-            List<BlockReference> list10 = new List<BlockReference>();
-            List<BlockReference> list11 = new List<BlockReference>();
-            List<BlockReference> list12 = new List<BlockReference>();
-            List<BlockReference> list13 = new List<BlockReference>();
-            List<BlockReference> list14 = new List<BlockReference>();
-            List<BlockReference> list15 = new List<BlockReference>();
-            List<BlockReference> list16 = new List<BlockReference>();
-            List<BlockReference> list17 = new List<BlockReference>();
-            List<BlockReference> list18 = new List<BlockReference>();
-            List<BlockReference> list19 = new List<BlockReference>();
+            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
+            List<ObjectId> blockIds = new List<ObjectId>();
+            List<BlockReference> allBlocks = new List<BlockReference>();
+            List<BlockReference> pgCdBlocks = new List<BlockReference>();
+            List<BlockReference> relayBlocks = new List<BlockReference>();
+            List<BlockReference> relayAndKmBlocks = new List<BlockReference>();
+            List<BlockReference> kmBlocks = new List<BlockReference>();
+            List<BlockReference> klemX1To4Blocks = new List<BlockReference>();
+            List<BlockReference> klemX1Blocks = new List<BlockReference>();
+            List<BlockReference> klemX2Blocks = new List<BlockReference>();
+            List<BlockReference> klemX3Blocks = new List<BlockReference>();
+            List<BlockReference> klemX4Blocks = new List<BlockReference>();
+            List<BlockReference> klemX5Blocks = new List<BlockReference>();
+            List<BlockReference> qsBlocks = new List<BlockReference>();
+            List<BlockReference> fuBlocks = new List<BlockReference>();
+            List<BlockReference> contactBlocks = new List<BlockReference>();
+            List<BlockReference> km3NoBlocks = new List<BlockReference>();
+            List<BlockReference> qf1p3pBlocks = new List<BlockReference>();
+            List<BlockReference> qfBlocks = new List<BlockReference>();
+            List<BlockReference> kvBlocks = new List<BlockReference>();
             List<BlockReference> list20 = new List<BlockReference>();
-            List<BlockReference> list21 = new List<BlockReference>();
-            List<BlockReference> list22 = new List<BlockReference>();
-            List<BlockReference> list23 = new List<BlockReference>();
-            List<BlockReference> list24 = new List<BlockReference>();
+            List<BlockReference> saBlocks = new List<BlockReference>();
+            List<BlockReference> hlBlocks = new List<BlockReference>();
+            List<BlockReference> circuitBlocks = new List<BlockReference>();
+            List<BlockReference> motorAndRecBlocks = new List<BlockReference>();
             List<BlockReference> list25 = new List<BlockReference>();
-            List<BlockReference> list26 = new List<BlockReference>();
-            List<BlockReference> list27 = new List<BlockReference>();
-            List<BlockReference> list28 = new List<BlockReference>();
-            List<BlockReference> list29 = new List<BlockReference>();
+            List<BlockReference> aoFcBlocks = new List<BlockReference>();
+            List<BlockReference> fcBlocks = new List<BlockReference>();
+            List<BlockReference> fcMotorRecEhBlocks = new List<BlockReference>();
+            List<BlockReference> damper1RBlocks = new List<BlockReference>();
             CircuitMarker circuitMarker = new CircuitMarker();
             using (document.LockDocument())
             {
-                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                using (Transaction transaction = db.TransactionManager.StartTransaction())
                 {
-                    Autodesk.AutoCAD.DatabaseServices.BlockTable blockTable = (Autodesk.AutoCAD.DatabaseServices.BlockTable)databaseDatabase.BlockTableId.GetObject(OpenMode.ForRead);
+                    Autodesk.AutoCAD.DatabaseServices.BlockTable blockTable = (Autodesk.AutoCAD.DatabaseServices.BlockTable)db.BlockTableId.GetObject(OpenMode.ForRead);
                     BlockTableRecord blockTableRecord = (BlockTableRecord)blockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace].GetObject(OpenMode.ForRead);
                     foreach (ObjectId objectId in blockTableRecord)
                     {
@@ -59,226 +59,226 @@ namespace App.Placeholders
                         bool flag = blockReference != null;
                         if (flag)
                         {
-                            list2.Add(blockReference);
-                            list.Add(objectId);
+                            allBlocks.Add(blockReference);
+                            blockIds.Add(objectId);
                         }
                     }
-                    BlockReference[] array = list2.ToArray();
-                    for (int i = 0; i < array.GetLength(0); i++)
+                    BlockReference[] blocks = allBlocks.ToArray();
+                    for (int i = 0; i < blocks.GetLength(0); i++)
                     {
-                        bool flag2 = array[i].Name == "PG_CD" || array[i].Name == "PG_CD_R" || array[i].Name == "PG_CD_2R";
+                        bool flag2 = blocks[i].Name == "PG_CD" || blocks[i].Name == "PG_CD_R" || blocks[i].Name == "PG_CD_2R";
                         if (flag2)
                         {
-                            list3.Add(array[i]);
+                            pgCdBlocks.Add(blocks[i]);
                         }
-                        bool flag3 = array[i].Name == "QS" || array[i].Name == "QS1F";
+                        bool flag3 = blocks[i].Name == "QS" || blocks[i].Name == "QS1F";
                         if (flag3)
                         {
-                            list13.Add(array[i]);
+                            qsBlocks.Add(blocks[i]);
                         }
-                        bool flag4 = array[i].Name == "FU" || array[i].Name == "FU1";
+                        bool flag4 = blocks[i].Name == "FU" || blocks[i].Name == "FU1";
                         if (flag4)
                         {
-                            list14.Add(array[i]);
+                            fuBlocks.Add(blocks[i]);
                         }
-                        bool flag5 = array[i].Name == "K4P" || array[i].Name == "K2P" || array[i].Name == "K2P2" || array[i].Name == "K2P3" || array[i].Name == "K2P4" || array[i].Name == "K2P5" || array[i].Name == "K2P31";
+                        bool flag5 = blocks[i].Name == "K4P" || blocks[i].Name == "K2P" || blocks[i].Name == "K2P2" || blocks[i].Name == "K2P3" || blocks[i].Name == "K2P4" || blocks[i].Name == "K2P5" || blocks[i].Name == "K2P31";
                         if (flag5)
                         {
-                            list4.Add(array[i]);
+                            relayBlocks.Add(blocks[i]);
                         }
-                        bool flag6 = array[i].Name == "K4P" || array[i].Name == "K2P" || array[i].Name == "K2P2" || array[i].Name == "K2P3" || array[i].Name == "K2P4" || array[i].Name == "K2P5" || array[i].Name == "KM" || array[i].Name == "K2P31";
+                        bool flag6 = blocks[i].Name == "K4P" || blocks[i].Name == "K2P" || blocks[i].Name == "K2P2" || blocks[i].Name == "K2P3" || blocks[i].Name == "K2P4" || blocks[i].Name == "K2P5" || blocks[i].Name == "KM" || blocks[i].Name == "K2P31";
                         if (flag6)
                         {
-                            list5.Add(array[i]);
+                            relayAndKmBlocks.Add(blocks[i]);
                         }
-                        bool flag7 = array[i].Name == "KM";
+                        bool flag7 = blocks[i].Name == "KM";
                         if (flag7)
                         {
-                            list6.Add(array[i]);
+                            kmBlocks.Add(blocks[i]);
                         }
-                        bool flag8 = array[i].Name == "K1NO" || array[i].Name == "K1NC" || array[i].Name == "K1NOC" || array[i].Name == "K1NOC1" || array[i].Name == "K1NOC2" || array[i].Name == "KM_3NO" || array[i].Name == "K2NONC";
+                        bool flag8 = blocks[i].Name == "K1NO" || blocks[i].Name == "K1NC" || blocks[i].Name == "K1NOC" || blocks[i].Name == "K1NOC1" || blocks[i].Name == "K1NOC2" || blocks[i].Name == "KM_3NO" || blocks[i].Name == "K2NONC";
                         if (flag8)
                         {
-                            list15.Add(array[i]);
+                            contactBlocks.Add(blocks[i]);
                         }
-                        bool flag9 = array[i].Name == "KM_3NO";
+                        bool flag9 = blocks[i].Name == "KM_3NO";
                         if (flag9)
                         {
-                            list16.Add(array[i]);
+                            km3NoBlocks.Add(blocks[i]);
                         }
-                        bool flag10 = array[i].Name == "SA_HL";
+                        bool flag10 = blocks[i].Name == "SA_HL";
                         if (flag10)
                         {
-                            list21.Add(array[i]);
+                            saBlocks.Add(blocks[i]);
                         }
-                        bool flag11 = array[i].Name == "HL_AL" || array[i].Name == "HLG" || array[i].Name == "HLR" || array[i].Name == "HL_ALEH";
+                        bool flag11 = blocks[i].Name == "HL_AL" || blocks[i].Name == "HLG" || blocks[i].Name == "HLR" || blocks[i].Name == "HL_ALEH";
                         if (flag11)
                         {
-                            list22.Add(array[i]);
+                            hlBlocks.Add(blocks[i]);
                         }
-                        bool flag12 = array[i].Name == "QFM" || array[i].Name == "QF1P" || array[i].Name == "QF3P";
+                        bool flag12 = blocks[i].Name == "QFM" || blocks[i].Name == "QF1P" || blocks[i].Name == "QF3P";
                         if (flag12)
                         {
-                            list18.Add(array[i]);
+                            qfBlocks.Add(blocks[i]);
                         }
-                        bool flag13 = array[i].Name == "QF1P" || array[i].Name == "QF3P";
+                        bool flag13 = blocks[i].Name == "QF1P" || blocks[i].Name == "QF3P";
                         if (flag13)
                         {
-                            list17.Add(array[i]);
+                            qf1p3pBlocks.Add(blocks[i]);
                         }
-                        bool flag14 = array[i].Name == "KLEMX1" || array[i].Name == "KLEMX2" || array[i].Name == "KLEMX3" || array[i].Name == "KLEMX4";
+                        bool flag14 = blocks[i].Name == "KLEMX1" || blocks[i].Name == "KLEMX2" || blocks[i].Name == "KLEMX3" || blocks[i].Name == "KLEMX4";
                         if (flag14)
                         {
-                            list7.Add(array[i]);
+                            klemX1To4Blocks.Add(blocks[i]);
                         }
-                        bool flag15 = array[i].Name == "KLEMX1";
+                        bool flag15 = blocks[i].Name == "KLEMX1";
                         if (flag15)
                         {
-                            list8.Add(array[i]);
+                            klemX1Blocks.Add(blocks[i]);
                         }
-                        bool flag16 = array[i].Name == "KLEMX2";
+                        bool flag16 = blocks[i].Name == "KLEMX2";
                         if (flag16)
                         {
-                            list9.Add(array[i]);
+                            klemX2Blocks.Add(blocks[i]);
                         }
-                        bool flag17 = array[i].Name == "KLEMX3";
+                        bool flag17 = blocks[i].Name == "KLEMX3";
                         if (flag17)
                         {
-                            list10.Add(array[i]);
+                            klemX3Blocks.Add(blocks[i]);
                         }
-                        bool flag18 = array[i].Name == "KLEMX4";
+                        bool flag18 = blocks[i].Name == "KLEMX4";
                         if (flag18)
                         {
-                            list11.Add(array[i]);
+                            klemX4Blocks.Add(blocks[i]);
                         }
-                        bool flag19 = array[i].Name == "KLEMX5";
+                        bool flag19 = blocks[i].Name == "KLEMX5";
                         if (flag19)
                         {
-                            list12.Add(array[i]);
+                            klemX5Blocks.Add(blocks[i]);
                         }
-                        bool flag20 = array[i].Name == "MOTOR3F_FC" || array[i].Name == "MOTOR1F1L_FC" || array[i].Name == "MOTOR1F2L_FC" || array[i].Name == "MOTOR1F3L_FC" || array[i].Name == "PG_CD" || array[i].Name == "PG_CD_R" || array[i].Name == "PG_CD_2R" || array[i].Name == "MOTOR3F" || array[i].Name == "MOTOR1F1L" || array[i].Name == "MOTOR1F2L" || array[i].Name == "MOTOR1F3L" || array[i].Name == "DAMPER1" || array[i].Name == "DAMPER1R" || array[i].Name == "DAMPER2" || array[i].Name == "DAMPER24" || array[i].Name == "DAMPER2_24" || array[i].Name == "DAMPER24R" || array[i].Name == "DAMPER2R220" || array[i].Name == "DAMPER2R24" || array[i].Name == "THERMOSTAT" || array[i].Name == "CHAIN_AL1" || array[i].Name == "CHAIN_AL2" || array[i].Name == "CHAIN_AL3" || array[i].Name == "CHAIN_AL1P" || array[i].Name == "CHAIN_AL21" || array[i].Name == "HL_AL" || array[i].Name == "HL_ALEH" || array[i].Name == "PG_EH1S1L" || array[i].Name == "PG_EH1S2L" || array[i].Name == "PG_EH1S3L" || array[i].Name == "PG_EH1S" || array[i].Name == "PG_EH2S" || array[i].Name == "PG_EH3S" || array[i].Name == "PG_REC3F" || array[i].Name == "PG_REC1L" || array[i].Name == "PG_REC2L" || array[i].Name == "PG_REC3L" || array[i].Name == "DAMPER2";
+                        bool flag20 = blocks[i].Name == "MOTOR3F_FC" || blocks[i].Name == "MOTOR1F1L_FC" || blocks[i].Name == "MOTOR1F2L_FC" || blocks[i].Name == "MOTOR1F3L_FC" || blocks[i].Name == "PG_CD" || blocks[i].Name == "PG_CD_R" || blocks[i].Name == "PG_CD_2R" || blocks[i].Name == "MOTOR3F" || blocks[i].Name == "MOTOR1F1L" || blocks[i].Name == "MOTOR1F2L" || blocks[i].Name == "MOTOR1F3L" || blocks[i].Name == "DAMPER1" || blocks[i].Name == "DAMPER1R" || blocks[i].Name == "DAMPER2" || blocks[i].Name == "DAMPER24" || blocks[i].Name == "DAMPER2_24" || blocks[i].Name == "DAMPER24R" || blocks[i].Name == "DAMPER2R220" || blocks[i].Name == "DAMPER2R24" || blocks[i].Name == "THERMOSTAT" || blocks[i].Name == "CHAIN_AL1" || blocks[i].Name == "CHAIN_AL2" || blocks[i].Name == "CHAIN_AL3" || blocks[i].Name == "CHAIN_AL1P" || blocks[i].Name == "CHAIN_AL21" || blocks[i].Name == "HL_AL" || blocks[i].Name == "HL_ALEH" || blocks[i].Name == "PG_EH1S1L" || blocks[i].Name == "PG_EH1S2L" || blocks[i].Name == "PG_EH1S3L" || blocks[i].Name == "PG_EH1S" || blocks[i].Name == "PG_EH2S" || blocks[i].Name == "PG_EH3S" || blocks[i].Name == "PG_REC3F" || blocks[i].Name == "PG_REC1L" || blocks[i].Name == "PG_REC2L" || blocks[i].Name == "PG_REC3L" || blocks[i].Name == "DAMPER2";
                         if (flag20)
                         {
-                            list23.Add(array[i]);
+                            circuitBlocks.Add(blocks[i]);
                         }
-                        bool flag21 = array[i].Name == "MOTOR3F_FC" || array[i].Name == "MOTOR1F1L_FC" || array[i].Name == "MOTOR1F2L_FC" || array[i].Name == "MOTOR1F3L_FC" || array[i].Name == "MOTOR3F" || array[i].Name == "MOTOR1F1L" || array[i].Name == "MOTOR1F2L" || array[i].Name == "MOTOR1F3L" || array[i].Name == "PG_REC3F" || array[i].Name == "PG_REC1L" || array[i].Name == "PG_REC2L" || array[i].Name == "PG_REC3L";
+                        bool flag21 = blocks[i].Name == "MOTOR3F_FC" || blocks[i].Name == "MOTOR1F1L_FC" || blocks[i].Name == "MOTOR1F2L_FC" || blocks[i].Name == "MOTOR1F3L_FC" || blocks[i].Name == "MOTOR3F" || blocks[i].Name == "MOTOR1F1L" || blocks[i].Name == "MOTOR1F2L" || blocks[i].Name == "MOTOR1F3L" || blocks[i].Name == "PG_REC3F" || blocks[i].Name == "PG_REC1L" || blocks[i].Name == "PG_REC2L" || blocks[i].Name == "PG_REC3L";
                         if (flag21)
                         {
-                            list24.Add(array[i]);
+                            motorAndRecBlocks.Add(blocks[i]);
                         }
-                        bool flag22 = array[i].Name == "FC3F_DF" || array[i].Name == "FC1F_DF" || array[i].Name == "FC3F_OV" || array[i].Name == "FC1F_OV" || array[i].Name == "FC3F_DFR" || array[i].Name == "FC1F_DFR";
+                        bool flag22 = blocks[i].Name == "FC3F_DF" || blocks[i].Name == "FC1F_DF" || blocks[i].Name == "FC3F_OV" || blocks[i].Name == "FC1F_OV" || blocks[i].Name == "FC3F_DFR" || blocks[i].Name == "FC1F_DFR";
                         if (flag22)
                         {
-                            list27.Add(array[i]);
+                            fcBlocks.Add(blocks[i]);
                         }
-                        bool flag23 = array[i].Name == "bl_AO_FC1";
+                        bool flag23 = blocks[i].Name == "bl_AO_FC1";
                         if (flag23)
                         {
-                            list26.Add(array[i]);
+                            aoFcBlocks.Add(blocks[i]);
                         }
-                        bool flag24 = array[i].Name == "MOTOR3F_FC" || array[i].Name == "MOTOR1F1L_FC" || array[i].Name == "MOTOR1F2L_FC" || array[i].Name == "MOTOR1F3L_FC" || array[i].Name == "PG_REC3F" || array[i].Name == "PG_REC1L" || array[i].Name == "PG_REC2L" || array[i].Name == "PG_REC3L" || array[i].Name == "PG_EH3F" || array[i].Name == "PG_EH1L1" || array[i].Name == "PG_EH1L2" || array[i].Name == "PG_EH1L3";
+                        bool flag24 = blocks[i].Name == "MOTOR3F_FC" || blocks[i].Name == "MOTOR1F1L_FC" || blocks[i].Name == "MOTOR1F2L_FC" || blocks[i].Name == "MOTOR1F3L_FC" || blocks[i].Name == "PG_REC3F" || blocks[i].Name == "PG_REC1L" || blocks[i].Name == "PG_REC2L" || blocks[i].Name == "PG_REC3L" || blocks[i].Name == "PG_EH3F" || blocks[i].Name == "PG_EH1L1" || blocks[i].Name == "PG_EH1L2" || blocks[i].Name == "PG_EH1L3";
                         if (flag24)
                         {
-                            list28.Add(array[i]);
+                            fcMotorRecEhBlocks.Add(blocks[i]);
                         }
-                        bool flag25 = array[i].Name == "DAMPER1R";
+                        bool flag25 = blocks[i].Name == "DAMPER1R";
                         if (flag25)
                         {
-                            list29.Add(array[i]);
+                            damper1RBlocks.Add(blocks[i]);
                         }
-                        bool flag26 = array[i].Name == "KV";
+                        bool flag26 = blocks[i].Name == "KV";
                         if (flag26)
                         {
-                            list19.Add(array[i]);
+                            kvBlocks.Add(blocks[i]);
                         }
                     }
-                    circuitMarker.Fu_MarkCHN(list23);
-                    bool flag27 = list4 != null;
+                    circuitMarker.Fu_MarkCHN(circuitBlocks);
+                    bool flag27 = relayBlocks != null;
                     if (flag27)
                     {
-                        circuitMarker.Fu_MarkEQ(list4, "K");
+                        circuitMarker.Fu_MarkEQ(relayBlocks, "K");
                     }
-                    bool flag28 = list6 != null;
+                    bool flag28 = kmBlocks != null;
                     if (flag28)
                     {
-                        circuitMarker.Fu_MarkEQ(list6, "KM");
+                        circuitMarker.Fu_MarkEQ(kmBlocks, "KM");
                     }
-                    bool flag29 = list18 != null;
+                    bool flag29 = qfBlocks != null;
                     if (flag29)
                     {
-                        circuitMarker.Fu_MarkEQ(list18, "QF");
+                        circuitMarker.Fu_MarkEQ(qfBlocks, "QF");
                     }
-                    bool flag30 = list21 != null;
+                    bool flag30 = saBlocks != null;
                     if (flag30)
                     {
-                        circuitMarker.Fu_MarkEQ(list21, "SA");
+                        circuitMarker.Fu_MarkEQ(saBlocks, "SA");
                     }
-                    bool flag31 = list22 != null;
+                    bool flag31 = hlBlocks != null;
                     if (flag31)
                     {
-                        circuitMarker.Fu_MarkEQ(list22, "HL");
+                        circuitMarker.Fu_MarkEQ(hlBlocks, "HL");
                     }
-                    bool flag32 = list13 != null;
+                    bool flag32 = qsBlocks != null;
                     if (flag32)
                     {
-                        circuitMarker.Fu_MarkEQ(list13, "QS");
+                        circuitMarker.Fu_MarkEQ(qsBlocks, "QS");
                     }
-                    bool flag33 = list14 != null;
+                    bool flag33 = fuBlocks != null;
                     if (flag33)
                     {
-                        circuitMarker.Fu_MarkEQ(list14, "FU");
+                        circuitMarker.Fu_MarkEQ(fuBlocks, "FU");
                     }
-                    bool flag34 = list17 != null && list15 != null;
+                    bool flag34 = qf1p3pBlocks != null && contactBlocks != null;
                     if (flag34)
                     {
-                        circuitMarker.Fu_MarkContact(list17, list15);
+                        circuitMarker.Fu_MarkContact(qf1p3pBlocks, contactBlocks);
                     }
-                    bool flag35 = list5 != null && list15 != null;
+                    bool flag35 = relayAndKmBlocks != null && contactBlocks != null;
                     if (flag35)
                     {
-                        circuitMarker.Fu_MarkContact(list5, list15);
+                        circuitMarker.Fu_MarkContact(relayAndKmBlocks, contactBlocks);
                     }
-                    bool flag36 = list8 != null;
+                    bool flag36 = klemX1Blocks != null;
                     if (flag36)
                     {
-                        circuitMarker.Fu_MarkKlemm(list8);
+                        circuitMarker.Fu_MarkKlemm(klemX1Blocks);
                     }
-                    bool flag37 = list9 != null;
+                    bool flag37 = klemX2Blocks != null;
                     if (flag37)
                     {
-                        circuitMarker.Fu_MarkKlemm(list9);
+                        circuitMarker.Fu_MarkKlemm(klemX2Blocks);
                     }
-                    bool flag38 = list11 != null;
+                    bool flag38 = klemX4Blocks != null;
                     if (flag38)
                     {
-                        circuitMarker.Fu_MarkKlemm(list11);
+                        circuitMarker.Fu_MarkKlemm(klemX4Blocks);
                     }
                     int lastNumber = 0;
-                    double num = 0.0;
+                    double pageX = 0.0;
                     for (int j = 1; j <= 50; j++)
                     {
-                        int num2 = 0;
-                        bool flag39 = list10 != null;
+                        int newLastNumber = 0;
+                        bool flag39 = klemX3Blocks != null;
                         if (flag39)
                         {
-                            circuitMarker.Fu_MarkKlemm3(list10, num, 150.0, 287.0, lastNumber, out num2);
-                            bool flag40 = num2 > 0;
+                            circuitMarker.Fu_MarkKlemm3(klemX3Blocks, pageX, 150.0, 287.0, lastNumber, out newLastNumber);
+                            bool flag40 = newLastNumber > 0;
                             if (flag40)
                             {
-                                lastNumber = num2;
+                                lastNumber = newLastNumber;
                             }
                         }
-                        bool flag41 = list12 != null;
+                        bool flag41 = klemX5Blocks != null;
                         if (flag41)
                         {
-                            circuitMarker.Fu_MarkKlemm3(list12, num, 0.0, 140.0, lastNumber, out num2);
-                            bool flag42 = num2 > 0;
+                            circuitMarker.Fu_MarkKlemm3(klemX5Blocks, pageX, 0.0, 140.0, lastNumber, out newLastNumber);
+                            bool flag42 = newLastNumber > 0;
                             if (flag42)
                             {
-                                lastNumber = num2;
+                                lastNumber = newLastNumber;
                             }
                         }
-                        num += 450.0;
+                        pageX += 450.0;
                     }
                     transaction.Commit();
                 }
@@ -289,42 +289,42 @@ namespace App.Placeholders
         public void Fu_MarkCHN(List<BlockReference> CHN_List)
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
             using (document.LockDocument())
             {
-                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                using (Transaction transaction = db.TransactionManager.StartTransaction())
                 {
-                    BlockReference[] array = CHN_List.ToArray();
+                    BlockReference[] blocks = CHN_List.ToArray();
                     int n = 0;
-                    double[] array2 = new double[array.GetLength(0)];
-                    List<BlockReference> list = new List<BlockReference>();
-                    string b = "1";
-                    double num = 0.0;
+                    double[] blockXs = new double[blocks.GetLength(0)];
+                    List<BlockReference> pageList = new List<BlockReference>();
+                    string pageText = "1";
+                    double pageX = 0.0;
                     for (int i = 1; i <= 40; i++)
                     {
-                        list.Clear();
+                        pageList.Clear();
                         n = 0;
-                        for (int j = 0; j < array.GetLength(0); j++)
+                        for (int j = 0; j < blocks.GetLength(0); j++)
                         {
-                            array2[j] = Convert.ToDouble(array[j].Position.X);
-                            bool flag = array2[j] > num - 1.0 && array2[j] < num + 1.0;
+                            blockXs[j] = Convert.ToDouble(blocks[j].Position.X);
+                            bool flag = blockXs[j] > pageX - 1.0 && blockXs[j] < pageX + 1.0;
                             if (flag)
                             {
-                                list.Add(array[j]);
+                                pageList.Add(blocks[j]);
                             }
                         }
-                        num += 450.0;
-                        b = Convert.ToString(i);
-                        BlockReference[] array3 = list.ToArray();
-                        bool flag2 = array3.GetLength(0) > 0;
+                        pageX += 450.0;
+                        pageText = Convert.ToString(i);
+                        BlockReference[] pageBlocks = pageList.ToArray();
+                        bool flag2 = pageBlocks.GetLength(0) > 0;
                         if (flag2)
                         {
-                            for (int k = 0; k < array3.GetLength(0); k++)
+                            for (int k = 0; k < pageBlocks.GetLength(0); k++)
                             {
-                                bool flag3 = array3[k].Name == "MOTOR1F1L" || array3[k].Name == "MOTOR1F2L" || array3[k].Name == "MOTOR1F3L" || array3[k].Name == "MOTOR3F";
+                                bool flag3 = pageBlocks[k].Name == "MOTOR1F1L" || pageBlocks[k].Name == "MOTOR1F2L" || pageBlocks[k].Name == "MOTOR1F3L" || pageBlocks[k].Name == "MOTOR3F";
                                 if (flag3)
                                 {
-                                    foreach (ObjectId objectId in array3[k].AttributeCollection)
+                                    foreach (ObjectId objectId in pageBlocks[k].AttributeCollection)
                                     {
                                         AttributeReference attributeReference = (AttributeReference)transaction.GetObject(objectId, OpenMode.ForWrite);
                                         bool flag4 = attributeReference != null;
@@ -333,24 +333,24 @@ namespace App.Placeholders
                                             bool flag5 = attributeReference.Tag == "N1";
                                             if (flag5)
                                             {
-                                                attributeReference.TextString = b + "-" + Convert.ToString(n + 1);
+                                                attributeReference.TextString = pageText + "-" + Convert.ToString(n + 1);
                                             }
                                             bool flag6 = attributeReference.Tag == "N2";
                                             if (flag6)
                                             {
-                                                attributeReference.TextString = b + "-" + Convert.ToString(n + 2);
+                                                attributeReference.TextString = pageText + "-" + Convert.ToString(n + 2);
                                             }
                                         }
                                     }
                                     n += 2;
                                 }
                             }
-                            for (int l = 0; l < array3.GetLength(0); l++)
+                            for (int l = 0; l < pageBlocks.GetLength(0); l++)
                             {
-                                bool flag7 = array3[l].Name == "MOTOR1F1L_FC" || array3[l].Name == "MOTOR1F2L_FC" || array3[l].Name == "MOTOR1F3L_FC" || array3[l].Name == "MOTOR3F_FC";
+                                bool flag7 = pageBlocks[l].Name == "MOTOR1F1L_FC" || pageBlocks[l].Name == "MOTOR1F2L_FC" || pageBlocks[l].Name == "MOTOR1F3L_FC" || pageBlocks[l].Name == "MOTOR3F_FC";
                                 if (flag7)
                                 {
-                                    foreach (ObjectId objectId2 in array3[l].AttributeCollection)
+                                    foreach (ObjectId objectId2 in pageBlocks[l].AttributeCollection)
                                     {
                                         AttributeReference attributeReference2 = (AttributeReference)transaction.GetObject(objectId2, OpenMode.ForWrite);
                                         bool flag8 = attributeReference2 != null;
@@ -359,44 +359,44 @@ namespace App.Placeholders
                                             bool flag9 = attributeReference2.Tag == "N1";
                                             if (flag9)
                                             {
-                                                attributeReference2.TextString = b + "-" + Convert.ToString(n + 1);
+                                                attributeReference2.TextString = pageText + "-" + Convert.ToString(n + 1);
                                             }
                                             bool flag10 = attributeReference2.Tag == "N2";
                                             if (flag10)
                                             {
-                                                attributeReference2.TextString = b + "-" + Convert.ToString(n + 2);
+                                                attributeReference2.TextString = pageText + "-" + Convert.ToString(n + 2);
                                             }
                                             bool flag11 = attributeReference2.Tag == "N3";
                                             if (flag11)
                                             {
-                                                attributeReference2.TextString = b + "-" + Convert.ToString(n + 3);
+                                                attributeReference2.TextString = pageText + "-" + Convert.ToString(n + 3);
                                             }
                                             bool flag12 = attributeReference2.Tag == "N4";
                                             if (flag12)
                                             {
-                                                attributeReference2.TextString = b + "-" + Convert.ToString(n + 4);
+                                                attributeReference2.TextString = pageText + "-" + Convert.ToString(n + 4);
                                             }
                                             bool flag13 = attributeReference2.Tag == "N5";
                                             if (flag13)
                                             {
-                                                attributeReference2.TextString = b + "-" + Convert.ToString(n + 5);
+                                                attributeReference2.TextString = pageText + "-" + Convert.ToString(n + 5);
                                             }
                                             bool flag14 = attributeReference2.Tag == "N6";
                                             if (flag14)
                                             {
-                                                attributeReference2.TextString = b + "-" + Convert.ToString(n + 6);
+                                                attributeReference2.TextString = pageText + "-" + Convert.ToString(n + 6);
                                             }
                                         }
                                     }
                                     n += 6;
                                 }
                             }
-                            for (int m = 0; m < array3.GetLength(0); m++)
+                            for (int m = 0; m < pageBlocks.GetLength(0); m++)
                             {
-                                bool flag15 = array3[m].Name == "PG_CD";
+                                bool flag15 = pageBlocks[m].Name == "PG_CD";
                                 if (flag15)
                                 {
-                                    foreach (ObjectId objectId3 in array3[m].AttributeCollection)
+                                    foreach (ObjectId objectId3 in pageBlocks[m].AttributeCollection)
                                     {
                                         AttributeReference attributeReference3 = (AttributeReference)transaction.GetObject(objectId3, OpenMode.ForWrite);
                                         bool flag16 = attributeReference3 != null;
@@ -405,29 +405,29 @@ namespace App.Placeholders
                                             bool flag17 = attributeReference3.Tag == "N1";
                                             if (flag17)
                                             {
-                                                attributeReference3.TextString = b + "-" + Convert.ToString(n + 1);
+                                                attributeReference3.TextString = pageText + "-" + Convert.ToString(n + 1);
                                             }
                                             bool flag18 = attributeReference3.Tag == "N2";
                                             if (flag18)
                                             {
-                                                attributeReference3.TextString = b + "-" + Convert.ToString(n + 2);
+                                                attributeReference3.TextString = pageText + "-" + Convert.ToString(n + 2);
                                             }
                                             bool flag19 = attributeReference3.Tag == "N3";
                                             if (flag19)
                                             {
-                                                attributeReference3.TextString = b + "-" + Convert.ToString(n + 3);
+                                                attributeReference3.TextString = pageText + "-" + Convert.ToString(n + 3);
                                             }
                                         }
                                     }
                                     n += 3;
                                 }
                             }
-                            for (int num2 = 0; num2 < array3.GetLength(0); num2++)
+                            for (int k = 0; k < pageBlocks.GetLength(0); k++)
                             {
-                                bool flag20 = array3[num2].Name == "PG_CD_R" || array3[num2].Name == "PG_CD_2R";
+                                bool flag20 = pageBlocks[k].Name == "PG_CD_R" || pageBlocks[k].Name == "PG_CD_2R";
                                 if (flag20)
                                 {
-                                    foreach (ObjectId objectId4 in array3[num2].AttributeCollection)
+                                    foreach (ObjectId objectId4 in pageBlocks[k].AttributeCollection)
                                     {
                                         AttributeReference attributeReference4 = (AttributeReference)transaction.GetObject(objectId4, OpenMode.ForWrite);
                                         bool flag21 = attributeReference4 != null;
@@ -436,34 +436,34 @@ namespace App.Placeholders
                                             bool flag22 = attributeReference4.Tag == "N1";
                                             if (flag22)
                                             {
-                                                attributeReference4.TextString = b + "-" + Convert.ToString(n + 1);
+                                                attributeReference4.TextString = pageText + "-" + Convert.ToString(n + 1);
                                             }
                                             bool flag23 = attributeReference4.Tag == "N2";
                                             if (flag23)
                                             {
-                                                attributeReference4.TextString = b + "-" + Convert.ToString(n + 2);
+                                                attributeReference4.TextString = pageText + "-" + Convert.ToString(n + 2);
                                             }
                                             bool flag24 = attributeReference4.Tag == "N3";
                                             if (flag24)
                                             {
-                                                attributeReference4.TextString = b + "-" + Convert.ToString(n + 3);
+                                                attributeReference4.TextString = pageText + "-" + Convert.ToString(n + 3);
                                             }
                                             bool flag25 = attributeReference4.Tag == "N4";
                                             if (flag25)
                                             {
-                                                attributeReference4.TextString = b + "-" + Convert.ToString(n + 4);
+                                                attributeReference4.TextString = pageText + "-" + Convert.ToString(n + 4);
                                             }
                                         }
                                     }
                                     n += 4;
                                 }
                             }
-                            for (int num3 = 0; num3 < array3.GetLength(0); num3++)
+                            for (int k = 0; k < pageBlocks.GetLength(0); k++)
                             {
-                                bool flag26 = array3[num3].Name == "PG_EH1S" || array3[num3].Name == "PG_EH1S1L" || array3[num3].Name == "PG_EH1S2L" || array3[num3].Name == "PG_EH1S3L";
+                                bool flag26 = pageBlocks[k].Name == "PG_EH1S" || pageBlocks[k].Name == "PG_EH1S1L" || pageBlocks[k].Name == "PG_EH1S2L" || pageBlocks[k].Name == "PG_EH1S3L";
                                 if (flag26)
                                 {
-                                    foreach (ObjectId objectId5 in array3[num3].AttributeCollection)
+                                    foreach (ObjectId objectId5 in pageBlocks[k].AttributeCollection)
                                     {
                                         AttributeReference attributeReference5 = (AttributeReference)transaction.GetObject(objectId5, OpenMode.ForWrite);
                                         bool flag27 = attributeReference5 != null;
@@ -472,29 +472,29 @@ namespace App.Placeholders
                                             bool flag28 = attributeReference5.Tag == "N1";
                                             if (flag28)
                                             {
-                                                attributeReference5.TextString = b + "-" + Convert.ToString(n + 1);
+                                                attributeReference5.TextString = pageText + "-" + Convert.ToString(n + 1);
                                             }
                                             bool flag29 = attributeReference5.Tag == "N2";
                                             if (flag29)
                                             {
-                                                attributeReference5.TextString = b + "-" + Convert.ToString(n + 2);
+                                                attributeReference5.TextString = pageText + "-" + Convert.ToString(n + 2);
                                             }
                                             bool flag30 = attributeReference5.Tag == "N3";
                                             if (flag30)
                                             {
-                                                attributeReference5.TextString = b + "-" + Convert.ToString(n + 3);
+                                                attributeReference5.TextString = pageText + "-" + Convert.ToString(n + 3);
                                             }
                                         }
                                     }
                                     n += 3;
                                 }
                             }
-                            for (int num4 = 0; num4 < array3.GetLength(0); num4++)
+                            for (int k = 0; k < pageBlocks.GetLength(0); k++)
                             {
-                                bool flag31 = array3[num4].Name == "PG_EH2S";
+                                bool flag31 = pageBlocks[k].Name == "PG_EH2S";
                                 if (flag31)
                                 {
-                                    foreach (ObjectId objectId6 in array3[num4].AttributeCollection)
+                                    foreach (ObjectId objectId6 in pageBlocks[k].AttributeCollection)
                                     {
                                         AttributeReference attributeReference6 = (AttributeReference)transaction.GetObject(objectId6, OpenMode.ForWrite);
                                         bool flag32 = attributeReference6 != null;
@@ -503,44 +503,44 @@ namespace App.Placeholders
                                             bool flag33 = attributeReference6.Tag == "N1";
                                             if (flag33)
                                             {
-                                                attributeReference6.TextString = b + "-" + Convert.ToString(n + 1);
+                                                attributeReference6.TextString = pageText + "-" + Convert.ToString(n + 1);
                                             }
                                             bool flag34 = attributeReference6.Tag == "N2";
                                             if (flag34)
                                             {
-                                                attributeReference6.TextString = b + "-" + Convert.ToString(n + 2);
+                                                attributeReference6.TextString = pageText + "-" + Convert.ToString(n + 2);
                                             }
                                             bool flag35 = attributeReference6.Tag == "N3";
                                             if (flag35)
                                             {
-                                                attributeReference6.TextString = b + "-" + Convert.ToString(n + 3);
+                                                attributeReference6.TextString = pageText + "-" + Convert.ToString(n + 3);
                                             }
                                             bool flag36 = attributeReference6.Tag == "N4";
                                             if (flag36)
                                             {
-                                                attributeReference6.TextString = b + "-" + Convert.ToString(n + 4);
+                                                attributeReference6.TextString = pageText + "-" + Convert.ToString(n + 4);
                                             }
                                             bool flag37 = attributeReference6.Tag == "N5";
                                             if (flag37)
                                             {
-                                                attributeReference6.TextString = b + "-" + Convert.ToString(n + 5);
+                                                attributeReference6.TextString = pageText + "-" + Convert.ToString(n + 5);
                                             }
                                             bool flag38 = attributeReference6.Tag == "N6";
                                             if (flag38)
                                             {
-                                                attributeReference6.TextString = b + "-" + Convert.ToString(n + 6);
+                                                attributeReference6.TextString = pageText + "-" + Convert.ToString(n + 6);
                                             }
                                         }
                                     }
                                     n += 6;
                                 }
                             }
-                            for (int num5 = 0; num5 < array3.GetLength(0); num5++)
+                            for (int k = 0; k < pageBlocks.GetLength(0); k++)
                             {
-                                bool flag39 = array3[num5].Name == "PG_EH3S";
+                                bool flag39 = pageBlocks[k].Name == "PG_EH3S";
                                 if (flag39)
                                 {
-                                    foreach (ObjectId objectId7 in array3[num5].AttributeCollection)
+                                    foreach (ObjectId objectId7 in pageBlocks[k].AttributeCollection)
                                     {
                                         AttributeReference attributeReference7 = (AttributeReference)transaction.GetObject(objectId7, OpenMode.ForWrite);
                                         bool flag40 = attributeReference7 != null;
@@ -549,54 +549,54 @@ namespace App.Placeholders
                                             bool flag41 = attributeReference7.Tag == "N1";
                                             if (flag41)
                                             {
-                                                attributeReference7.TextString = b + "-" + Convert.ToString(n + 1);
+                                                attributeReference7.TextString = pageText + "-" + Convert.ToString(n + 1);
                                             }
                                             bool flag42 = attributeReference7.Tag == "N2";
                                             if (flag42)
                                             {
-                                                attributeReference7.TextString = b + "-" + Convert.ToString(n + 2);
+                                                attributeReference7.TextString = pageText + "-" + Convert.ToString(n + 2);
                                             }
                                             bool flag43 = attributeReference7.Tag == "N3";
                                             if (flag43)
                                             {
-                                                attributeReference7.TextString = b + "-" + Convert.ToString(n + 3);
+                                                attributeReference7.TextString = pageText + "-" + Convert.ToString(n + 3);
                                             }
                                             bool flag44 = attributeReference7.Tag == "N4";
                                             if (flag44)
                                             {
-                                                attributeReference7.TextString = b + "-" + Convert.ToString(n + 4);
+                                                attributeReference7.TextString = pageText + "-" + Convert.ToString(n + 4);
                                             }
                                             bool flag45 = attributeReference7.Tag == "N5";
                                             if (flag45)
                                             {
-                                                attributeReference7.TextString = b + "-" + Convert.ToString(n + 5);
+                                                attributeReference7.TextString = pageText + "-" + Convert.ToString(n + 5);
                                             }
                                             bool flag46 = attributeReference7.Tag == "N6";
                                             if (flag46)
                                             {
-                                                attributeReference7.TextString = b + "-" + Convert.ToString(n + 6);
+                                                attributeReference7.TextString = pageText + "-" + Convert.ToString(n + 6);
                                             }
                                             bool flag47 = attributeReference7.Tag == "N7";
                                             if (flag47)
                                             {
-                                                attributeReference7.TextString = b + "-" + Convert.ToString(n + 7);
+                                                attributeReference7.TextString = pageText + "-" + Convert.ToString(n + 7);
                                             }
                                             bool flag48 = attributeReference7.Tag == "N8";
                                             if (flag48)
                                             {
-                                                attributeReference7.TextString = b + "-" + Convert.ToString(n + 8);
+                                                attributeReference7.TextString = pageText + "-" + Convert.ToString(n + 8);
                                             }
                                         }
                                     }
                                     n += 8;
                                 }
                             }
-                            for (int num6 = 0; num6 < array3.GetLength(0); num6++)
+                            for (int k = 0; k < pageBlocks.GetLength(0); k++)
                             {
-                                bool flag49 = array3[num6].Name == "PG_REC1L" || array3[num6].Name == "PG_REC2L" || array3[num6].Name == "PG_REC3L" || array3[num6].Name == "PG_REC3F";
+                                bool flag49 = pageBlocks[k].Name == "PG_REC1L" || pageBlocks[k].Name == "PG_REC2L" || pageBlocks[k].Name == "PG_REC3L" || pageBlocks[k].Name == "PG_REC3F";
                                 if (flag49)
                                 {
-                                    foreach (ObjectId objectId8 in array3[num6].AttributeCollection)
+                                    foreach (ObjectId objectId8 in pageBlocks[k].AttributeCollection)
                                     {
                                         AttributeReference attributeReference8 = (AttributeReference)transaction.GetObject(objectId8, OpenMode.ForWrite);
                                         bool flag50 = attributeReference8 != null;
@@ -605,49 +605,49 @@ namespace App.Placeholders
                                             bool flag51 = attributeReference8.Tag == "N1";
                                             if (flag51)
                                             {
-                                                attributeReference8.TextString = b + "-" + Convert.ToString(n + 1);
+                                                attributeReference8.TextString = pageText + "-" + Convert.ToString(n + 1);
                                             }
                                             bool flag52 = attributeReference8.Tag == "N2";
                                             if (flag52)
                                             {
-                                                attributeReference8.TextString = b + "-" + Convert.ToString(n + 2);
+                                                attributeReference8.TextString = pageText + "-" + Convert.ToString(n + 2);
                                             }
                                             bool flag53 = attributeReference8.Tag == "N3";
                                             if (flag53)
                                             {
-                                                attributeReference8.TextString = b + "-" + Convert.ToString(n + 3);
+                                                attributeReference8.TextString = pageText + "-" + Convert.ToString(n + 3);
                                             }
                                             bool flag54 = attributeReference8.Tag == "N4";
                                             if (flag54)
                                             {
-                                                attributeReference8.TextString = b + "-" + Convert.ToString(n + 4);
+                                                attributeReference8.TextString = pageText + "-" + Convert.ToString(n + 4);
                                             }
                                             bool flag55 = attributeReference8.Tag == "N5";
                                             if (flag55)
                                             {
-                                                attributeReference8.TextString = b + "-" + Convert.ToString(n + 5);
+                                                attributeReference8.TextString = pageText + "-" + Convert.ToString(n + 5);
                                             }
                                             bool flag56 = attributeReference8.Tag == "N6";
                                             if (flag56)
                                             {
-                                                attributeReference8.TextString = b + "-" + Convert.ToString(n + 6);
+                                                attributeReference8.TextString = pageText + "-" + Convert.ToString(n + 6);
                                             }
                                             bool flag57 = attributeReference8.Tag == "N7";
                                             if (flag57)
                                             {
-                                                attributeReference8.TextString = b + "-" + Convert.ToString(n + 7);
+                                                attributeReference8.TextString = pageText + "-" + Convert.ToString(n + 7);
                                             }
                                         }
                                     }
                                     n += 7;
                                 }
                             }
-                            for (int num7 = 0; num7 < array3.GetLength(0); num7++)
+                            for (int k = 0; k < pageBlocks.GetLength(0); k++)
                             {
-                                bool flag58 = array3[num7].Name == "DAMPER1" || array3[num7].Name == "DAMPER1R" || array3[num7].Name == "DAMPER24" || array3[num7].Name == "DAMPER24R";
+                                bool flag58 = pageBlocks[k].Name == "DAMPER1" || pageBlocks[k].Name == "DAMPER1R" || pageBlocks[k].Name == "DAMPER24" || pageBlocks[k].Name == "DAMPER24R";
                                 if (flag58)
                                 {
-                                    foreach (ObjectId objectId9 in array3[num7].AttributeCollection)
+                                    foreach (ObjectId objectId9 in pageBlocks[k].AttributeCollection)
                                     {
                                         AttributeReference attributeReference9 = (AttributeReference)transaction.GetObject(objectId9, OpenMode.ForWrite);
                                         bool flag59 = attributeReference9 != null;
@@ -656,16 +656,16 @@ namespace App.Placeholders
                                             bool flag60 = attributeReference9.Tag == "N1";
                                             if (flag60)
                                             {
-                                                attributeReference9.TextString = b + "-" + Convert.ToString(n + 1);
+                                                attributeReference9.TextString = pageText + "-" + Convert.ToString(n + 1);
                                             }
                                         }
                                     }
                                     n++;
                                 }
-                                bool flag61 = array3[num7].Name == "DAMPER2" || array3[num7].Name == "DAMPER2_24";
+                                bool flag61 = pageBlocks[k].Name == "DAMPER2" || pageBlocks[k].Name == "DAMPER2_24";
                                 if (flag61)
                                 {
-                                    foreach (ObjectId objectId10 in array3[num7].AttributeCollection)
+                                    foreach (ObjectId objectId10 in pageBlocks[k].AttributeCollection)
                                     {
                                         AttributeReference attributeReference10 = (AttributeReference)transaction.GetObject(objectId10, OpenMode.ForWrite);
                                         bool flag62 = attributeReference10 != null;
@@ -674,24 +674,24 @@ namespace App.Placeholders
                                             bool flag63 = attributeReference10.Tag == "N1";
                                             if (flag63)
                                             {
-                                                attributeReference10.TextString = b + "-" + Convert.ToString(n + 1);
+                                                attributeReference10.TextString = pageText + "-" + Convert.ToString(n + 1);
                                             }
                                             bool flag64 = attributeReference10.Tag == "N2";
                                             if (flag64)
                                             {
-                                                attributeReference10.TextString = b + "-" + Convert.ToString(n + 2);
+                                                attributeReference10.TextString = pageText + "-" + Convert.ToString(n + 2);
                                             }
                                         }
                                     }
                                     n += 2;
                                 }
                             }
-                            for (int num8 = 0; num8 < array3.GetLength(0); num8++)
+                            for (int k = 0; k < pageBlocks.GetLength(0); k++)
                             {
-                                bool flag65 = array3[num8].Name == "DAMPER2R220" || array3[num8].Name == "DAMPER2R24";
+                                bool flag65 = pageBlocks[k].Name == "DAMPER2R220" || pageBlocks[k].Name == "DAMPER2R24";
                                 if (flag65)
                                 {
-                                    foreach (ObjectId objectId11 in array3[num8].AttributeCollection)
+                                    foreach (ObjectId objectId11 in pageBlocks[k].AttributeCollection)
                                     {
                                         AttributeReference attributeReference11 = (AttributeReference)transaction.GetObject(objectId11, OpenMode.ForWrite);
                                         bool flag66 = attributeReference11 != null;
@@ -700,19 +700,19 @@ namespace App.Placeholders
                                             bool flag67 = attributeReference11.Tag == "N1";
                                             if (flag67)
                                             {
-                                                attributeReference11.TextString = b + "-" + Convert.ToString(n + 1);
+                                                attributeReference11.TextString = pageText + "-" + Convert.ToString(n + 1);
                                             }
                                         }
                                     }
                                     n++;
                                 }
                             }
-                            for (int num9 = 0; num9 < array3.GetLength(0); num9++)
+                            for (int k = 0; k < pageBlocks.GetLength(0); k++)
                             {
-                                bool flag68 = array3[num9].Name == "THERMOSTAT";
+                                bool flag68 = pageBlocks[k].Name == "THERMOSTAT";
                                 if (flag68)
                                 {
-                                    foreach (ObjectId objectId12 in array3[num9].AttributeCollection)
+                                    foreach (ObjectId objectId12 in pageBlocks[k].AttributeCollection)
                                     {
                                         AttributeReference attributeReference12 = (AttributeReference)transaction.GetObject(objectId12, OpenMode.ForWrite);
                                         bool flag69 = attributeReference12 != null;
@@ -721,19 +721,19 @@ namespace App.Placeholders
                                             bool flag70 = attributeReference12.Tag == "N1";
                                             if (flag70)
                                             {
-                                                attributeReference12.TextString = b + "-" + Convert.ToString(n + 1);
+                                                attributeReference12.TextString = pageText + "-" + Convert.ToString(n + 1);
                                             }
                                         }
                                     }
                                     n++;
                                 }
                             }
-                            for (int num10 = 0; num10 < array3.GetLength(0); num10++)
+                            for (int k = 0; k < pageBlocks.GetLength(0); k++)
                             {
-                                bool flag71 = array3[num10].Name == "CHAIN_AL1" || array3[num10].Name == "CHAIN_AL1P";
+                                bool flag71 = pageBlocks[k].Name == "CHAIN_AL1" || pageBlocks[k].Name == "CHAIN_AL1P";
                                 if (flag71)
                                 {
-                                    foreach (ObjectId objectId13 in array3[num10].AttributeCollection)
+                                    foreach (ObjectId objectId13 in pageBlocks[k].AttributeCollection)
                                     {
                                         AttributeReference attributeReference13 = (AttributeReference)transaction.GetObject(objectId13, OpenMode.ForWrite);
                                         bool flag72 = attributeReference13 != null;
@@ -742,19 +742,19 @@ namespace App.Placeholders
                                             bool flag73 = attributeReference13.Tag == "N1";
                                             if (flag73)
                                             {
-                                                attributeReference13.TextString = b + "-" + Convert.ToString(n + 1);
+                                                attributeReference13.TextString = pageText + "-" + Convert.ToString(n + 1);
                                             }
                                         }
                                     }
                                     n++;
                                 }
                             }
-                            for (int num11 = 0; num11 < array3.GetLength(0); num11++)
+                            for (int k = 0; k < pageBlocks.GetLength(0); k++)
                             {
-                                bool flag74 = array3[num11].Name == "CHAIN_AL2" || array3[num11].Name == "CHAIN_AL21";
+                                bool flag74 = pageBlocks[k].Name == "CHAIN_AL2" || pageBlocks[k].Name == "CHAIN_AL21";
                                 if (flag74)
                                 {
-                                    foreach (ObjectId objectId14 in array3[num11].AttributeCollection)
+                                    foreach (ObjectId objectId14 in pageBlocks[k].AttributeCollection)
                                     {
                                         AttributeReference attributeReference14 = (AttributeReference)transaction.GetObject(objectId14, OpenMode.ForWrite);
                                         bool flag75 = attributeReference14 != null;
@@ -763,24 +763,24 @@ namespace App.Placeholders
                                             bool flag76 = attributeReference14.Tag == "N1";
                                             if (flag76)
                                             {
-                                                attributeReference14.TextString = b + "-" + Convert.ToString(n + 1);
+                                                attributeReference14.TextString = pageText + "-" + Convert.ToString(n + 1);
                                             }
                                             bool flag77 = attributeReference14.Tag == "N2";
                                             if (flag77)
                                             {
-                                                attributeReference14.TextString = b + "-" + Convert.ToString(n + 2);
+                                                attributeReference14.TextString = pageText + "-" + Convert.ToString(n + 2);
                                             }
                                         }
                                     }
                                     n += 2;
                                 }
                             }
-                            for (int num12 = 0; num12 < array3.GetLength(0); num12++)
+                            for (int k = 0; k < pageBlocks.GetLength(0); k++)
                             {
-                                bool flag78 = array3[num12].Name == "CHAIN_AL3";
+                                bool flag78 = pageBlocks[k].Name == "CHAIN_AL3";
                                 if (flag78)
                                 {
-                                    foreach (ObjectId objectId15 in array3[num12].AttributeCollection)
+                                    foreach (ObjectId objectId15 in pageBlocks[k].AttributeCollection)
                                     {
                                         AttributeReference attributeReference15 = (AttributeReference)transaction.GetObject(objectId15, OpenMode.ForWrite);
                                         bool flag79 = attributeReference15 != null;
@@ -789,29 +789,29 @@ namespace App.Placeholders
                                             bool flag80 = attributeReference15.Tag == "N1";
                                             if (flag80)
                                             {
-                                                attributeReference15.TextString = b + "-" + Convert.ToString(n + 1);
+                                                attributeReference15.TextString = pageText + "-" + Convert.ToString(n + 1);
                                             }
                                             bool flag81 = attributeReference15.Tag == "N2";
                                             if (flag81)
                                             {
-                                                attributeReference15.TextString = b + "-" + Convert.ToString(n + 2);
+                                                attributeReference15.TextString = pageText + "-" + Convert.ToString(n + 2);
                                             }
                                             bool flag82 = attributeReference15.Tag == "N3";
                                             if (flag82)
                                             {
-                                                attributeReference15.TextString = b + "-" + Convert.ToString(n + 3);
+                                                attributeReference15.TextString = pageText + "-" + Convert.ToString(n + 3);
                                             }
                                         }
                                     }
                                     n += 3;
                                 }
                             }
-                            for (int num13 = 0; num13 < array3.GetLength(0); num13++)
+                            for (int k = 0; k < pageBlocks.GetLength(0); k++)
                             {
-                                bool flag83 = array3[num13].Name == "HL_AL" || array3[num13].Name == "HL_ALEH";
+                                bool flag83 = pageBlocks[k].Name == "HL_AL" || pageBlocks[k].Name == "HL_ALEH";
                                 if (flag83)
                                 {
-                                    foreach (ObjectId objectId16 in array3[num13].AttributeCollection)
+                                    foreach (ObjectId objectId16 in pageBlocks[k].AttributeCollection)
                                     {
                                         AttributeReference attributeReference16 = (AttributeReference)transaction.GetObject(objectId16, OpenMode.ForWrite);
                                         bool flag84 = attributeReference16 != null;
@@ -820,7 +820,7 @@ namespace App.Placeholders
                                             bool flag85 = attributeReference16.Tag == "N1";
                                             if (flag85)
                                             {
-                                                attributeReference16.TextString = b + "-" + Convert.ToString(n + 1);
+                                                attributeReference16.TextString = pageText + "-" + Convert.ToString(n + 1);
                                             }
                                         }
                                     }
@@ -836,58 +836,58 @@ namespace App.Placeholders
         public void Fu_MarkEQ(List<BlockReference> EQ_List, string Name)
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
             using (document.LockDocument())
             {
-                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                using (Transaction transaction = db.TransactionManager.StartTransaction())
                 {
-                    BlockReference[] array = EQ_List.ToArray();
-                    double[] array2 = new double[array.GetLength(0)];
-                    for (int i = 0; i < array.GetLength(0); i++)
+                    BlockReference[] blocks = EQ_List.ToArray();
+                    double[] blockXs = new double[blocks.GetLength(0)];
+                    for (int i = 0; i < blocks.GetLength(0); i++)
                     {
-                        array2[i] = Convert.ToDouble(array[i].Position.X);
+                        blockXs[i] = Convert.ToDouble(blocks[i].Position.X);
                     }
-                    Array.Sort(array2);
-                    List<BlockReference> list = new List<BlockReference>();
-                    for (int j = 0; j < array.GetLength(0); j++)
+                    Array.Sort(blockXs);
+                    List<BlockReference> blocksByX = new List<BlockReference>();
+                    for (int j = 0; j < blocks.GetLength(0); j++)
                     {
-                        if (j > 0 && array2[j] == array2[j - 1])
+                        if (j > 0 && blockXs[j] == blockXs[j - 1])
                         {
                             continue;
                         }
-                        for (int k = 0; k < array.GetLength(0); k++)
+                        for (int k = 0; k < blocks.GetLength(0); k++)
                         {
-                            bool flag = array2[j] == Convert.ToDouble(array[k].Position.X);
+                            bool flag = blockXs[j] == Convert.ToDouble(blocks[k].Position.X);
                             if (flag)
                             {
-                                list.Add(array[k]);
+                                blocksByX.Add(blocks[k]);
                             }
                         }
                     }
-                    BlockReference[] array3 = list.ToArray();
-                    int num = 1;
-                    int num2 = 1;
-                    double[] array4 = new double[array3.GetLength(0)];
-                    for (int l = 0; l < array3.GetLength(0); l++)
+                    BlockReference[] sortedBlocks = blocksByX.ToArray();
+                    int eqNo = 1;
+                    int prevPageNo = 1;
+                    double[] sortedXs = new double[sortedBlocks.GetLength(0)];
+                    for (int l = 0; l < sortedBlocks.GetLength(0); l++)
                     {
-                        array4[l] = Convert.ToDouble(array3[l].Position[0]);
-                        int m = 1;
-                        double num3 = 0.0;
+                        sortedXs[l] = Convert.ToDouble(sortedBlocks[l].Position[0]);
+                        int pageNo = 1;
+                        double pageX = 0.0;
                         for (int n = 1; n <= 50; n++)
                         {
-                            bool flag2 = array4[l] > num3 - 1.0 && array4[l] < 395.0 + num3;
+                            bool flag2 = sortedXs[l] > pageX - 1.0 && sortedXs[l] < 395.0 + pageX;
                             if (flag2)
                             {
-                                m = n;
+                                pageNo = n;
                             }
-                            num3 += 450.0;
+                            pageX += 450.0;
                         }
-                        bool flag3 = l > 0 && m != num2;
+                        bool flag3 = l > 0 && pageNo != prevPageNo;
                         if (flag3)
                         {
-                            num = 1;
+                            eqNo = 1;
                         }
-                        foreach (ObjectId objectId in array3[l].AttributeCollection)
+                        foreach (ObjectId objectId in sortedBlocks[l].AttributeCollection)
                         {
                             AttributeReference attributeReference = (AttributeReference)transaction.GetObject(objectId, OpenMode.ForWrite);
                             bool flag4 = Name == "K" && attributeReference != null;
@@ -896,7 +896,7 @@ namespace App.Placeholders
                                 bool flag5 = attributeReference.Tag == "K";
                                 if (flag5)
                                 {
-                                    attributeReference.TextString = Convert.ToString(m) + "K" + Convert.ToString(num);
+                                    attributeReference.TextString = Convert.ToString(pageNo) + "K" + Convert.ToString(eqNo);
                                 }
                                 bool flag6 = attributeReference.Tag == "LAB1";
                                 if (flag6)
@@ -922,36 +922,36 @@ namespace App.Placeholders
                             bool flag10 = attributeReference != null && attributeReference.Tag == "KM";
                             if (flag10)
                             {
-                                attributeReference.TextString = Convert.ToString(m) + "KM" + Convert.ToString(num);
+                                attributeReference.TextString = Convert.ToString(pageNo) + "KM" + Convert.ToString(eqNo);
                             }
                             bool flag11 = attributeReference != null && attributeReference.Tag == "QF";
                             if (flag11)
                             {
-                                attributeReference.TextString = Convert.ToString(m) + "QF" + Convert.ToString(num);
+                                attributeReference.TextString = Convert.ToString(pageNo) + "QF" + Convert.ToString(eqNo);
                             }
                             bool flag12 = attributeReference != null && attributeReference.Tag == "SA";
                             if (flag12)
                             {
-                                attributeReference.TextString = Convert.ToString(m) + "SA" + Convert.ToString(num);
+                                attributeReference.TextString = Convert.ToString(pageNo) + "SA" + Convert.ToString(eqNo);
                             }
                             bool flag13 = attributeReference != null && attributeReference.Tag == "HL";
                             if (flag13)
                             {
-                                attributeReference.TextString = Convert.ToString(m) + "HL" + Convert.ToString(num);
+                                attributeReference.TextString = Convert.ToString(pageNo) + "HL" + Convert.ToString(eqNo);
                             }
                             bool flag14 = attributeReference != null && attributeReference.Tag == "QS";
                             if (flag14)
                             {
-                                attributeReference.TextString = Convert.ToString(m) + "QS" + Convert.ToString(num);
+                                attributeReference.TextString = Convert.ToString(pageNo) + "QS" + Convert.ToString(eqNo);
                             }
                             bool flag15 = attributeReference != null && attributeReference.Tag == "FU";
                             if (flag15)
                             {
-                                attributeReference.TextString = Convert.ToString(m) + "FU" + Convert.ToString(num);
+                                attributeReference.TextString = Convert.ToString(pageNo) + "FU" + Convert.ToString(eqNo);
                             }
                         }
-                        num2 = m;
-                        num++;
+                        prevPageNo = pageNo;
+                        eqNo++;
                     }
                     transaction.Commit();
                 }
@@ -960,61 +960,61 @@ namespace App.Placeholders
         public void Fu_MarkKlemm(List<BlockReference> Klemm_List)
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
             using (document.LockDocument())
             {
-                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                using (Transaction transaction = db.TransactionManager.StartTransaction())
                 {
-                    BlockReference[] array = Klemm_List.ToArray();
-                    double[] array2 = new double[array.GetLength(0)];
-                    for (int i = 0; i < array.GetLength(0); i++)
+                    BlockReference[] blocks = Klemm_List.ToArray();
+                    double[] blockXs = new double[blocks.GetLength(0)];
+                    for (int i = 0; i < blocks.GetLength(0); i++)
                     {
-                        array2[i] = Convert.ToDouble(array[i].Position.X);
+                        blockXs[i] = Convert.ToDouble(blocks[i].Position.X);
                     }
-                    Array.Sort(array2);
-                    List<BlockReference> list = new List<BlockReference>();
-                    for (int j = 0; j < array.GetLength(0); j++)
+                    Array.Sort(blockXs);
+                    List<BlockReference> blocksByX = new List<BlockReference>();
+                    for (int j = 0; j < blocks.GetLength(0); j++)
                     {
-                        if (j > 0 && array2[j] == array2[j - 1])
+                        if (j > 0 && blockXs[j] == blockXs[j - 1])
                         {
                             continue;
                         }
-                        for (int k = 0; k < array.GetLength(0); k++)
+                        for (int k = 0; k < blocks.GetLength(0); k++)
                         {
-                            bool flag = array2[j] == Convert.ToDouble(array[k].Position.X);
+                            bool flag = blockXs[j] == Convert.ToDouble(blocks[k].Position.X);
                             if (flag)
                             {
-                                list.Add(array[k]);
+                                blocksByX.Add(blocks[k]);
                             }
                         }
                     }
-                    BlockReference[] array3 = list.ToArray();
-                    int num = 1;
-                    double num2 = 0.0;
+                    BlockReference[] sortedBlocks = blocksByX.ToArray();
+                    int terminalNo = 1;
+                    double pageX = 0.0;
                     for (int l = 1; l <= 50; l++)
                     {
-                        List<BlockReference> list2 = new List<BlockReference>();
-                        List<BlockReference> list3 = new List<BlockReference>();
-                        for (int m = 0; m < array3.GetLength(0); m++)
+                        List<BlockReference> upperList = new List<BlockReference>();
+                        List<BlockReference> lowerList = new List<BlockReference>();
+                        for (int m = 0; m < sortedBlocks.GetLength(0); m++)
                         {
-                            bool flag2 = array3[m].Position.X > num2 - 1.0 && array3[m].Position.X < 395.0 + num2 && array3[m].Position.Y > 143.0 && array3[m].Position.Y < 287.0;
+                            bool flag2 = sortedBlocks[m].Position.X > pageX - 1.0 && sortedBlocks[m].Position.X < 395.0 + pageX && sortedBlocks[m].Position.Y > 143.0 && sortedBlocks[m].Position.Y < 287.0;
                             if (flag2)
                             {
-                                list2.Add(array3[m]);
+                                upperList.Add(sortedBlocks[m]);
                             }
-                            bool flag3 = array3[m].Position.X > num2 - 1.0 && array3[m].Position.X < 395.0 + num2 && array3[m].Position.Y > 0.0 && array3[m].Position.Y <= 143.0;
+                            bool flag3 = sortedBlocks[m].Position.X > pageX - 1.0 && sortedBlocks[m].Position.X < 395.0 + pageX && sortedBlocks[m].Position.Y > 0.0 && sortedBlocks[m].Position.Y <= 143.0;
                             if (flag3)
                             {
-                                list3.Add(array3[m]);
+                                lowerList.Add(sortedBlocks[m]);
                             }
                         }
-                        bool flag4 = list2 != null;
+                        bool flag4 = upperList != null;
                         if (flag4)
                         {
-                            BlockReference[] array4 = list2.ToArray();
-                            for (int n = 0; n < array4.GetLength(0); n++)
+                            BlockReference[] upperTerminals = upperList.ToArray();
+                            for (int n = 0; n < upperTerminals.GetLength(0); n++)
                             {
-                                foreach (ObjectId objectId in array4[n].AttributeCollection)
+                                foreach (ObjectId objectId in upperTerminals[n].AttributeCollection)
                                 {
                                     AttributeReference attributeReference = (AttributeReference)transaction.GetObject(objectId, OpenMode.ForWrite);
                                     bool flag5 = attributeReference != null;
@@ -1023,20 +1023,20 @@ namespace App.Placeholders
                                         bool flag6 = attributeReference.Tag == "XN";
                                         if (flag6)
                                         {
-                                            attributeReference.TextString = Convert.ToString(num);
-                                            num++;
+                                            attributeReference.TextString = Convert.ToString(terminalNo);
+                                            terminalNo++;
                                         }
                                     }
                                 }
                             }
                         }
-                        bool flag7 = list3 != null;
+                        bool flag7 = lowerList != null;
                         if (flag7)
                         {
-                            BlockReference[] array5 = list3.ToArray();
-                            for (int num3 = 0; num3 < array5.GetLength(0); num3++)
+                            BlockReference[] lowerTerminals = lowerList.ToArray();
+                            for (int n = 0; n < lowerTerminals.GetLength(0); n++)
                             {
-                                foreach (ObjectId objectId2 in array5[num3].AttributeCollection)
+                                foreach (ObjectId objectId2 in lowerTerminals[n].AttributeCollection)
                                 {
                                     AttributeReference attributeReference2 = (AttributeReference)transaction.GetObject(objectId2, OpenMode.ForWrite);
                                     bool flag8 = attributeReference2 != null;
@@ -1045,14 +1045,14 @@ namespace App.Placeholders
                                         bool flag9 = attributeReference2.Tag == "XN";
                                         if (flag9)
                                         {
-                                            attributeReference2.TextString = Convert.ToString(num);
-                                            num++;
+                                            attributeReference2.TextString = Convert.ToString(terminalNo);
+                                            terminalNo++;
                                         }
                                     }
                                 }
                             }
                         }
-                        num2 += 450.0;
+                        pageX += 450.0;
                     }
                     transaction.Commit();
                 }
@@ -1061,51 +1061,51 @@ namespace App.Placeholders
         public void Fu_MarkKlemm3(List<BlockReference> Klemm_List, double Pg, double pY1, double pY2, int inN, out int outN)
         {
             outN = 0;
-            int num = inN;
-            double num2 = Pg;
+            int terminalNo = inN;
+            double pageX = Pg;
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
             using (document.LockDocument())
             {
-                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                using (Transaction transaction = db.TransactionManager.StartTransaction())
                 {
-                    BlockReference[] array = Klemm_List.ToArray();
-                    double[] array2 = new double[array.GetLength(0)];
-                    for (int i = 0; i < array.GetLength(0); i++)
+                    BlockReference[] blocks = Klemm_List.ToArray();
+                    double[] blockXs = new double[blocks.GetLength(0)];
+                    for (int i = 0; i < blocks.GetLength(0); i++)
                     {
-                        array2[i] = Convert.ToDouble(array[i].Position.X);
+                        blockXs[i] = Convert.ToDouble(blocks[i].Position.X);
                     }
-                    Array.Sort(array2);
-                    List<BlockReference> list = new List<BlockReference>();
-                    for (int j = 0; j < array.GetLength(0); j++)
+                    Array.Sort(blockXs);
+                    List<BlockReference> blocksByX = new List<BlockReference>();
+                    for (int j = 0; j < blocks.GetLength(0); j++)
                     {
-                        if (j > 0 && array2[j] == array2[j - 1])
+                        if (j > 0 && blockXs[j] == blockXs[j - 1])
                         {
                             continue;
                         }
-                        for (int k = 0; k < array.GetLength(0); k++)
+                        for (int k = 0; k < blocks.GetLength(0); k++)
                         {
-                            bool flag = array2[j] == Convert.ToDouble(array[k].Position.X);
+                            bool flag = blockXs[j] == Convert.ToDouble(blocks[k].Position.X);
                             if (flag)
                             {
-                                list.Add(array[k]);
+                                blocksByX.Add(blocks[k]);
                             }
                         }
                     }
-                    BlockReference[] array3 = list.ToArray();
-                    List<BlockReference> list2 = new List<BlockReference>();
-                    for (int l = 0; l < array3.GetLength(0); l++)
+                    BlockReference[] sortedBlocks = blocksByX.ToArray();
+                    List<BlockReference> pageTerminals = new List<BlockReference>();
+                    for (int l = 0; l < sortedBlocks.GetLength(0); l++)
                     {
-                        bool flag2 = array3[l].Position.X > num2 && array3[l].Position.X < 395.0 + num2 && array3[l].Position.Y > pY1 && array3[l].Position.Y < pY2;
+                        bool flag2 = sortedBlocks[l].Position.X > pageX && sortedBlocks[l].Position.X < 395.0 + pageX && sortedBlocks[l].Position.Y > pY1 && sortedBlocks[l].Position.Y < pY2;
                         if (flag2)
                         {
-                            list2.Add(array3[l]);
+                            pageTerminals.Add(sortedBlocks[l]);
                         }
                     }
-                    bool flag3 = list2 != null;
+                    bool flag3 = pageTerminals != null;
                     if (flag3)
                     {
-                        foreach (BlockReference blockReference in list2)
+                        foreach (BlockReference blockReference in pageTerminals)
                         {
                             foreach (ObjectId objectId in blockReference.AttributeCollection)
                             {
@@ -1116,14 +1116,14 @@ namespace App.Placeholders
                                     bool flag5 = attributeReference.Tag == "XN";
                                     if (flag5)
                                     {
-                                        num++;
-                                        attributeReference.TextString = Convert.ToString(num);
+                                        terminalNo++;
+                                        attributeReference.TextString = Convert.ToString(terminalNo);
                                     }
                                 }
                             }
                         }
                     }
-                    outN = num;
+                    outN = terminalNo;
                     transaction.Commit();
                 }
             }
@@ -1131,146 +1131,146 @@ namespace App.Placeholders
         public void Fu_MarkContact(List<BlockReference> K_List, List<BlockReference> Cont_List)
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
             using (document.LockDocument())
             {
-                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                using (Transaction transaction = db.TransactionManager.StartTransaction())
                 {
-                    BlockReference[] array = K_List.ToArray();
-                    double[] array2 = new double[array.GetLength(0)];
-                    for (int i = 0; i < array.GetLength(0); i++)
+                    BlockReference[] devices = K_List.ToArray();
+                    double[] deviceXs = new double[devices.GetLength(0)];
+                    for (int i = 0; i < devices.GetLength(0); i++)
                     {
-                        array2[i] = Convert.ToDouble(array[i].Position.X);
+                        deviceXs[i] = Convert.ToDouble(devices[i].Position.X);
                     }
-                    Array.Sort(array2);
-                    List<BlockReference> list = new List<BlockReference>();
-                    for (int j = 0; j < array.GetLength(0); j++)
+                    Array.Sort(deviceXs);
+                    List<BlockReference> devicesByX = new List<BlockReference>();
+                    for (int j = 0; j < devices.GetLength(0); j++)
                     {
-                        if (j > 0 && array2[j] == array2[j - 1])
+                        if (j > 0 && deviceXs[j] == deviceXs[j - 1])
                         {
                             continue;
                         }
-                        for (int k = 0; k < array.GetLength(0); k++)
+                        for (int k = 0; k < devices.GetLength(0); k++)
                         {
-                            bool flag = array2[j] == Convert.ToDouble(array[k].Position.X);
+                            bool flag = deviceXs[j] == Convert.ToDouble(devices[k].Position.X);
                             if (flag)
                             {
-                                list.Add(array[k]);
+                                devicesByX.Add(devices[k]);
                             }
                         }
                     }
-                    BlockReference[] array3 = list.ToArray();
-                    BlockReference[] array4 = Cont_List.ToArray();
-                    double[] array5 = new double[array4.GetLength(0)];
-                    for (int l = 0; l < array4.GetLength(0); l++)
+                    BlockReference[] sortedDevices = devicesByX.ToArray();
+                    BlockReference[] contacts = Cont_List.ToArray();
+                    double[] contactXs = new double[contacts.GetLength(0)];
+                    for (int l = 0; l < contacts.GetLength(0); l++)
                     {
-                        array5[l] = Convert.ToDouble(array4[l].Position.X);
+                        contactXs[l] = Convert.ToDouble(contacts[l].Position.X);
                     }
-                    Array.Sort(array5);
-                    List<BlockReference> list2 = new List<BlockReference>();
-                    for (int m = 0; m < array4.GetLength(0); m++)
+                    Array.Sort(contactXs);
+                    List<BlockReference> contactsByX = new List<BlockReference>();
+                    for (int m = 0; m < contacts.GetLength(0); m++)
                     {
-                        if (m > 0 && array5[m] == array5[m - 1])
+                        if (m > 0 && contactXs[m] == contactXs[m - 1])
                         {
                             continue;
                         }
-                        for (int n = 0; n < array4.GetLength(0); n++)
+                        for (int n = 0; n < contacts.GetLength(0); n++)
                         {
-                            bool flag2 = array5[m] == Convert.ToDouble(array4[n].Position.X);
+                            bool flag2 = contactXs[m] == Convert.ToDouble(contacts[n].Position.X);
                             if (flag2)
                             {
-                                list2.Add(array4[n]);
+                                contactsByX.Add(contacts[n]);
                             }
                         }
                     }
-                    foreach (BlockReference blockReference in list2)
+                    foreach (BlockReference contact in contactsByX)
                     {
-                        double x = blockReference.Position.X;
-                        double y = blockReference.Position.Y;
+                        double x = contact.Position.X;
+                        double y = contact.Position.Y;
                         bool flag3 = y >= 0.0 && y <= 287.0 && x > 0.0;
                         if (flag3)
                         {
-                            double num = Math.Truncate(x / 450.0);
-                            double num2 = x - num * 450.0;
-                            int num3 = Convert.ToInt32(num) + 1;
-                            string name = blockReference.Name;
-                            string text = Convert.ToString(num3);
-                            string text2 = "";
+                            double pageIndex = Math.Truncate(x / 450.0);
+                            double xOnPage = x - pageIndex * 450.0;
+                            int pageNo = Convert.ToInt32(pageIndex) + 1;
+                            string name = contact.Name;
+                            string pageText = Convert.ToString(pageNo);
+                            string contactType = "";
                             bool flag4 = name == "K1NO" || name == "KM_3NO";
                             if (flag4)
                             {
-                                text2 = "NO";
+                                contactType = "NO";
                             }
                             bool flag5 = name == "K1NC";
                             if (flag5)
                             {
-                                text2 = "NC";
+                                contactType = "NC";
                             }
                             bool flag6 = name == "K1NOC" || name == "K1NOC1" || name == "K1NOC2";
                             if (flag6)
                             {
-                                text2 = "NCO";
+                                contactType = "NCO";
                             }
-                            string text3 = "0";
-                            bool flag7 = num2 < 20.0;
+                            string columnText = "0";
+                            bool flag7 = xOnPage < 20.0;
                             if (flag7)
                             {
-                                text3 = "0";
+                                columnText = "0";
                             }
-                            bool flag8 = num2 >= 0.0 && num2 < 39.5;
+                            bool flag8 = xOnPage >= 0.0 && xOnPage < 39.5;
                             if (flag8)
                             {
-                                text3 = "1";
+                                columnText = "1";
                             }
-                            bool flag9 = num2 >= 39.5 && num2 < 79.0;
+                            bool flag9 = xOnPage >= 39.5 && xOnPage < 79.0;
                             if (flag9)
                             {
-                                text3 = "2";
+                                columnText = "2";
                             }
-                            bool flag10 = num2 >= 79.0 && num2 < 118.5;
+                            bool flag10 = xOnPage >= 79.0 && xOnPage < 118.5;
                             if (flag10)
                             {
-                                text3 = "3";
+                                columnText = "3";
                             }
-                            bool flag11 = num2 >= 118.5 && num2 < 158.0;
+                            bool flag11 = xOnPage >= 118.5 && xOnPage < 158.0;
                             if (flag11)
                             {
-                                text3 = "4";
+                                columnText = "4";
                             }
-                            bool flag12 = num2 >= 158.0 && num2 < 197.5;
+                            bool flag12 = xOnPage >= 158.0 && xOnPage < 197.5;
                             if (flag12)
                             {
-                                text3 = "5";
+                                columnText = "5";
                             }
-                            bool flag13 = num2 >= 197.5 && num2 < 237.0;
+                            bool flag13 = xOnPage >= 197.5 && xOnPage < 237.0;
                             if (flag13)
                             {
-                                text3 = "6";
+                                columnText = "6";
                             }
-                            bool flag14 = num2 >= 237.0 && num2 < 276.5;
+                            bool flag14 = xOnPage >= 237.0 && xOnPage < 276.5;
                             if (flag14)
                             {
-                                text3 = "7";
+                                columnText = "7";
                             }
-                            bool flag15 = num2 >= 276.5 && num2 < 316.0;
+                            bool flag15 = xOnPage >= 276.5 && xOnPage < 316.0;
                             if (flag15)
                             {
-                                text3 = "8";
+                                columnText = "8";
                             }
-                            bool flag16 = num2 >= 316.0 && num2 < 355.5;
+                            bool flag16 = xOnPage >= 316.0 && xOnPage < 355.5;
                             if (flag16)
                             {
-                                text3 = "9";
+                                columnText = "9";
                             }
-                            bool flag17 = num2 >= 355.0 && num2 < 395.0;
+                            bool flag17 = xOnPage >= 355.0 && xOnPage < 395.0;
                             if (flag17)
                             {
-                                text3 = "10";
+                                columnText = "10";
                             }
-                            string text4 = "";
-                            string text5 = "";
-                            string text6 = "";
-                            foreach (ObjectId objectId in blockReference.AttributeCollection)
+                            string pgText = "";
+                            string indexText = "";
+                            string zText = "";
+                            foreach (ObjectId objectId in contact.AttributeCollection)
                             {
                                 AttributeReference attributeReference = (AttributeReference)transaction.GetObject(objectId, OpenMode.ForWrite);
                                 bool flag18 = attributeReference != null;
@@ -1279,129 +1279,129 @@ namespace App.Placeholders
                                     bool flag19 = attributeReference.Tag == "PG";
                                     if (flag19)
                                     {
-                                        text4 = attributeReference.TextString;
+                                        pgText = attributeReference.TextString;
                                     }
                                     bool flag20 = attributeReference.Tag == "INDEX";
                                     if (flag20)
                                     {
-                                        text5 = attributeReference.TextString;
+                                        indexText = attributeReference.TextString;
                                     }
                                     bool flag21 = attributeReference.Tag == "Z";
                                     if (flag21)
                                     {
-                                        text6 = attributeReference.TextString;
+                                        zText = attributeReference.TextString;
                                     }
                                 }
                             }
-                            string text7 = "";
-                            bool flag22 = text6 == "1" && text2 == "NO";
+                            string pinsText = "";
+                            bool flag22 = zText == "1" && contactType == "NO";
                             if (flag22)
                             {
-                                text7 = ":11,14";
+                                pinsText = ":11,14";
                             }
-                            bool flag23 = text6 == "1" && text2 == "NC";
+                            bool flag23 = zText == "1" && contactType == "NC";
                             if (flag23)
                             {
-                                text7 = ":11,12";
+                                pinsText = ":11,12";
                             }
-                            bool flag24 = text6 == "1" && text2 == "NCO";
+                            bool flag24 = zText == "1" && contactType == "NCO";
                             if (flag24)
                             {
-                                text7 = ":11,12,14";
+                                pinsText = ":11,12,14";
                             }
-                            bool flag25 = text6 == "2" && text2 == "NO";
+                            bool flag25 = zText == "2" && contactType == "NO";
                             if (flag25)
                             {
-                                text7 = ":21,24";
+                                pinsText = ":21,24";
                             }
-                            bool flag26 = text6 == "2" && text2 == "NC";
+                            bool flag26 = zText == "2" && contactType == "NC";
                             if (flag26)
                             {
-                                text7 = ":21,22";
+                                pinsText = ":21,22";
                             }
-                            bool flag27 = text6 == "2" && text2 == "NCO";
+                            bool flag27 = zText == "2" && contactType == "NCO";
                             if (flag27)
                             {
-                                text7 = ":21,22,24";
+                                pinsText = ":21,22,24";
                             }
-                            bool flag28 = text6 == "3" && text2 == "NO";
+                            bool flag28 = zText == "3" && contactType == "NO";
                             if (flag28)
                             {
-                                text7 = ":31,34";
+                                pinsText = ":31,34";
                             }
-                            bool flag29 = text6 == "3" && text2 == "NC";
+                            bool flag29 = zText == "3" && contactType == "NC";
                             if (flag29)
                             {
-                                text7 = ":31,32";
+                                pinsText = ":31,32";
                             }
-                            bool flag30 = text6 == "3" && text2 == "NCO";
+                            bool flag30 = zText == "3" && contactType == "NCO";
                             if (flag30)
                             {
-                                text7 = ":31,32,34";
+                                pinsText = ":31,32,34";
                             }
-                            bool flag31 = text6 == "4" && text2 == "NO";
+                            bool flag31 = zText == "4" && contactType == "NO";
                             if (flag31)
                             {
-                                text7 = ":41,44";
+                                pinsText = ":41,44";
                             }
-                            bool flag32 = text6 == "4" && text2 == "NC";
+                            bool flag32 = zText == "4" && contactType == "NC";
                             if (flag32)
                             {
-                                text7 = ":41,42";
+                                pinsText = ":41,42";
                             }
-                            bool flag33 = text6 == "4" && text2 == "NCO";
+                            bool flag33 = zText == "4" && contactType == "NCO";
                             if (flag33)
                             {
-                                text7 = ":41,42,44";
+                                pinsText = ":41,42,44";
                             }
-                            bool flag34 = text6 == "11" && text2 == "NO";
+                            bool flag34 = zText == "11" && contactType == "NO";
                             if (flag34)
                             {
-                                text7 = ":13,14";
+                                pinsText = ":13,14";
                             }
-                            bool flag35 = text6 == "12" && text2 == "NO";
+                            bool flag35 = zText == "12" && contactType == "NO";
                             if (flag35)
                             {
-                                text7 = ":13,14";
+                                pinsText = ":13,14";
                             }
-                            bool flag36 = text6 == "13" && text2 == "NC";
+                            bool flag36 = zText == "13" && contactType == "NC";
                             if (flag36)
                             {
-                                text7 = ":21,22";
+                                pinsText = ":21,22";
                             }
-                            string text8 = text4.Replace(",", ".");
-                            double num4 = 0.0;
-                            double num5;
-                            bool flag37 = double.TryParse(text8, out num5);
+                            string pgNormalized = pgText.Replace(",", ".");
+                            double devicePage = 0.0;
+                            double parsedPage;
+                            bool flag37 = double.TryParse(pgNormalized, out parsedPage);
                             if (flag37)
                             {
-                                num4 = num5;
+                                devicePage = parsedPage;
                             }
                             else
                             {
-                                num4 = 0.0;
+                                devicePage = 0.0;
                             }
-                            double num6 = 0.0;
-                            bool flag38 = num4 > 0.0;
+                            double devicePageX = 0.0;
+                            bool flag38 = devicePage > 0.0;
                             if (flag38)
                             {
-                                num6 = (num4 - 1.0) * 450.0;
+                                devicePageX = (devicePage - 1.0) * 450.0;
                             }
-                            List<BlockReference> list3 = new List<BlockReference>();
-                            foreach (BlockReference blockReference2 in array3)
+                            List<BlockReference> pageDevices = new List<BlockReference>();
+                            foreach (BlockReference device in sortedDevices)
                             {
-                                double num7 = Convert.ToDouble(blockReference2.Position.X);
-                                bool flag39 = num7 > num6 && num7 < num6 + 450.0;
+                                double deviceX = Convert.ToDouble(device.Position.X);
+                                bool flag39 = deviceX > devicePageX && deviceX < devicePageX + 450.0;
                                 if (flag39)
                                 {
-                                    list3.Add(blockReference2);
+                                    pageDevices.Add(device);
                                 }
                             }
-                            BlockReference blockReference3 = null;
+                            BlockReference foundDevice = null;
                             bool flag40 = false;
-                            foreach (BlockReference blockReference4 in list3)
+                            foreach (BlockReference candidate in pageDevices)
                             {
-                                foreach (ObjectId objectId2 in blockReference4.AttributeCollection)
+                                foreach (ObjectId objectId2 in candidate.AttributeCollection)
                                 {
                                     AttributeReference attributeReference2 = (AttributeReference)transaction.GetObject(objectId2, OpenMode.ForWrite);
                                     bool flag41 = attributeReference2 != null;
@@ -1410,7 +1410,7 @@ namespace App.Placeholders
                                         bool flag42 = attributeReference2.Tag == "INDEX";
                                         if (flag42)
                                         {
-                                            bool flag43 = attributeReference2.TextString == text5;
+                                            bool flag43 = attributeReference2.TextString == indexText;
                                             if (flag43)
                                             {
                                                 flag40 = true;
@@ -1421,20 +1421,20 @@ namespace App.Placeholders
                                 bool flag44 = flag40;
                                 if (flag44)
                                 {
-                                    blockReference3 = blockReference4;
+                                    foundDevice = candidate;
                                     break;
                                 }
                             }
-                            bool flag45 = blockReference3 != null;
+                            bool flag45 = foundDevice != null;
                             if (flag45)
                             {
-                                string text9 = "";
-                                string b = "";
-                                b = blockReference3.Name;
-                                bool flag46 = b != "" && b != "KM" && b != "QF1P" && b != "QF3P";
+                                string deviceTag = "";
+                                string deviceBlockName = "";
+                                deviceBlockName = foundDevice.Name;
+                                bool flag46 = deviceBlockName != "" && deviceBlockName != "KM" && deviceBlockName != "QF1P" && deviceBlockName != "QF3P";
                                 if (flag46)
                                 {
-                                    foreach (ObjectId objectId3 in blockReference3.AttributeCollection)
+                                    foreach (ObjectId objectId3 in foundDevice.AttributeCollection)
                                     {
                                         AttributeReference attributeReference3 = (AttributeReference)transaction.GetObject(objectId3, OpenMode.ForWrite);
                                         bool flag47 = attributeReference3 != null;
@@ -1443,53 +1443,53 @@ namespace App.Placeholders
                                             bool flag48 = attributeReference3.Tag == "K";
                                             if (flag48)
                                             {
-                                                text9 = attributeReference3.TextString;
+                                                deviceTag = attributeReference3.TextString;
                                             }
-                                            bool flag49 = text6 == "1";
+                                            bool flag49 = zText == "1";
                                             if (flag49)
                                             {
                                                 bool flag50 = attributeReference3.Tag == "LAB1";
                                                 if (flag50)
                                                 {
-                                                    attributeReference3.TextString = text + text2 + text3 + text7;
+                                                    attributeReference3.TextString = pageText + contactType + columnText + pinsText;
                                                 }
                                             }
-                                            bool flag51 = text6 == "2";
+                                            bool flag51 = zText == "2";
                                             if (flag51)
                                             {
                                                 bool flag52 = attributeReference3.Tag == "LAB2";
                                                 if (flag52)
                                                 {
-                                                    attributeReference3.TextString = text + text2 + text3 + text7;
+                                                    attributeReference3.TextString = pageText + contactType + columnText + pinsText;
                                                 }
                                             }
-                                            bool flag53 = text6 == "3";
+                                            bool flag53 = zText == "3";
                                             if (flag53)
                                             {
                                                 bool flag54 = attributeReference3.Tag == "LAB3";
                                                 if (flag54)
                                                 {
-                                                    attributeReference3.TextString = text + text2 + text3 + text7;
+                                                    attributeReference3.TextString = pageText + contactType + columnText + pinsText;
                                                 }
                                             }
-                                            bool flag55 = text6 == "4";
+                                            bool flag55 = zText == "4";
                                             if (flag55)
                                             {
                                                 bool flag56 = attributeReference3.Tag == "LAB4";
                                                 if (flag56)
                                                 {
-                                                    attributeReference3.TextString = text + text2 + text3 + text7;
+                                                    attributeReference3.TextString = pageText + contactType + columnText + pinsText;
                                                 }
                                             }
                                         }
                                     }
                                 }
-                                string text10 = "";
-                                string text11 = "";
-                                bool flag57 = b != "" && b == "KM";
+                                string kmType = "";
+                                string extraPinsText = "";
+                                bool flag57 = deviceBlockName != "" && deviceBlockName == "KM";
                                 if (flag57)
                                 {
-                                    foreach (ObjectId objectId4 in blockReference3.AttributeCollection)
+                                    foreach (ObjectId objectId4 in foundDevice.AttributeCollection)
                                     {
                                         AttributeReference attributeReference4 = (AttributeReference)transaction.GetObject(objectId4, OpenMode.ForWrite);
                                         bool flag58 = attributeReference4 != null;
@@ -1498,11 +1498,11 @@ namespace App.Placeholders
                                             bool flag59 = attributeReference4.Tag == "TYPE";
                                             if (flag59)
                                             {
-                                                text10 = attributeReference4.TextString;
+                                                kmType = attributeReference4.TextString;
                                             }
                                         }
                                     }
-                                    foreach (ObjectId objectId5 in blockReference3.AttributeCollection)
+                                    foreach (ObjectId objectId5 in foundDevice.AttributeCollection)
                                     {
                                         AttributeReference attributeReference5 = (AttributeReference)transaction.GetObject(objectId5, OpenMode.ForWrite);
                                         bool flag60 = attributeReference5 != null;
@@ -1511,26 +1511,26 @@ namespace App.Placeholders
                                             bool flag61 = attributeReference5.Tag == "KM";
                                             if (flag61)
                                             {
-                                                text9 = attributeReference5.TextString;
+                                                deviceTag = attributeReference5.TextString;
                                             }
-                                            bool flag62 = text10 == "B6-30-10";
+                                            bool flag62 = kmType == "B6-30-10";
                                             if (flag62)
                                             {
-                                                bool flag63 = text6 == "12" && text2 == "NO";
+                                                bool flag63 = zText == "12" && contactType == "NO";
                                                 if (flag63)
                                                 {
-                                                    text7 = ":13,14";
+                                                    pinsText = ":13,14";
                                                 }
-                                                bool flag64 = text6 == "13" && text2 == "NC";
+                                                bool flag64 = zText == "13" && contactType == "NC";
                                                 if (flag64)
                                                 {
-                                                    text7 = ":21,22";
+                                                    pinsText = ":21,22";
                                                 }
-                                                bool flag65 = text6 == "14";
+                                                bool flag65 = zText == "14";
                                                 if (flag65)
                                                 {
-                                                    text7 = ":13,14";
-                                                    text11 = ":21,22";
+                                                    pinsText = ":13,14";
+                                                    extraPinsText = ":21,22";
                                                 }
                                                 bool flag66 = attributeReference5.Tag == "DOP";
                                                 if (flag66)
@@ -1538,24 +1538,24 @@ namespace App.Placeholders
                                                     attributeReference5.TextString = "CAF6-11E";
                                                 }
                                             }
-                                            bool flag67 = text10 != "B6-30-10";
+                                            bool flag67 = kmType != "B6-30-10";
                                             if (flag67)
                                             {
-                                                bool flag68 = text6 == "12" && text2 == "NO";
+                                                bool flag68 = zText == "12" && contactType == "NO";
                                                 if (flag68)
                                                 {
-                                                    text7 = ":-3,-4";
+                                                    pinsText = ":-3,-4";
                                                 }
-                                                bool flag69 = text6 == "13" && text2 == "NC";
+                                                bool flag69 = zText == "13" && contactType == "NC";
                                                 if (flag69)
                                                 {
-                                                    text7 = ":-1,-2";
+                                                    pinsText = ":-1,-2";
                                                 }
-                                                bool flag70 = text6 == "14";
+                                                bool flag70 = zText == "14";
                                                 if (flag70)
                                                 {
-                                                    text7 = ":-3,-4";
-                                                    text11 = ":-1,-2";
+                                                    pinsText = ":-3,-4";
+                                                    extraPinsText = ":-1,-2";
                                                 }
                                                 bool flag71 = attributeReference5.Tag == "DOP";
                                                 if (flag71)
@@ -1563,47 +1563,47 @@ namespace App.Placeholders
                                                     attributeReference5.TextString = "CA5X-X";
                                                 }
                                             }
-                                            bool flag72 = text6 == "12";
+                                            bool flag72 = zText == "12";
                                             if (flag72)
                                             {
                                                 bool flag73 = attributeReference5.Tag == "LAB4";
                                                 if (flag73)
                                                 {
-                                                    attributeReference5.TextString = text + text2 + text3 + text7;
+                                                    attributeReference5.TextString = pageText + contactType + columnText + pinsText;
                                                 }
                                             }
-                                            bool flag74 = text6 == "123";
+                                            bool flag74 = zText == "123";
                                             if (flag74)
                                             {
                                                 bool flag75 = attributeReference5.Tag == "LAB1";
                                                 if (flag75)
                                                 {
-                                                    attributeReference5.TextString = text + "NO" + text3 + ":1,2";
+                                                    attributeReference5.TextString = pageText + "NO" + columnText + ":1,2";
                                                 }
                                                 bool flag76 = attributeReference5.Tag == "LAB2";
                                                 if (flag76)
                                                 {
-                                                    attributeReference5.TextString = text + "NO" + text3 + ":3,4";
+                                                    attributeReference5.TextString = pageText + "NO" + columnText + ":3,4";
                                                 }
                                                 bool flag77 = attributeReference5.Tag == "LAB3";
                                                 if (flag77)
                                                 {
-                                                    attributeReference5.TextString = text + "NO" + text3 + ":5,6";
+                                                    attributeReference5.TextString = pageText + "NO" + columnText + ":5,6";
                                                 }
                                             }
-                                            bool flag78 = text6 == "13";
+                                            bool flag78 = zText == "13";
                                             if (flag78)
                                             {
                                                 bool flag79 = attributeReference5.Tag == "LAB6";
                                                 if (flag79)
                                                 {
-                                                    attributeReference5.TextString = text + text2 + text3 + text7;
+                                                    attributeReference5.TextString = pageText + contactType + columnText + pinsText;
                                                 }
                                             }
-                                            bool flag80 = text6 == "14";
+                                            bool flag80 = zText == "14";
                                             if (flag80)
                                             {
-                                                bool flag81 = text10 == "B6-30-10";
+                                                bool flag81 = kmType == "B6-30-10";
                                                 if (flag81)
                                                 {
                                                     bool flag82 = attributeReference5.Tag == "LAB7";
@@ -1614,36 +1614,36 @@ namespace App.Placeholders
                                                     bool flag83 = attributeReference5.Tag == "LAB8";
                                                     if (flag83)
                                                     {
-                                                        attributeReference5.TextString = text + "NO" + text3 + ":13,14";
+                                                        attributeReference5.TextString = pageText + "NO" + columnText + ":13,14";
                                                     }
                                                     bool flag84 = attributeReference5.Tag == "LAB9";
                                                     if (flag84)
                                                     {
-                                                        attributeReference5.TextString = text + "NC" + text3 + ":21,22";
+                                                        attributeReference5.TextString = pageText + "NC" + columnText + ":21,22";
                                                     }
                                                 }
-                                                bool flag85 = text10 != "B6-30-10";
+                                                bool flag85 = kmType != "B6-30-10";
                                                 if (flag85)
                                                 {
                                                     bool flag86 = attributeReference5.Tag == "LAB7";
                                                     if (flag86)
                                                     {
-                                                        attributeReference5.TextString = text + "NO" + text3 + ":-3,-4";
+                                                        attributeReference5.TextString = pageText + "NO" + columnText + ":-3,-4";
                                                     }
                                                     bool flag87 = attributeReference5.Tag == "LAB8";
                                                     if (flag87)
                                                     {
-                                                        attributeReference5.TextString = text + "NC" + text3 + ":-1,-2";
+                                                        attributeReference5.TextString = pageText + "NC" + columnText + ":-1,-2";
                                                     }
                                                 }
                                             }
                                         }
                                     }
                                 }
-                                bool flag88 = b != "" && (b == "QF1P" || b == "QF3P");
+                                bool flag88 = deviceBlockName != "" && (deviceBlockName == "QF1P" || deviceBlockName == "QF3P");
                                 if (flag88)
                                 {
-                                    foreach (ObjectId objectId6 in blockReference3.AttributeCollection)
+                                    foreach (ObjectId objectId6 in foundDevice.AttributeCollection)
                                     {
                                         AttributeReference attributeReference6 = (AttributeReference)transaction.GetObject(objectId6, OpenMode.ForWrite);
                                         bool flag89 = attributeReference6 != null;
@@ -1652,15 +1652,15 @@ namespace App.Placeholders
                                             bool flag90 = attributeReference6.Tag == "QF";
                                             if (flag90)
                                             {
-                                                text9 = attributeReference6.TextString;
+                                                deviceTag = attributeReference6.TextString;
                                             }
                                         }
                                     }
                                 }
-                                bool flag91 = b != "";
+                                bool flag91 = deviceBlockName != "";
                                 if (flag91)
                                 {
-                                    foreach (ObjectId objectId7 in blockReference.AttributeCollection)
+                                    foreach (ObjectId objectId7 in contact.AttributeCollection)
                                     {
                                         AttributeReference attributeReference7 = (AttributeReference)transaction.GetObject(objectId7, OpenMode.ForWrite);
                                         bool flag92 = attributeReference7 != null;
@@ -1669,9 +1669,9 @@ namespace App.Placeholders
                                             bool flag93 = attributeReference7.Tag == "K";
                                             if (flag93)
                                             {
-                                                attributeReference7.TextString = text9;
+                                                attributeReference7.TextString = deviceTag;
                                             }
-                                            bool flag94 = text6 == "1";
+                                            bool flag94 = zText == "1";
                                             if (flag94)
                                             {
                                                 bool flag95 = attributeReference7.Tag == "Z1";
@@ -1690,7 +1690,7 @@ namespace App.Placeholders
                                                     attributeReference7.TextString = "12";
                                                 }
                                             }
-                                            bool flag98 = text6 == "2";
+                                            bool flag98 = zText == "2";
                                             if (flag98)
                                             {
                                                 bool flag99 = attributeReference7.Tag == "Z1";
@@ -1709,7 +1709,7 @@ namespace App.Placeholders
                                                     attributeReference7.TextString = "22";
                                                 }
                                             }
-                                            bool flag102 = text6 == "3";
+                                            bool flag102 = zText == "3";
                                             if (flag102)
                                             {
                                                 bool flag103 = attributeReference7.Tag == "Z1";
@@ -1728,7 +1728,7 @@ namespace App.Placeholders
                                                     attributeReference7.TextString = "32";
                                                 }
                                             }
-                                            bool flag106 = text6 == "4";
+                                            bool flag106 = zText == "4";
                                             if (flag106)
                                             {
                                                 bool flag107 = attributeReference7.Tag == "Z1";
@@ -1747,7 +1747,7 @@ namespace App.Placeholders
                                                     attributeReference7.TextString = "42";
                                                 }
                                             }
-                                            bool flag110 = text6 == "11";
+                                            bool flag110 = zText == "11";
                                             if (flag110)
                                             {
                                                 bool flag111 = attributeReference7.Tag == "Z1";
@@ -1761,10 +1761,10 @@ namespace App.Placeholders
                                                     attributeReference7.TextString = "14";
                                                 }
                                             }
-                                            bool flag113 = text10 == "B6-30-10";
+                                            bool flag113 = kmType == "B6-30-10";
                                             if (flag113)
                                             {
-                                                bool flag114 = text6 == "12";
+                                                bool flag114 = zText == "12";
                                                 if (flag114)
                                                 {
                                                     bool flag115 = attributeReference7.Tag == "Z1";
@@ -1778,7 +1778,7 @@ namespace App.Placeholders
                                                         attributeReference7.TextString = "14";
                                                     }
                                                 }
-                                                bool flag117 = text6 == "13";
+                                                bool flag117 = zText == "13";
                                                 if (flag117)
                                                 {
                                                     bool flag118 = attributeReference7.Tag == "Z1";
@@ -1792,7 +1792,7 @@ namespace App.Placeholders
                                                         attributeReference7.TextString = "22";
                                                     }
                                                 }
-                                                bool flag120 = text6 == "14";
+                                                bool flag120 = zText == "14";
                                                 if (flag120)
                                                 {
                                                     bool flag121 = attributeReference7.Tag == "Z13";
@@ -1817,10 +1817,10 @@ namespace App.Placeholders
                                                     }
                                                 }
                                             }
-                                            bool flag125 = text10 != "B6-30-10";
+                                            bool flag125 = kmType != "B6-30-10";
                                             if (flag125)
                                             {
-                                                bool flag126 = text6 == "12";
+                                                bool flag126 = zText == "12";
                                                 if (flag126)
                                                 {
                                                     bool flag127 = attributeReference7.Tag == "Z1";
@@ -1834,7 +1834,7 @@ namespace App.Placeholders
                                                         attributeReference7.TextString = "-4";
                                                     }
                                                 }
-                                                bool flag129 = text6 == "13";
+                                                bool flag129 = zText == "13";
                                                 if (flag129)
                                                 {
                                                     bool flag130 = attributeReference7.Tag == "Z1";
@@ -1848,7 +1848,7 @@ namespace App.Placeholders
                                                         attributeReference7.TextString = "-2";
                                                     }
                                                 }
-                                                bool flag132 = text6 == "14";
+                                                bool flag132 = zText == "14";
                                                 if (flag132)
                                                 {
                                                     bool flag133 = attributeReference7.Tag == "Z13";
