@@ -16,7 +16,7 @@ namespace App.Placeholders
         public static void Marking()
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
+            Database db = document.Database;
             List<ObjectId> blockIds = new List<ObjectId>();
             List<BlockReference> allBlocks = new List<BlockReference>();
             List<BlockReference> pgCdBlocks = new List<BlockReference>();
@@ -36,12 +36,10 @@ namespace App.Placeholders
             List<BlockReference> qf1p3pBlocks = new List<BlockReference>();
             List<BlockReference> qfBlocks = new List<BlockReference>();
             List<BlockReference> kvBlocks = new List<BlockReference>();
-            List<BlockReference> list20 = new List<BlockReference>();
             List<BlockReference> saBlocks = new List<BlockReference>();
             List<BlockReference> hlBlocks = new List<BlockReference>();
             List<BlockReference> circuitBlocks = new List<BlockReference>();
             List<BlockReference> motorAndRecBlocks = new List<BlockReference>();
-            List<BlockReference> list25 = new List<BlockReference>();
             List<BlockReference> aoFcBlocks = new List<BlockReference>();
             List<BlockReference> fcBlocks = new List<BlockReference>();
             List<BlockReference> fcMotorRecEhBlocks = new List<BlockReference>();
@@ -51,8 +49,8 @@ namespace App.Placeholders
             {
                 using (Transaction transaction = db.TransactionManager.StartTransaction())
                 {
-                    Autodesk.AutoCAD.DatabaseServices.BlockTable blockTable = (Autodesk.AutoCAD.DatabaseServices.BlockTable)db.BlockTableId.GetObject(OpenMode.ForRead);
-                    BlockTableRecord blockTableRecord = (BlockTableRecord)blockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace].GetObject(OpenMode.ForRead);
+                    BlockTable blockTable = (BlockTable)db.BlockTableId.GetObject(OpenMode.ForRead);
+                    BlockTableRecord blockTableRecord = (BlockTableRecord)blockTable[BlockTableRecord.ModelSpace].GetObject(OpenMode.ForRead);
                     foreach (ObjectId objectId in blockTableRecord)
                     {
                         BlockReference blockReference = transaction.GetObject(objectId, OpenMode.ForRead) as BlockReference;
@@ -289,7 +287,7 @@ namespace App.Placeholders
         public void Fu_MarkCHN(List<BlockReference> CHN_List)
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
+            Database db = document.Database;
             using (document.LockDocument())
             {
                 using (Transaction transaction = db.TransactionManager.StartTransaction())
@@ -306,7 +304,7 @@ namespace App.Placeholders
                         n = 0;
                         for (int j = 0; j < blocks.GetLength(0); j++)
                         {
-                            blockXs[j] = Convert.ToDouble(blocks[j].Position.X);
+                            blockXs[j] = blocks[j].Position.X;
                             bool flag = blockXs[j] > pageX - 1.0 && blockXs[j] < pageX + 1.0;
                             if (flag)
                             {
@@ -836,7 +834,7 @@ namespace App.Placeholders
         public void Fu_MarkEQ(List<BlockReference> EQ_List, string Name)
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
+            Database db = document.Database;
             using (document.LockDocument())
             {
                 using (Transaction transaction = db.TransactionManager.StartTransaction())
@@ -845,7 +843,7 @@ namespace App.Placeholders
                     double[] blockXs = new double[blocks.GetLength(0)];
                     for (int i = 0; i < blocks.GetLength(0); i++)
                     {
-                        blockXs[i] = Convert.ToDouble(blocks[i].Position.X);
+                        blockXs[i] = blocks[i].Position.X;
                     }
                     Array.Sort(blockXs);
                     List<BlockReference> blocksByX = new List<BlockReference>();
@@ -857,7 +855,7 @@ namespace App.Placeholders
                         }
                         for (int k = 0; k < blocks.GetLength(0); k++)
                         {
-                            bool flag = blockXs[j] == Convert.ToDouble(blocks[k].Position.X);
+                            bool flag = blockXs[j] == blocks[k].Position.X;
                             if (flag)
                             {
                                 blocksByX.Add(blocks[k]);
@@ -870,7 +868,7 @@ namespace App.Placeholders
                     double[] sortedXs = new double[sortedBlocks.GetLength(0)];
                     for (int l = 0; l < sortedBlocks.GetLength(0); l++)
                     {
-                        sortedXs[l] = Convert.ToDouble(sortedBlocks[l].Position[0]);
+                        sortedXs[l] = sortedBlocks[l].Position[0];
                         int pageNo = 1;
                         double pageX = 0.0;
                         for (int n = 1; n <= 50; n++)
@@ -960,7 +958,7 @@ namespace App.Placeholders
         public void Fu_MarkKlemm(List<BlockReference> Klemm_List)
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
+            Database db = document.Database;
             using (document.LockDocument())
             {
                 using (Transaction transaction = db.TransactionManager.StartTransaction())
@@ -969,7 +967,7 @@ namespace App.Placeholders
                     double[] blockXs = new double[blocks.GetLength(0)];
                     for (int i = 0; i < blocks.GetLength(0); i++)
                     {
-                        blockXs[i] = Convert.ToDouble(blocks[i].Position.X);
+                        blockXs[i] = blocks[i].Position.X;
                     }
                     Array.Sort(blockXs);
                     List<BlockReference> blocksByX = new List<BlockReference>();
@@ -981,7 +979,7 @@ namespace App.Placeholders
                         }
                         for (int k = 0; k < blocks.GetLength(0); k++)
                         {
-                            bool flag = blockXs[j] == Convert.ToDouble(blocks[k].Position.X);
+                            bool flag = blockXs[j] == blocks[k].Position.X;
                             if (flag)
                             {
                                 blocksByX.Add(blocks[k]);
@@ -1064,7 +1062,7 @@ namespace App.Placeholders
             int terminalNo = inN;
             double pageX = Pg;
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
+            Database db = document.Database;
             using (document.LockDocument())
             {
                 using (Transaction transaction = db.TransactionManager.StartTransaction())
@@ -1073,7 +1071,7 @@ namespace App.Placeholders
                     double[] blockXs = new double[blocks.GetLength(0)];
                     for (int i = 0; i < blocks.GetLength(0); i++)
                     {
-                        blockXs[i] = Convert.ToDouble(blocks[i].Position.X);
+                        blockXs[i] = blocks[i].Position.X;
                     }
                     Array.Sort(blockXs);
                     List<BlockReference> blocksByX = new List<BlockReference>();
@@ -1085,7 +1083,7 @@ namespace App.Placeholders
                         }
                         for (int k = 0; k < blocks.GetLength(0); k++)
                         {
-                            bool flag = blockXs[j] == Convert.ToDouble(blocks[k].Position.X);
+                            bool flag = blockXs[j] == blocks[k].Position.X;
                             if (flag)
                             {
                                 blocksByX.Add(blocks[k]);
@@ -1131,7 +1129,7 @@ namespace App.Placeholders
         public void Fu_MarkContact(List<BlockReference> K_List, List<BlockReference> Cont_List)
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
+            Database db = document.Database;
             using (document.LockDocument())
             {
                 using (Transaction transaction = db.TransactionManager.StartTransaction())
@@ -1140,7 +1138,7 @@ namespace App.Placeholders
                     double[] deviceXs = new double[devices.GetLength(0)];
                     for (int i = 0; i < devices.GetLength(0); i++)
                     {
-                        deviceXs[i] = Convert.ToDouble(devices[i].Position.X);
+                        deviceXs[i] = devices[i].Position.X;
                     }
                     Array.Sort(deviceXs);
                     List<BlockReference> devicesByX = new List<BlockReference>();
@@ -1152,7 +1150,7 @@ namespace App.Placeholders
                         }
                         for (int k = 0; k < devices.GetLength(0); k++)
                         {
-                            bool flag = deviceXs[j] == Convert.ToDouble(devices[k].Position.X);
+                            bool flag = deviceXs[j] == devices[k].Position.X;
                             if (flag)
                             {
                                 devicesByX.Add(devices[k]);
@@ -1164,7 +1162,7 @@ namespace App.Placeholders
                     double[] contactXs = new double[contacts.GetLength(0)];
                     for (int l = 0; l < contacts.GetLength(0); l++)
                     {
-                        contactXs[l] = Convert.ToDouble(contacts[l].Position.X);
+                        contactXs[l] = contacts[l].Position.X;
                     }
                     Array.Sort(contactXs);
                     List<BlockReference> contactsByX = new List<BlockReference>();
@@ -1176,7 +1174,7 @@ namespace App.Placeholders
                         }
                         for (int n = 0; n < contacts.GetLength(0); n++)
                         {
-                            bool flag2 = contactXs[m] == Convert.ToDouble(contacts[n].Position.X);
+                            bool flag2 = contactXs[m] == contacts[n].Position.X;
                             if (flag2)
                             {
                                 contactsByX.Add(contacts[n]);
@@ -1390,7 +1388,7 @@ namespace App.Placeholders
                             List<BlockReference> pageDevices = new List<BlockReference>();
                             foreach (BlockReference device in sortedDevices)
                             {
-                                double deviceX = Convert.ToDouble(device.Position.X);
+                                double deviceX = device.Position.X;
                                 bool flag39 = deviceX > devicePageX && deviceX < devicePageX + 450.0;
                                 if (flag39)
                                 {
