@@ -1884,16 +1884,16 @@ namespace App.Placeholders
         public static void MarkingPLC()
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
-            List<ObjectId> list = new List<ObjectId>();
-            List<BlockReference> list2 = new List<BlockReference>();
-            List<BlockReference> list3 = new List<BlockReference>();
-            List<BlockReference> list4 = new List<BlockReference>();
+            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
+            List<ObjectId> blockIds = new List<ObjectId>();
+            List<BlockReference> allBlockList = new List<BlockReference>();
+            List<BlockReference> upperList = new List<BlockReference>();
+            List<BlockReference> lowerList = new List<BlockReference>();
             using (document.LockDocument())
             {
-                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                using (Transaction transaction = db.TransactionManager.StartTransaction())
                 {
-                    Autodesk.AutoCAD.DatabaseServices.BlockTable blockTable = (Autodesk.AutoCAD.DatabaseServices.BlockTable)databaseDatabase.BlockTableId.GetObject(OpenMode.ForRead);
+                    Autodesk.AutoCAD.DatabaseServices.BlockTable blockTable = (Autodesk.AutoCAD.DatabaseServices.BlockTable)db.BlockTableId.GetObject(OpenMode.ForRead);
                     BlockTableRecord blockTableRecord = (BlockTableRecord)blockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace].GetObject(OpenMode.ForRead);
                     foreach (ObjectId objectId in blockTableRecord)
                     {
@@ -1901,78 +1901,78 @@ namespace App.Placeholders
                         bool flag = blockReference != null;
                         if (flag)
                         {
-                            list2.Add(blockReference);
-                            list.Add(objectId);
+                            allBlockList.Add(blockReference);
+                            blockIds.Add(objectId);
                         }
                     }
-                    BlockReference[] array = list2.ToArray();
-                    for (int i = 0; i < array.GetLength(0); i++)
+                    BlockReference[] allBlocks = allBlockList.ToArray();
+                    for (int i = 0; i < allBlocks.GetLength(0); i++)
                     {
-                        bool flag2 = array[i].Name == "bl_TE1" || array[i].Name == "bl_TE2" || array[i].Name == "bl_TE3" || array[i].Name == "HTE1" || array[i].Name == "bl_Y13" || array[i].Name == "bl_Y14" || array[i].Name == "bl_Y23" || array[i].Name == "bl_Y24" || array[i].Name == "bl_AO1" || array[i].Name == "bl_AO2" || array[i].Name == "bl_AI_Y11" || array[i].Name == "bl_AI_Y12" || array[i].Name == "bl_PDS1" || array[i].Name == "bl_PDS2" || array[i].Name == "bl_DI1" || array[i].Name == "bl_DI2" || array[i].Name == "bl_DI1C" || array[i].Name == "bl_DI2C" || array[i].Name == "bl_DI11" || array[i].Name == "bl_DI12" || array[i].Name == "bl_DI11C" || array[i].Name == "bl_DI12C" || array[i].Name == "bl_DI22" || array[i].Name == "bl_DI22C" || array[i].Name == "bl_DI124" || array[i].Name == "bl_DI224" || array[i].Name == "bl_DIC124" || array[i].Name == "bl_DIC224" || array[i].Name == "DIY1" || array[i].Name == "DIY2" || array[i].Name == "DIYC1" || array[i].Name == "DIYC2" || array[i].Name == "FS1" || array[i].Name == "FS2";
+                        bool flag2 = allBlocks[i].Name == "bl_TE1" || allBlocks[i].Name == "bl_TE2" || allBlocks[i].Name == "bl_TE3" || allBlocks[i].Name == "HTE1" || allBlocks[i].Name == "bl_Y13" || allBlocks[i].Name == "bl_Y14" || allBlocks[i].Name == "bl_Y23" || allBlocks[i].Name == "bl_Y24" || allBlocks[i].Name == "bl_AO1" || allBlocks[i].Name == "bl_AO2" || allBlocks[i].Name == "bl_AI_Y11" || allBlocks[i].Name == "bl_AI_Y12" || allBlocks[i].Name == "bl_PDS1" || allBlocks[i].Name == "bl_PDS2" || allBlocks[i].Name == "bl_DI1" || allBlocks[i].Name == "bl_DI2" || allBlocks[i].Name == "bl_DI1C" || allBlocks[i].Name == "bl_DI2C" || allBlocks[i].Name == "bl_DI11" || allBlocks[i].Name == "bl_DI12" || allBlocks[i].Name == "bl_DI11C" || allBlocks[i].Name == "bl_DI12C" || allBlocks[i].Name == "bl_DI22" || allBlocks[i].Name == "bl_DI22C" || allBlocks[i].Name == "bl_DI124" || allBlocks[i].Name == "bl_DI224" || allBlocks[i].Name == "bl_DIC124" || allBlocks[i].Name == "bl_DIC224" || allBlocks[i].Name == "DIY1" || allBlocks[i].Name == "DIY2" || allBlocks[i].Name == "DIYC1" || allBlocks[i].Name == "DIYC2" || allBlocks[i].Name == "FS1" || allBlocks[i].Name == "FS2";
                         if (flag2)
                         {
-                            list3.Add(array[i]);
+                            upperList.Add(allBlocks[i]);
                         }
                     }
-                    for (int j = 0; j < array.GetLength(0); j++)
+                    for (int j = 0; j < allBlocks.GetLength(0); j++)
                     {
-                        bool flag3 = array[j].Name == "bl_Y11" || array[j].Name == "bl_Y12" || array[j].Name == "bl_Y21" || array[j].Name == "bl_Y22" || array[j].Name == "bl_Y1_31" || array[j].Name == "bl_Y1_32" || array[j].Name == "bl_Y1_31_24" || array[j].Name == "bl_Y1_32_24" || array[j].Name == "bl_Y2_31" || array[j].Name == "bl_Y2_32" || array[j].Name == "bl_Y2_31_24" || array[j].Name == "bl_Y2_32_24" || array[j].Name == "bl_AO11" || array[j].Name == "bl_AO21" || array[j].Name == "K2P3" || array[j].Name == "K2P31";
+                        bool flag3 = allBlocks[j].Name == "bl_Y11" || allBlocks[j].Name == "bl_Y12" || allBlocks[j].Name == "bl_Y21" || allBlocks[j].Name == "bl_Y22" || allBlocks[j].Name == "bl_Y1_31" || allBlocks[j].Name == "bl_Y1_32" || allBlocks[j].Name == "bl_Y1_31_24" || allBlocks[j].Name == "bl_Y1_32_24" || allBlocks[j].Name == "bl_Y2_31" || allBlocks[j].Name == "bl_Y2_32" || allBlocks[j].Name == "bl_Y2_31_24" || allBlocks[j].Name == "bl_Y2_32_24" || allBlocks[j].Name == "bl_AO11" || allBlocks[j].Name == "bl_AO21" || allBlocks[j].Name == "K2P3" || allBlocks[j].Name == "K2P31";
                         if (flag3)
                         {
-                            list4.Add(array[j]);
+                            lowerList.Add(allBlocks[j]);
                         }
                     }
-                    BlockReference[] array2 = list3.ToArray();
-                    BlockReference[] array3 = list4.ToArray();
-                    string text = "1";
-                    double num = 0.0;
+                    BlockReference[] upperBlocks = upperList.ToArray();
+                    BlockReference[] lowerBlocks = lowerList.ToArray();
+                    string pageNo = "1";
+                    double pageX = 0.0;
                     for (int k = 1; k <= 40; k++)
                     {
-                        int num2 = 0;
-                        text = Convert.ToString(k);
-                        List<BlockReference> list5 = new List<BlockReference>();
-                        double[] array4 = new double[array2.GetLength(0)];
-                        double[] array5 = new double[array2.GetLength(0)];
-                        for (int l = 0; l < array2.GetLength(0); l++)
+                        int circuitNo = 0;
+                        pageNo = Convert.ToString(k);
+                        List<BlockReference> pageUpperList = new List<BlockReference>();
+                        double[] upperXs = new double[upperBlocks.GetLength(0)];
+                        double[] upperYs = new double[upperBlocks.GetLength(0)];
+                        for (int l = 0; l < upperBlocks.GetLength(0); l++)
                         {
-                            array4[l] = Convert.ToDouble(array2[l].Position.X);
-                            array5[l] = Convert.ToDouble(array2[l].Position.Y);
-                            bool flag4 = array4[l] > num && array4[l] < num + 395.0 && array5[l] > 143.0 && array5[l] < 287.0;
+                            upperXs[l] = Convert.ToDouble(upperBlocks[l].Position.X);
+                            upperYs[l] = Convert.ToDouble(upperBlocks[l].Position.Y);
+                            bool flag4 = upperXs[l] > pageX && upperXs[l] < pageX + 395.0 && upperYs[l] > 143.0 && upperYs[l] < 287.0;
                             if (flag4)
                             {
-                                list5.Add(array2[l]);
+                                pageUpperList.Add(upperBlocks[l]);
                             }
                         }
-                        BlockReference[] array6 = list5.ToArray();
-                        double[] array7 = new double[array6.GetLength(0)];
-                        for (int m = 0; m < array6.GetLength(0); m++)
+                        BlockReference[] pageUpper = pageUpperList.ToArray();
+                        double[] pageUpperXs = new double[pageUpper.GetLength(0)];
+                        for (int m = 0; m < pageUpper.GetLength(0); m++)
                         {
-                            array7[m] = Convert.ToDouble(array6[m].Position.X);
+                            pageUpperXs[m] = Convert.ToDouble(pageUpper[m].Position.X);
                         }
-                        Array.Sort(array7);
-                        List<BlockReference> list6 = new List<BlockReference>();
-                        for (int n = 0; n < array6.GetLength(0); n++)
+                        Array.Sort(pageUpperXs);
+                        List<BlockReference> orderedUpperList = new List<BlockReference>();
+                        for (int n = 0; n < pageUpper.GetLength(0); n++)
                         {
-                            if (n > 0 && array7[n] == array7[n - 1])
+                            if (n > 0 && pageUpperXs[n] == pageUpperXs[n - 1])
                             {
                                 continue;
                             }
-                            for (int num3 = 0; num3 < array6.GetLength(0); num3++)
+                            for (int n2 = 0; n2 < pageUpper.GetLength(0); n2++)
                             {
-                                bool flag5 = array7[n] == Convert.ToDouble(array6[num3].Position.X);
+                                bool flag5 = pageUpperXs[n] == Convert.ToDouble(pageUpper[n2].Position.X);
                                 if (flag5)
                                 {
-                                    list6.Add(array6[num3]);
+                                    orderedUpperList.Add(pageUpper[n2]);
                                 }
                             }
                         }
-                        BlockReference[] array8 = list6.ToArray();
-                        bool flag6 = array8.GetLength(0) > 0;
+                        BlockReference[] orderedUpper = orderedUpperList.ToArray();
+                        bool flag6 = orderedUpper.GetLength(0) > 0;
                         if (flag6)
                         {
-                            for (int num4 = 0; num4 < array8.GetLength(0); num4++)
+                            for (int p = 0; p < orderedUpper.GetLength(0); p++)
                             {
-                                foreach (ObjectId objectId2 in array8[num4].AttributeCollection)
+                                foreach (ObjectId objectId2 in orderedUpper[p].AttributeCollection)
                                 {
                                     AttributeReference attributeReference = (AttributeReference)transaction.GetObject(objectId2, OpenMode.ForWrite);
                                     bool flag7 = attributeReference != null;
@@ -1981,13 +1981,13 @@ namespace App.Placeholders
                                         bool flag8 = attributeReference.Tag == "N_CEP";
                                         if (flag8)
                                         {
-                                            num2++;
-                                            attributeReference.TextString = text + "-" + Convert.ToString(num2);
+                                            circuitNo++;
+                                            attributeReference.TextString = pageNo + "-" + Convert.ToString(circuitNo);
                                             break;
                                         }
                                     }
                                 }
-                                foreach (ObjectId objectId3 in array8[num4].AttributeCollection)
+                                foreach (ObjectId objectId3 in orderedUpper[p].AttributeCollection)
                                 {
                                     AttributeReference attributeReference2 = (AttributeReference)transaction.GetObject(objectId3, OpenMode.ForWrite);
                                     bool flag9 = attributeReference2 != null;
@@ -1996,57 +1996,57 @@ namespace App.Placeholders
                                         bool flag10 = attributeReference2.Tag == "N_CEP2";
                                         if (flag10)
                                         {
-                                            num2++;
-                                            attributeReference2.TextString = text + "-" + Convert.ToString(num2);
+                                            circuitNo++;
+                                            attributeReference2.TextString = pageNo + "-" + Convert.ToString(circuitNo);
                                             break;
                                         }
                                     }
                                 }
                             }
                         }
-                        List<BlockReference> list7 = new List<BlockReference>();
-                        double[] array9 = new double[array3.GetLength(0)];
-                        double[] array10 = new double[array3.GetLength(0)];
-                        for (int num5 = 0; num5 < array3.GetLength(0); num5++)
+                        List<BlockReference> pageLowerList = new List<BlockReference>();
+                        double[] lowerXs = new double[lowerBlocks.GetLength(0)];
+                        double[] lowerYs = new double[lowerBlocks.GetLength(0)];
+                        for (int l2 = 0; l2 < lowerBlocks.GetLength(0); l2++)
                         {
-                            array9[num5] = Convert.ToDouble(array3[num5].Position.X);
-                            array10[num5] = Convert.ToDouble(array3[num5].Position.Y);
-                            bool flag11 = array9[num5] > num && array9[num5] < num + 395.0 && array10[num5] > 0.0 && array10[num5] < 143.0;
+                            lowerXs[l2] = Convert.ToDouble(lowerBlocks[l2].Position.X);
+                            lowerYs[l2] = Convert.ToDouble(lowerBlocks[l2].Position.Y);
+                            bool flag11 = lowerXs[l2] > pageX && lowerXs[l2] < pageX + 395.0 && lowerYs[l2] > 0.0 && lowerYs[l2] < 143.0;
                             if (flag11)
                             {
-                                list7.Add(array3[num5]);
+                                pageLowerList.Add(lowerBlocks[l2]);
                             }
                         }
-                        BlockReference[] array11 = list7.ToArray();
-                        double[] array12 = new double[array11.GetLength(0)];
-                        for (int num6 = 0; num6 < array11.GetLength(0); num6++)
+                        BlockReference[] pageLower = pageLowerList.ToArray();
+                        double[] pageLowerXs = new double[pageLower.GetLength(0)];
+                        for (int m2 = 0; m2 < pageLower.GetLength(0); m2++)
                         {
-                            array12[num6] = Convert.ToDouble(array11[num6].Position.X);
+                            pageLowerXs[m2] = Convert.ToDouble(pageLower[m2].Position.X);
                         }
-                        Array.Sort(array12);
-                        List<BlockReference> list8 = new List<BlockReference>();
-                        for (int num7 = 0; num7 < array11.GetLength(0); num7++)
+                        Array.Sort(pageLowerXs);
+                        List<BlockReference> orderedLowerList = new List<BlockReference>();
+                        for (int n3 = 0; n3 < pageLower.GetLength(0); n3++)
                         {
-                            if (num7 > 0 && array12[num7] == array12[num7 - 1])
+                            if (n3 > 0 && pageLowerXs[n3] == pageLowerXs[n3 - 1])
                             {
                                 continue;
                             }
-                            for (int num8 = 0; num8 < array11.GetLength(0); num8++)
+                            for (int n4 = 0; n4 < pageLower.GetLength(0); n4++)
                             {
-                                bool flag12 = array12[num7] == Convert.ToDouble(array11[num8].Position.X);
+                                bool flag12 = pageLowerXs[n3] == Convert.ToDouble(pageLower[n4].Position.X);
                                 if (flag12)
                                 {
-                                    list8.Add(array11[num8]);
+                                    orderedLowerList.Add(pageLower[n4]);
                                 }
                             }
                         }
-                        BlockReference[] array13 = list8.ToArray();
-                        bool flag13 = array13.GetLength(0) > 0;
+                        BlockReference[] orderedLower = orderedLowerList.ToArray();
+                        bool flag13 = orderedLower.GetLength(0) > 0;
                         if (flag13)
                         {
-                            for (int num9 = 0; num9 < array13.GetLength(0); num9++)
+                            for (int p2 = 0; p2 < orderedLower.GetLength(0); p2++)
                             {
-                                foreach (ObjectId objectId4 in array13[num9].AttributeCollection)
+                                foreach (ObjectId objectId4 in orderedLower[p2].AttributeCollection)
                                 {
                                     AttributeReference attributeReference3 = (AttributeReference)transaction.GetObject(objectId4, OpenMode.ForWrite);
                                     bool flag14 = attributeReference3 != null;
@@ -2055,13 +2055,13 @@ namespace App.Placeholders
                                         bool flag15 = attributeReference3.Tag == "N_CEP";
                                         if (flag15)
                                         {
-                                            num2++;
-                                            attributeReference3.TextString = text + "-" + Convert.ToString(num2);
+                                            circuitNo++;
+                                            attributeReference3.TextString = pageNo + "-" + Convert.ToString(circuitNo);
                                             break;
                                         }
                                     }
                                 }
-                                foreach (ObjectId objectId5 in array13[num9].AttributeCollection)
+                                foreach (ObjectId objectId5 in orderedLower[p2].AttributeCollection)
                                 {
                                     AttributeReference attributeReference4 = (AttributeReference)transaction.GetObject(objectId5, OpenMode.ForWrite);
                                     bool flag16 = attributeReference4 != null;
@@ -2070,15 +2070,15 @@ namespace App.Placeholders
                                         bool flag17 = attributeReference4.Tag == "N_CEP2";
                                         if (flag17)
                                         {
-                                            num2++;
-                                            attributeReference4.TextString = text + "-" + Convert.ToString(num2);
+                                            circuitNo++;
+                                            attributeReference4.TextString = pageNo + "-" + Convert.ToString(circuitNo);
                                             break;
                                         }
                                     }
                                 }
                             }
                         }
-                        num += 450.0;
+                        pageX += 450.0;
                     }
                     transaction.Commit();
                 }
@@ -2087,16 +2087,16 @@ namespace App.Placeholders
         public static void MarkingAO()
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
-            List<ObjectId> list = new List<ObjectId>();
-            List<BlockReference> list2 = new List<BlockReference>();
-            List<BlockReference> list3 = new List<BlockReference>();
-            List<BlockReference> list4 = new List<BlockReference>();
+            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
+            List<ObjectId> blockIds = new List<ObjectId>();
+            List<BlockReference> allBlockList = new List<BlockReference>();
+            List<BlockReference> aoBlocks = new List<BlockReference>();
+            List<BlockReference> fcBlocks = new List<BlockReference>();
             using (document.LockDocument())
             {
-                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                using (Transaction transaction = db.TransactionManager.StartTransaction())
                 {
-                    Autodesk.AutoCAD.DatabaseServices.BlockTable blockTable = (Autodesk.AutoCAD.DatabaseServices.BlockTable)databaseDatabase.BlockTableId.GetObject(OpenMode.ForRead);
+                    Autodesk.AutoCAD.DatabaseServices.BlockTable blockTable = (Autodesk.AutoCAD.DatabaseServices.BlockTable)db.BlockTableId.GetObject(OpenMode.ForRead);
                     BlockTableRecord blockTableRecord = (BlockTableRecord)blockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace].GetObject(OpenMode.ForRead);
                     foreach (ObjectId objectId in blockTableRecord)
                     {
@@ -2104,43 +2104,43 @@ namespace App.Placeholders
                         bool flag = blockReference != null;
                         if (flag)
                         {
-                            list2.Add(blockReference);
-                            list.Add(objectId);
+                            allBlockList.Add(blockReference);
+                            blockIds.Add(objectId);
                         }
                     }
-                    BlockReference[] array = list2.ToArray();
-                    for (int i = 0; i < array.GetLength(0); i++)
+                    BlockReference[] allBlocks = allBlockList.ToArray();
+                    for (int i = 0; i < allBlocks.GetLength(0); i++)
                     {
-                        bool flag2 = array[i].Name == "bl_AO1" || array[i].Name == "bl_AO2" || array[i].Name == "bl_AO11" || array[i].Name == "bl_AO21";
+                        bool flag2 = allBlocks[i].Name == "bl_AO1" || allBlocks[i].Name == "bl_AO2" || allBlocks[i].Name == "bl_AO11" || allBlocks[i].Name == "bl_AO21";
                         if (flag2)
                         {
-                            list3.Add(array[i]);
+                            aoBlocks.Add(allBlocks[i]);
                         }
                     }
-                    for (int j = 0; j < array.GetLength(0); j++)
+                    for (int j = 0; j < allBlocks.GetLength(0); j++)
                     {
-                        bool flag3 = array[j].Name == "MOTOR3F_FC" || array[j].Name == "MOTOR1F1L_FC" || array[j].Name == "MOTOR1F2L_FC" || array[j].Name == "MOTOR1F3L_FC" || array[j].Name == "PG_REC3F" || array[j].Name == "PG_REC1L" || array[j].Name == "PG_REC2L" || array[j].Name == "PG_REC3L";
+                        bool flag3 = allBlocks[j].Name == "MOTOR3F_FC" || allBlocks[j].Name == "MOTOR1F1L_FC" || allBlocks[j].Name == "MOTOR1F2L_FC" || allBlocks[j].Name == "MOTOR1F3L_FC" || allBlocks[j].Name == "PG_REC3F" || allBlocks[j].Name == "PG_REC1L" || allBlocks[j].Name == "PG_REC2L" || allBlocks[j].Name == "PG_REC3L";
                         if (flag3)
                         {
-                            list4.Add(array[j]);
+                            fcBlocks.Add(allBlocks[j]);
                         }
                     }
-                    foreach (BlockReference blockReference in list3)
+                    foreach (BlockReference blockReference in aoBlocks)
                     {
-                        string text = "";
-                        string text2 = "";
-                        string text3 = "";
-                        string text4 = "";
-                        double num = 0.0;
+                        string eqName = "";
+                        string aoCircuit = "";
+                        string aoPageNo = "";
+                        string fcPageNo = "";
+                        double pageX = 0.0;
                         for (int k = 1; k <= 40; k++)
                         {
-                            bool flag4 = blockReference.Position.X >= num && blockReference.Position.X < num + 395.0 && blockReference.Position.Y >= 0.0 && blockReference.Position.Y < 287.0;
+                            bool flag4 = blockReference.Position.X >= pageX && blockReference.Position.X < pageX + 395.0 && blockReference.Position.Y >= 0.0 && blockReference.Position.Y < 287.0;
                             if (flag4)
                             {
-                                text3 = Convert.ToString(k);
+                                aoPageNo = Convert.ToString(k);
                                 break;
                             }
-                            num += 450.0;
+                            pageX += 450.0;
                         }
                         foreach (ObjectId objectId2 in blockReference.AttributeCollection)
                         {
@@ -2151,20 +2151,20 @@ namespace App.Placeholders
                                 bool flag6 = attributeReference.Tag == "LAB7";
                                 if (flag6)
                                 {
-                                    text = attributeReference.TextString;
+                                    eqName = attributeReference.TextString;
                                 }
                                 bool flag7 = attributeReference.Tag == "N_CEP";
                                 if (flag7)
                                 {
-                                    text2 = attributeReference.TextString;
+                                    aoCircuit = attributeReference.TextString;
                                 }
                             }
                         }
-                        BlockReference blockReference2 = null;
-                        foreach (BlockReference blockReference3 in list4)
+                        BlockReference matchedFc = null;
+                        foreach (BlockReference fcBlock in fcBlocks)
                         {
                             bool flag8 = false;
-                            foreach (ObjectId objectId3 in blockReference3.AttributeCollection)
+                            foreach (ObjectId objectId3 in fcBlock.AttributeCollection)
                             {
                                 AttributeReference attributeReference2 = (AttributeReference)transaction.GetObject(objectId3, OpenMode.ForWrite);
                                 bool flag9 = attributeReference2 != null;
@@ -2173,7 +2173,7 @@ namespace App.Placeholders
                                     bool flag10 = attributeReference2.Tag == "N_SYS1";
                                     if (flag10)
                                     {
-                                        bool flag11 = attributeReference2.TextString == text;
+                                        bool flag11 = attributeReference2.TextString == eqName;
                                         if (flag11)
                                         {
                                             flag8 = true;
@@ -2185,23 +2185,23 @@ namespace App.Placeholders
                             bool flag12 = flag8;
                             if (flag12)
                             {
-                                blockReference2 = blockReference3;
+                                matchedFc = fcBlock;
                                 break;
                             }
                         }
-                        bool flag13 = blockReference2 != null;
+                        bool flag13 = matchedFc != null;
                         if (flag13)
                         {
-                            double num2 = 0.0;
+                            double fcPageX = 0.0;
                             for (int l = 1; l <= 40; l++)
                             {
-                                bool flag14 = blockReference2.Position.X >= num2 && blockReference2.Position.X < num2 + 395.0 && blockReference2.Position.Y >= 0.0 && blockReference2.Position.Y < 287.0;
+                                bool flag14 = matchedFc.Position.X >= fcPageX && matchedFc.Position.X < fcPageX + 395.0 && matchedFc.Position.Y >= 0.0 && matchedFc.Position.Y < 287.0;
                                 if (flag14)
                                 {
-                                    text4 = Convert.ToString(l);
+                                    fcPageNo = Convert.ToString(l);
                                     break;
                                 }
-                                num2 += 450.0;
+                                fcPageX += 450.0;
                             }
                         }
                         foreach (ObjectId objectId4 in blockReference.AttributeCollection)
@@ -2213,14 +2213,14 @@ namespace App.Placeholders
                                 bool flag16 = attributeReference3.Tag == "PG_FC";
                                 if (flag16)
                                 {
-                                    attributeReference3.TextString = "Лист " + text4;
+                                    attributeReference3.TextString = "Лист " + fcPageNo;
                                 }
                             }
                         }
-                        bool flag17 = blockReference2 != null;
+                        bool flag17 = matchedFc != null;
                         if (flag17)
                         {
-                            foreach (ObjectId objectId5 in blockReference2.AttributeCollection)
+                            foreach (ObjectId objectId5 in matchedFc.AttributeCollection)
                             {
                                 AttributeReference attributeReference4 = (AttributeReference)transaction.GetObject(objectId5, OpenMode.ForWrite);
                                 bool flag18 = attributeReference4 != null;
@@ -2229,12 +2229,12 @@ namespace App.Placeholders
                                     bool flag19 = attributeReference4.Tag == "N_CH_FC";
                                     if (flag19)
                                     {
-                                        attributeReference4.TextString = text2;
+                                        attributeReference4.TextString = aoCircuit;
                                     }
                                     bool flag20 = attributeReference4.Tag == "PG_FC";
                                     if (flag20)
                                     {
-                                        attributeReference4.TextString = text3;
+                                        attributeReference4.TextString = aoPageNo;
                                     }
                                 }
                             }
