@@ -2247,22 +2247,22 @@ namespace App.Placeholders
         public static void MarkingDI()
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
-            List<ObjectId> list = new List<ObjectId>();
-            List<BlockReference> list2 = new List<BlockReference>();
-            List<BlockReference> list3 = new List<BlockReference>();
-            List<BlockReference> list4 = new List<BlockReference>();
-            List<BlockReference> list5 = new List<BlockReference>();
-            List<BlockReference> list6 = new List<BlockReference>();
-            List<BlockReference> list7 = new List<BlockReference>();
-            List<BlockReference> list8 = new List<BlockReference>();
-            List<BlockReference> list9 = new List<BlockReference>();
+            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
+            List<ObjectId> blockIds = new List<ObjectId>();
+            List<BlockReference> allBlockList = new List<BlockReference>();
+            List<BlockReference> diBlocks = new List<BlockReference>();
+            List<BlockReference> k1noBlocks = new List<BlockReference>();
+            List<BlockReference> relayBlocks = new List<BlockReference>();
+            List<BlockReference> doRelayBlocks = new List<BlockReference>();
+            List<BlockReference> saBlocks = new List<BlockReference>();
+            List<BlockReference> equipmentBlocks = new List<BlockReference>();
+            List<BlockReference> kvBlocks = new List<BlockReference>();
             CircuitMarker circuitMarker = new CircuitMarker();
             using (document.LockDocument())
             {
-                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                using (Transaction transaction = db.TransactionManager.StartTransaction())
                 {
-                    Autodesk.AutoCAD.DatabaseServices.BlockTable blockTable = (Autodesk.AutoCAD.DatabaseServices.BlockTable)databaseDatabase.BlockTableId.GetObject(OpenMode.ForRead);
+                    Autodesk.AutoCAD.DatabaseServices.BlockTable blockTable = (Autodesk.AutoCAD.DatabaseServices.BlockTable)db.BlockTableId.GetObject(OpenMode.ForRead);
                     BlockTableRecord blockTableRecord = (BlockTableRecord)blockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace].GetObject(OpenMode.ForRead);
                     foreach (ObjectId objectId in blockTableRecord)
                     {
@@ -2270,68 +2270,68 @@ namespace App.Placeholders
                         bool flag = blockReference != null;
                         if (flag)
                         {
-                            list2.Add(blockReference);
-                            list.Add(objectId);
+                            allBlockList.Add(blockReference);
+                            blockIds.Add(objectId);
                         }
                     }
-                    BlockReference[] array = list2.ToArray();
-                    for (int i = 0; i < array.GetLength(0); i++)
+                    BlockReference[] allBlocks = allBlockList.ToArray();
+                    for (int i = 0; i < allBlocks.GetLength(0); i++)
                     {
-                        bool flag2 = array[i].Name == "bl_DI1" || array[i].Name == "bl_DI2" || array[i].Name == "bl_DI11" || array[i].Name == "bl_DI12" || array[i].Name == "bl_DI1C" || array[i].Name == "bl_DI2C" || array[i].Name == "bl_DI11C" || array[i].Name == "bl_DI12C" || array[i].Name == "bl_DI22" || array[i].Name == "bl_DI22C" || array[i].Name == "bl_DI124" || array[i].Name == "bl_DI224" || array[i].Name == "bl_DIC124" || array[i].Name == "bl_DIC224";
+                        bool flag2 = allBlocks[i].Name == "bl_DI1" || allBlocks[i].Name == "bl_DI2" || allBlocks[i].Name == "bl_DI11" || allBlocks[i].Name == "bl_DI12" || allBlocks[i].Name == "bl_DI1C" || allBlocks[i].Name == "bl_DI2C" || allBlocks[i].Name == "bl_DI11C" || allBlocks[i].Name == "bl_DI12C" || allBlocks[i].Name == "bl_DI22" || allBlocks[i].Name == "bl_DI22C" || allBlocks[i].Name == "bl_DI124" || allBlocks[i].Name == "bl_DI224" || allBlocks[i].Name == "bl_DIC124" || allBlocks[i].Name == "bl_DIC224";
                         if (flag2)
                         {
-                            list3.Add(array[i]);
+                            diBlocks.Add(allBlocks[i]);
                         }
                     }
-                    for (int j = 0; j < array.GetLength(0); j++)
+                    for (int j = 0; j < allBlocks.GetLength(0); j++)
                     {
-                        bool flag3 = array[j].Name == "K2P" || array[j].Name == "K2P2" || array[j].Name == "K4P" || array[j].Name == "KM";
+                        bool flag3 = allBlocks[j].Name == "K2P" || allBlocks[j].Name == "K2P2" || allBlocks[j].Name == "K4P" || allBlocks[j].Name == "KM";
                         if (flag3)
                         {
-                            list5.Add(array[j]);
+                            relayBlocks.Add(allBlocks[j]);
                         }
                     }
-                    for (int k = 0; k < array.GetLength(0); k++)
+                    for (int k = 0; k < allBlocks.GetLength(0); k++)
                     {
-                        bool flag4 = array[k].Name == "KV";
+                        bool flag4 = allBlocks[k].Name == "KV";
                         if (flag4)
                         {
-                            list9.Add(array[k]);
+                            kvBlocks.Add(allBlocks[k]);
                         }
-                        bool flag5 = array[k].Name == "SA_HL";
+                        bool flag5 = allBlocks[k].Name == "SA_HL";
                         if (flag5)
                         {
-                            list7.Add(array[k]);
+                            saBlocks.Add(allBlocks[k]);
                         }
                     }
-                    for (int l = 0; l < array.GetLength(0); l++)
+                    for (int l = 0; l < allBlocks.GetLength(0); l++)
                     {
-                        bool flag6 = array[l].Name == "MOTOR3F_FC" || array[l].Name == "MOTOR1F1L_FC" || array[l].Name == "MOTOR1F2L_FC" || array[l].Name == "MOTOR1F3L_FC" || array[l].Name == "MOTOR3F" || array[l].Name == "MOTOR1F1L" || array[l].Name == "MOTOR1F2L" || array[l].Name == "MOTOR1F3L" || array[l].Name == "PG_EH1S1L" || array[l].Name == "PG_EH1S2L" || array[l].Name == "PG_EH1S3L" || array[l].Name == "PG_EH1S" || array[l].Name == "PG_EH2S" || array[l].Name == "PG_EH3S" || array[l].Name == "PG_REC3F" || array[l].Name == "PG_REC1L" || array[l].Name == "PG_REC2L" || array[l].Name == "PG_REC3L";
+                        bool flag6 = allBlocks[l].Name == "MOTOR3F_FC" || allBlocks[l].Name == "MOTOR1F1L_FC" || allBlocks[l].Name == "MOTOR1F2L_FC" || allBlocks[l].Name == "MOTOR1F3L_FC" || allBlocks[l].Name == "MOTOR3F" || allBlocks[l].Name == "MOTOR1F1L" || allBlocks[l].Name == "MOTOR1F2L" || allBlocks[l].Name == "MOTOR1F3L" || allBlocks[l].Name == "PG_EH1S1L" || allBlocks[l].Name == "PG_EH1S2L" || allBlocks[l].Name == "PG_EH1S3L" || allBlocks[l].Name == "PG_EH1S" || allBlocks[l].Name == "PG_EH2S" || allBlocks[l].Name == "PG_EH3S" || allBlocks[l].Name == "PG_REC3F" || allBlocks[l].Name == "PG_REC1L" || allBlocks[l].Name == "PG_REC2L" || allBlocks[l].Name == "PG_REC3L";
                         if (flag6)
                         {
-                            list8.Add(array[l]);
+                            equipmentBlocks.Add(allBlocks[l]);
                         }
                     }
-                    for (int num = 0; num < array.GetLength(0); num++)
+                    for (int m = 0; m < allBlocks.GetLength(0); m++)
                     {
-                        bool flag7 = array[num].Name == "K1NO";
+                        bool flag7 = allBlocks[m].Name == "K1NO";
                         if (flag7)
                         {
-                            list4.Add(array[num]);
+                            k1noBlocks.Add(allBlocks[m]);
                         }
                     }
-                    for (int num2 = 0; num2 < array.GetLength(0); num2++)
+                    for (int n = 0; n < allBlocks.GetLength(0); n++)
                     {
-                        bool flag8 = array[num2].Name == "K2P3" || array[num2].Name == "K2P31";
+                        bool flag8 = allBlocks[n].Name == "K2P3" || allBlocks[n].Name == "K2P31";
                         if (flag8)
                         {
-                            list6.Add(array[num2]);
+                            doRelayBlocks.Add(allBlocks[n]);
                         }
                     }
-                    circuitMarker.Fu_MarkContactPLC(list5, list3, list8);
-                    circuitMarker.Fu_MarkContactDOPLC(list6, list4, list8);
-                    circuitMarker.Fu_MarkContactKV(list9, list3);
-                    circuitMarker.Fu_MarkContactSA(list7, list3, list8);
+                    circuitMarker.Fu_MarkContactPLC(relayBlocks, diBlocks, equipmentBlocks);
+                    circuitMarker.Fu_MarkContactDOPLC(doRelayBlocks, k1noBlocks, equipmentBlocks);
+                    circuitMarker.Fu_MarkContactKV(kvBlocks, diBlocks);
+                    circuitMarker.Fu_MarkContactSA(saBlocks, diBlocks, equipmentBlocks);
                     transaction.Commit();
                 }
             }
