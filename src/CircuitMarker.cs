@@ -2339,10 +2339,10 @@ namespace App.Placeholders
         public void Fu_MarkContactPLC(List<BlockReference> K_List, List<BlockReference> Cont_List, List<BlockReference> EQ_List)
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
             using (document.LockDocument())
             {
-                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                using (Transaction transaction = db.TransactionManager.StartTransaction())
                 {
                     foreach (BlockReference blockReference in Cont_List)
                     {
@@ -2351,80 +2351,80 @@ namespace App.Placeholders
                         bool flag = blockReference != null && y >= 0.0 && y <= 287.0 && x > 0.0;
                         if (flag)
                         {
-                            string text = "";
-                            string text2 = "";
-                            string text3 = "2";
-                            string text7 = "0";
-                            double num = Math.Truncate(x / 450.0);
-                            double num2 = x - num * 450.0;
-                            int num3 = Convert.ToInt32(num) + 1;
+                            string index2 = "";
+                            string index = "";
+                            string contactNo = "2";
+                            string colNo = "0";
+                            double pageIndex = Math.Truncate(x / 450.0);
+                            double xOnPage = x - pageIndex * 450.0;
+                            int page = Convert.ToInt32(pageIndex) + 1;
                             string name = blockReference.Name;
-                            string text8 = Convert.ToString(num3);
-                            string text9 = "";
+                            string pageNo = Convert.ToString(page);
+                            string contactType = "";
                             bool flag2 = name == "bl_DI1" || name == "bl_DI2" || name == "bl_DI22" || name == "bl_DI11" || name == "bl_DI12" || name == "bl_DI124" || name == "bl_DI224";
                             if (flag2)
                             {
-                                text9 = "NO";
+                                contactType = "NO";
                             }
                             bool flag3 = name == "bl_DI1C" || name == "bl_DI2C" || name == "bl_DI11C" || name == "bl_DI12C" || name == "bl_DIC124" || name == "bl_DIC224" || name == "bl_DI22C";
                             if (flag3)
                             {
-                                text9 = "NC";
+                                contactType = "NC";
                             }
-                            bool flag4 = num2 < 20.0;
+                            bool flag4 = xOnPage < 20.0;
                             if (flag4)
                             {
-                                text7 = "0";
+                                colNo = "0";
                             }
-                            bool flag5 = num2 >= 0.0 && num2 < 39.5;
+                            bool flag5 = xOnPage >= 0.0 && xOnPage < 39.5;
                             if (flag5)
                             {
-                                text7 = "1";
+                                colNo = "1";
                             }
-                            bool flag6 = num2 >= 39.5 && num2 < 79.0;
+                            bool flag6 = xOnPage >= 39.5 && xOnPage < 79.0;
                             if (flag6)
                             {
-                                text7 = "2";
+                                colNo = "2";
                             }
-                            bool flag7 = num2 >= 79.0 && num2 < 118.5;
+                            bool flag7 = xOnPage >= 79.0 && xOnPage < 118.5;
                             if (flag7)
                             {
-                                text7 = "3";
+                                colNo = "3";
                             }
-                            bool flag8 = num2 >= 118.5 && num2 < 158.0;
+                            bool flag8 = xOnPage >= 118.5 && xOnPage < 158.0;
                             if (flag8)
                             {
-                                text7 = "4";
+                                colNo = "4";
                             }
-                            bool flag9 = num2 >= 158.0 && num2 < 197.5;
+                            bool flag9 = xOnPage >= 158.0 && xOnPage < 197.5;
                             if (flag9)
                             {
-                                text7 = "5";
+                                colNo = "5";
                             }
-                            bool flag10 = num2 >= 197.5 && num2 < 237.0;
+                            bool flag10 = xOnPage >= 197.5 && xOnPage < 237.0;
                             if (flag10)
                             {
-                                text7 = "6";
+                                colNo = "6";
                             }
-                            bool flag11 = num2 >= 237.0 && num2 < 276.5;
+                            bool flag11 = xOnPage >= 237.0 && xOnPage < 276.5;
                             if (flag11)
                             {
-                                text7 = "7";
+                                colNo = "7";
                             }
-                            bool flag12 = num2 >= 276.5 && num2 < 316.0;
+                            bool flag12 = xOnPage >= 276.5 && xOnPage < 316.0;
                             if (flag12)
                             {
-                                text7 = "8";
+                                colNo = "8";
                             }
-                            bool flag13 = num2 >= 316.0 && num2 < 355.5;
+                            bool flag13 = xOnPage >= 316.0 && xOnPage < 355.5;
                             if (flag13)
                             {
-                                text7 = "9";
+                                colNo = "9";
                             }
-                            bool flag14 = num2 >= 355.0 && num2 < 395.0;
+                            bool flag14 = xOnPage >= 355.0 && xOnPage < 395.0;
                             if (flag14)
                             {
-                                text7 = "10";
+                                colNo = "10";
                             }
                             foreach (ObjectId objectId in blockReference.AttributeCollection)
                             {
@@ -2435,30 +2435,30 @@ namespace App.Placeholders
                                     bool flag16 = attributeReference.Tag == "INDEX2";
                                     if (flag16)
                                     {
-                                        text = attributeReference.TextString;
+                                        index2 = attributeReference.TextString;
                                     }
                                     bool flag17 = attributeReference.Tag == "INDEX";
                                     if (flag17)
                                     {
-                                        text2 = attributeReference.TextString;
+                                        index = attributeReference.TextString;
                                     }
                                 }
                             }
                             bool flag18 = true;
-                            double num4 = 0.0;
-                            int num5 = 1;
-                            List<BlockReference> list = new List<BlockReference>();
-                            double num6 = 0.0;
+                            double pageX = 0.0;
+                            int eqPage = 1;
+                            List<BlockReference> pageRelays = new List<BlockReference>();
+                            double eqX = 0.0;
                             bool flag19 = flag18;
                             if (flag19)
                             {
                                 bool flag20 = EQ_List != null;
                                 if (flag20)
                                 {
-                                    foreach (BlockReference blockReference2 in EQ_List)
+                                    foreach (BlockReference eqBlock in EQ_List)
                                     {
                                         bool flag21 = false;
-                                        foreach (ObjectId objectId2 in blockReference2.AttributeCollection)
+                                        foreach (ObjectId objectId2 in eqBlock.AttributeCollection)
                                         {
                                             AttributeReference attributeReference2 = (AttributeReference)transaction.GetObject(objectId2, OpenMode.ForWrite);
                                             bool flag22 = attributeReference2 != null;
@@ -2467,7 +2467,7 @@ namespace App.Placeholders
                                                 bool flag23 = attributeReference2.Tag == "N_SYS1";
                                                 if (flag23)
                                                 {
-                                                    bool flag24 = attributeReference2.TextString == text;
+                                                    bool flag24 = attributeReference2.TextString == index2;
                                                     if (flag24)
                                                     {
                                                         flag21 = true;
@@ -2478,53 +2478,53 @@ namespace App.Placeholders
                                         bool flag25 = flag21;
                                         if (flag25)
                                         {
-                                            num6 = blockReference2.Position.X;
+                                            eqX = eqBlock.Position.X;
                                             break;
                                         }
                                     }
                                     for (int i = 1; i <= 40; i++)
                                     {
-                                        bool flag26 = num6 >= num4 && num6 < num4 + 395.0;
+                                        bool flag26 = eqX >= pageX && eqX < pageX + 395.0;
                                         if (flag26)
                                         {
-                                            num5 = i;
+                                            eqPage = i;
                                             break;
                                         }
-                                        num4 += 450.0;
+                                        pageX += 450.0;
                                     }
                                 }
-                                double num7 = Convert.ToDouble(num5) * 450.0 - 450.0;
+                                double eqPageX = Convert.ToDouble(eqPage) * 450.0 - 450.0;
                                 bool flag27 = K_List != null;
                                 if (flag27)
                                 {
-                                    foreach (BlockReference blockReference3 in K_List)
+                                    foreach (BlockReference kBlock in K_List)
                                     {
-                                        bool flag28 = blockReference3.Position.X >= num7 && blockReference3.Position.X < num7 + 395.0 && blockReference3.Position.Y > 0.0 && blockReference3.Position.Y < 287.0;
+                                        bool flag28 = kBlock.Position.X >= eqPageX && kBlock.Position.X < eqPageX + 395.0 && kBlock.Position.Y > 0.0 && kBlock.Position.Y < 287.0;
                                         if (flag28)
                                         {
-                                            list.Add(blockReference3);
+                                            pageRelays.Add(kBlock);
                                         }
                                     }
                                 }
                             }
-                            string text10 = "";
-                            string text11 = "";
-                            string text12 = "";
+                            string z1 = "";
+                            string z2 = "";
+                            string z3 = "";
                             bool flag29 = true;
                             bool flag30 = false;
-                            string text13 = "";
-                            string text14 = "";
+                            string relayName = "";
+                            string lastRelayType = "";
                             bool flag31 = flag29;
                             if (flag31)
                             {
-                                bool flag32 = list != null;
+                                bool flag32 = pageRelays != null;
                                 if (flag32)
                                 {
-                                    foreach (BlockReference blockReference4 in list)
+                                    foreach (BlockReference relay in pageRelays)
                                     {
                                         bool flag33 = false;
-                                        string text15 = "";
-                                        foreach (ObjectId objectId3 in blockReference4.AttributeCollection)
+                                        string terminals = "";
+                                        foreach (ObjectId objectId3 in relay.AttributeCollection)
                                         {
                                             AttributeReference attributeReference3 = (AttributeReference)transaction.GetObject(objectId3, OpenMode.ForWrite);
                                             bool flag34 = attributeReference3 != null;
@@ -2533,17 +2533,17 @@ namespace App.Placeholders
                                                 bool flag35 = attributeReference3.Tag == "K";
                                                 if (flag35)
                                                 {
-                                                    text13 = attributeReference3.TextString;
+                                                    relayName = attributeReference3.TextString;
                                                 }
                                                 bool flag36 = attributeReference3.Tag == "KM";
                                                 if (flag36)
                                                 {
-                                                    text13 = attributeReference3.TextString;
+                                                    relayName = attributeReference3.TextString;
                                                 }
                                                 bool flag37 = attributeReference3.Tag == "INDEX";
                                                 if (flag37)
                                                 {
-                                                    bool flag38 = attributeReference3.TextString == text2;
+                                                    bool flag38 = attributeReference3.TextString == index;
                                                     if (flag38)
                                                     {
                                                         flag33 = true;
@@ -2555,87 +2555,87 @@ namespace App.Placeholders
                                         bool flag39 = flag33;
                                         if (flag39)
                                         {
-                                            bool flag40 = blockReference4.Name == "K2P" || blockReference4.Name == "K2P2";
+                                            bool flag40 = relay.Name == "K2P" || relay.Name == "K2P2";
                                             if (flag40)
                                             {
-                                                text3 = "2";
+                                                contactNo = "2";
                                             }
-                                            bool flag41 = blockReference4.Name == "K4P";
+                                            bool flag41 = relay.Name == "K4P";
                                             if (flag41)
                                             {
-                                                text3 = "4";
+                                                contactNo = "4";
                                             }
-                                            bool flag42 = blockReference4.Name == "KM";
+                                            bool flag42 = relay.Name == "KM";
                                             if (flag42)
                                             {
-                                                text3 = "5";
+                                                contactNo = "5";
                                             }
-                                            bool flag43 = text3 == "1" && text9 == "NO";
+                                            bool flag43 = contactNo == "1" && contactType == "NO";
                                             if (flag43)
                                             {
-                                                text15 = ":11,14";
-                                                text10 = "11";
-                                                text11 = "14";
-                                                text12 = "12";
+                                                terminals = ":11,14";
+                                                z1 = "11";
+                                                z2 = "14";
+                                                z3 = "12";
                                             }
-                                            bool flag44 = text3 == "1" && text9 == "NC";
+                                            bool flag44 = contactNo == "1" && contactType == "NC";
                                             if (flag44)
                                             {
-                                                text15 = ":11,12";
-                                                text10 = "11";
-                                                text11 = "14";
-                                                text12 = "12";
+                                                terminals = ":11,12";
+                                                z1 = "11";
+                                                z2 = "14";
+                                                z3 = "12";
                                             }
-                                            bool flag45 = text3 == "2" && text9 == "NO";
+                                            bool flag45 = contactNo == "2" && contactType == "NO";
                                             if (flag45)
                                             {
-                                                text15 = ":21,24";
-                                                text10 = "21";
-                                                text11 = "24";
-                                                text12 = "22";
+                                                terminals = ":21,24";
+                                                z1 = "21";
+                                                z2 = "24";
+                                                z3 = "22";
                                             }
-                                            bool flag46 = text3 == "2" && text9 == "NC";
+                                            bool flag46 = contactNo == "2" && contactType == "NC";
                                             if (flag46)
                                             {
-                                                text15 = ":21,22";
-                                                text10 = "21";
-                                                text11 = "24";
-                                                text12 = "22";
+                                                terminals = ":21,22";
+                                                z1 = "21";
+                                                z2 = "24";
+                                                z3 = "22";
                                             }
-                                            bool flag47 = text3 == "3" && text9 == "NO";
+                                            bool flag47 = contactNo == "3" && contactType == "NO";
                                             if (flag47)
                                             {
-                                                text15 = ":31,34";
-                                                text10 = "31";
-                                                text11 = "34";
-                                                text12 = "32";
+                                                terminals = ":31,34";
+                                                z1 = "31";
+                                                z2 = "34";
+                                                z3 = "32";
                                             }
-                                            bool flag48 = text3 == "3" && text9 == "NC";
+                                            bool flag48 = contactNo == "3" && contactType == "NC";
                                             if (flag48)
                                             {
-                                                text15 = ":31,32";
-                                                text10 = "31";
-                                                text11 = "34";
-                                                text12 = "32";
+                                                terminals = ":31,32";
+                                                z1 = "31";
+                                                z2 = "34";
+                                                z3 = "32";
                                             }
-                                            bool flag49 = text3 == "4" && text9 == "NO";
+                                            bool flag49 = contactNo == "4" && contactType == "NO";
                                             if (flag49)
                                             {
-                                                text15 = ":41,44";
-                                                text10 = "41";
-                                                text11 = "44";
-                                                text12 = "42";
+                                                terminals = ":41,44";
+                                                z1 = "41";
+                                                z2 = "44";
+                                                z3 = "42";
                                             }
-                                            bool flag50 = text3 == "4" && text9 == "NC";
+                                            bool flag50 = contactNo == "4" && contactType == "NC";
                                             if (flag50)
                                             {
-                                                text15 = ":41,42";
-                                                text10 = "41";
-                                                text11 = "44";
-                                                text12 = "42";
+                                                terminals = ":41,42";
+                                                z1 = "41";
+                                                z2 = "44";
+                                                z3 = "42";
                                             }
-                                            string text16 = "";
-                                            foreach (ObjectId objectId4 in blockReference4.AttributeCollection)
+                                            string relayType = "";
+                                            foreach (ObjectId objectId4 in relay.AttributeCollection)
                                             {
                                                 AttributeReference attributeReference4 = (AttributeReference)transaction.GetObject(objectId4, OpenMode.ForWrite);
                                                 bool flag52 = attributeReference4 != null;
@@ -2644,36 +2644,36 @@ namespace App.Placeholders
                                                     bool flag53 = attributeReference4.Tag == "TYPE";
                                                     if (flag53)
                                                     {
-                                                        text16 = attributeReference4.TextString;
+                                                        relayType = attributeReference4.TextString;
                                                     }
                                                 }
                                             }
-                                            text14 = text16;
-                                            bool flag54 = text16 == "B6-30-10";
+                                            lastRelayType = relayType;
+                                            bool flag54 = relayType == "B6-30-10";
                                             if (flag54)
                                             {
-                                                bool flag56 = text3 == "5" && text9 == "NO";
+                                                bool flag56 = contactNo == "5" && contactType == "NO";
                                                 if (flag56)
                                                 {
-                                                    text15 = ":13,14";
-                                                    text10 = "13";
-                                                    text11 = "14";
-                                                    text12 = "14";
+                                                    terminals = ":13,14";
+                                                    z1 = "13";
+                                                    z2 = "14";
+                                                    z3 = "14";
                                                 }
                                             }
-                                            bool flag55 = text16 != "B6-30-10";
+                                            bool flag55 = relayType != "B6-30-10";
                                             if (flag55)
                                             {
-                                                bool flag57 = text3 == "5" && text9 == "NO";
+                                                bool flag57 = contactNo == "5" && contactType == "NO";
                                                 if (flag57)
                                                 {
-                                                    text15 = ":-3,-4";
-                                                    text10 = "-3";
-                                                    text11 = "-4";
-                                                    text12 = "-4";
+                                                    terminals = ":-3,-4";
+                                                    z1 = "-3";
+                                                    z2 = "-4";
+                                                    z3 = "-4";
                                                 }
                                             }
-                                            foreach (ObjectId objectId5 in blockReference4.AttributeCollection)
+                                            foreach (ObjectId objectId5 in relay.AttributeCollection)
                                             {
                                                 AttributeReference attributeReference5 = (AttributeReference)transaction.GetObject(objectId5, OpenMode.ForWrite);
                                                 bool flag58 = attributeReference5 != null;
@@ -2682,51 +2682,51 @@ namespace App.Placeholders
                                                     bool flag59 = attributeReference5.Tag == "K";
                                                     if (flag59)
                                                     {
-                                                        text13 = attributeReference5.TextString;
+                                                        relayName = attributeReference5.TextString;
                                                     }
-                                                    bool flag60 = text3 == "1";
+                                                    bool flag60 = contactNo == "1";
                                                     if (flag60)
                                                     {
                                                         bool flag61 = attributeReference5.Tag == "LAB1";
                                                         if (flag61)
                                                         {
-                                                            attributeReference5.TextString = text8 + text9 + text7 + text15;
+                                                            attributeReference5.TextString = pageNo + contactType + colNo + terminals;
                                                         }
                                                     }
-                                                    bool flag62 = text3 == "2";
+                                                    bool flag62 = contactNo == "2";
                                                     if (flag62)
                                                     {
                                                         bool flag63 = attributeReference5.Tag == "LAB2";
                                                         if (flag63)
                                                         {
-                                                            attributeReference5.TextString = text8 + text9 + text7 + text15;
+                                                            attributeReference5.TextString = pageNo + contactType + colNo + terminals;
                                                         }
                                                     }
-                                                    bool flag64 = text3 == "3";
+                                                    bool flag64 = contactNo == "3";
                                                     if (flag64)
                                                     {
                                                         bool flag65 = attributeReference5.Tag == "LAB3";
                                                         if (flag65)
                                                         {
-                                                            attributeReference5.TextString = text8 + text9 + text7 + text15;
+                                                            attributeReference5.TextString = pageNo + contactType + colNo + terminals;
                                                         }
                                                     }
-                                                    bool flag66 = text3 == "4";
+                                                    bool flag66 = contactNo == "4";
                                                     if (flag66)
                                                     {
                                                         bool flag67 = attributeReference5.Tag == "LAB4";
                                                         if (flag67)
                                                         {
-                                                            attributeReference5.TextString = text8 + text9 + text7 + text15;
+                                                            attributeReference5.TextString = pageNo + contactType + colNo + terminals;
                                                         }
                                                     }
-                                                    bool flag68 = text3 == "5";
+                                                    bool flag68 = contactNo == "5";
                                                     if (flag68)
                                                     {
                                                         bool flag69 = attributeReference5.Tag == "LAB5";
                                                         if (flag69)
                                                         {
-                                                            attributeReference5.TextString = text8 + text9 + text7 + text15;
+                                                            attributeReference5.TextString = pageNo + contactType + colNo + terminals;
                                                         }
                                                     }
                                                 }
@@ -2744,7 +2744,7 @@ namespace App.Placeholders
                                         bool flag71 = attributeReference6.Tag == "K";
                                         if (flag71)
                                         {
-                                            attributeReference6.TextString = text13;
+                                            attributeReference6.TextString = relayName;
                                         }
                                         bool flag72 = flag30;
                                         if (flag72)
@@ -2752,17 +2752,17 @@ namespace App.Placeholders
                                             bool flag73 = attributeReference6.Tag == "Z1";
                                             if (flag73)
                                             {
-                                                attributeReference6.TextString = text10;
+                                                attributeReference6.TextString = z1;
                                             }
                                             bool flag74 = attributeReference6.Tag == "Z2";
                                             if (flag74)
                                             {
-                                                attributeReference6.TextString = text11;
+                                                attributeReference6.TextString = z2;
                                             }
                                             bool flag75 = attributeReference6.Tag == "Z3";
                                             if (flag75)
                                             {
-                                                attributeReference6.TextString = text12;
+                                                attributeReference6.TextString = z3;
                                             }
                                         }
                                     }
@@ -2777,10 +2777,10 @@ namespace App.Placeholders
         public void Fu_MarkContactSA(List<BlockReference> SA_List, List<BlockReference> Cont_List, List<BlockReference> EQ_List)
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
             using (document.LockDocument())
             {
-                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                using (Transaction transaction = db.TransactionManager.StartTransaction())
                 {
                     foreach (BlockReference blockReference in Cont_List)
                     {
@@ -2789,7 +2789,7 @@ namespace App.Placeholders
                         bool flag = blockReference != null && y >= 0.0 && y <= 287.0 && x > 0.0;
                         if (flag)
                         {
-                            string text = "";
+                            string index2 = "";
                             string text2 = "";
                             bool flag2 = false;
                             foreach (ObjectId objectId in blockReference.AttributeCollection)
@@ -2801,7 +2801,7 @@ namespace App.Placeholders
                                     bool flag4 = attributeReference.Tag == "INDEX2";
                                     if (flag4)
                                     {
-                                        text = attributeReference.TextString;
+                                        index2 = attributeReference.TextString;
                                     }
                                     bool flag5 = attributeReference.Tag == "INDEX";
                                     if (flag5)
@@ -2815,17 +2815,17 @@ namespace App.Placeholders
                                 }
                             }
                             bool flag7 = false;
-                            string text3 = "";
+                            string saName = "";
                             bool flag8 = flag2;
                             if (flag8)
                             {
                                 bool flag9 = SA_List != null;
                                 if (flag9)
                                 {
-                                    foreach (BlockReference blockReference2 in SA_List)
+                                    foreach (BlockReference saBlock in SA_List)
                                     {
                                         bool flag10 = false;
-                                        foreach (ObjectId objectId2 in blockReference2.AttributeCollection)
+                                        foreach (ObjectId objectId2 in saBlock.AttributeCollection)
                                         {
                                             AttributeReference attributeReference2 = (AttributeReference)transaction.GetObject(objectId2, OpenMode.ForWrite);
                                             bool flag11 = attributeReference2 != null;
@@ -2834,12 +2834,12 @@ namespace App.Placeholders
                                                 bool flag12 = attributeReference2.Tag == "SA";
                                                 if (flag12)
                                                 {
-                                                    text3 = attributeReference2.TextString;
+                                                    saName = attributeReference2.TextString;
                                                 }
                                                 bool flag13 = attributeReference2.Tag == "S_LABEL2";
                                                 if (flag13)
                                                 {
-                                                    bool flag14 = attributeReference2.TextString == text;
+                                                    bool flag14 = attributeReference2.TextString == index2;
                                                     if (flag14)
                                                     {
                                                         flag10 = true;
@@ -2867,7 +2867,7 @@ namespace App.Placeholders
                                             bool flag18 = attributeReference3.Tag == "K";
                                             if (flag18)
                                             {
-                                                attributeReference3.TextString = text3;
+                                                attributeReference3.TextString = saName;
                                             }
                                             bool flag19 = attributeReference3.Tag == "Z1";
                                             if (flag19)
@@ -2897,10 +2897,10 @@ namespace App.Placeholders
         public void Fu_MarkContactDOPLC(List<BlockReference> K_List, List<BlockReference> Cont_List, List<BlockReference> EQ_List)
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
             using (document.LockDocument())
             {
-                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                using (Transaction transaction = db.TransactionManager.StartTransaction())
                 {
                     foreach (BlockReference blockReference in K_List)
                     {
@@ -2909,14 +2909,14 @@ namespace App.Placeholders
                         bool flag = K_List != null && y >= 0.0 && y <= 287.0 && x > 0.0;
                         if (flag)
                         {
-                            string text = "";
-                            string text2 = "";
-                            string text3 = "2";
-                            string text4 = "";
-                            string text5 = "";
-                            string text6 = "";
-                            string text7 = "";
-                            string text8 = "";
+                            string eqName = "";
+                            string index = "";
+                            string contactNo = "2";
+                            string relayName = "";
+                            string terminals = "";
+                            string pageNo = "";
+                            string contactType = "";
+                            string colNo = "";
                             foreach (ObjectId objectId in blockReference.AttributeCollection)
                             {
                                 AttributeReference attributeReference = (AttributeReference)transaction.GetObject(objectId, OpenMode.ForWrite);
@@ -2926,35 +2926,35 @@ namespace App.Placeholders
                                     bool flag3 = attributeReference.Tag == "K";
                                     if (flag3)
                                     {
-                                        text4 = attributeReference.TextString;
+                                        relayName = attributeReference.TextString;
                                     }
                                     bool flag4 = attributeReference.Tag == "LAB6";
                                     if (flag4)
                                     {
-                                        text = attributeReference.TextString;
+                                        eqName = attributeReference.TextString;
                                     }
                                     bool flag5 = attributeReference.Tag == "INDEX";
                                     if (flag5)
                                     {
-                                        text2 = attributeReference.TextString;
+                                        index = attributeReference.TextString;
                                     }
                                 }
                             }
                             bool flag6 = true;
-                            double num = 0.0;
-                            int num2 = 1;
-                            List<BlockReference> list = new List<BlockReference>();
-                            double num3 = 0.0;
+                            double pageX = 0.0;
+                            int eqPage = 1;
+                            List<BlockReference> pageContacts = new List<BlockReference>();
+                            double eqX = 0.0;
                             bool flag7 = flag6;
                             if (flag7)
                             {
                                 bool flag8 = EQ_List != null;
                                 if (flag8)
                                 {
-                                    foreach (BlockReference blockReference2 in EQ_List)
+                                    foreach (BlockReference eqBlock in EQ_List)
                                     {
                                         bool flag9 = false;
-                                        foreach (ObjectId objectId2 in blockReference2.AttributeCollection)
+                                        foreach (ObjectId objectId2 in eqBlock.AttributeCollection)
                                         {
                                             AttributeReference attributeReference2 = (AttributeReference)transaction.GetObject(objectId2, OpenMode.ForWrite);
                                             bool flag10 = attributeReference2 != null;
@@ -2963,7 +2963,7 @@ namespace App.Placeholders
                                                 bool flag11 = attributeReference2.Tag == "N_SYS1";
                                                 if (flag11)
                                                 {
-                                                    bool flag12 = attributeReference2.TextString == text;
+                                                    bool flag12 = attributeReference2.TextString == eqName;
                                                     if (flag12)
                                                     {
                                                         flag9 = true;
@@ -2974,42 +2974,42 @@ namespace App.Placeholders
                                         bool flag13 = flag9;
                                         if (flag13)
                                         {
-                                            num3 = blockReference2.Position.X;
+                                            eqX = eqBlock.Position.X;
                                             break;
                                         }
                                     }
                                     for (int i = 1; i <= 40; i++)
                                     {
-                                        bool flag14 = num3 >= num && num3 < num + 395.0;
+                                        bool flag14 = eqX >= pageX && eqX < pageX + 395.0;
                                         if (flag14)
                                         {
-                                            num2 = i;
+                                            eqPage = i;
                                             break;
                                         }
-                                        num += 450.0;
+                                        pageX += 450.0;
                                     }
                                 }
-                                double num4 = Convert.ToDouble(num2) * 450.0 - 450.0;
+                                double eqPageX = Convert.ToDouble(eqPage) * 450.0 - 450.0;
                                 bool flag15 = Cont_List != null;
                                 if (flag15)
                                 {
-                                    foreach (BlockReference blockReference3 in Cont_List)
+                                    foreach (BlockReference contBlock in Cont_List)
                                     {
-                                        bool flag16 = blockReference3.Position.X >= num4 && blockReference3.Position.X < num4 + 395.0 && blockReference3.Position.Y > 0.0 && blockReference3.Position.Y < 287.0;
+                                        bool flag16 = contBlock.Position.X >= eqPageX && contBlock.Position.X < eqPageX + 395.0 && contBlock.Position.Y > 0.0 && contBlock.Position.Y < 287.0;
                                         if (flag16)
                                         {
-                                            list.Add(blockReference3);
+                                            pageContacts.Add(contBlock);
                                         }
                                     }
                                 }
                             }
-                            bool flag17 = list != null;
+                            bool flag17 = pageContacts != null;
                             if (flag17)
                             {
-                                foreach (BlockReference blockReference4 in list)
+                                foreach (BlockReference contact in pageContacts)
                                 {
                                     bool flag18 = false;
-                                    foreach (ObjectId objectId3 in blockReference4.AttributeCollection)
+                                    foreach (ObjectId objectId3 in contact.AttributeCollection)
                                     {
                                         AttributeReference attributeReference3 = (AttributeReference)transaction.GetObject(objectId3, OpenMode.ForWrite);
                                         bool flag19 = attributeReference3 != null;
@@ -3018,7 +3018,7 @@ namespace App.Placeholders
                                             bool flag20 = attributeReference3.Tag == "INDEX";
                                             if (flag20)
                                             {
-                                                bool flag21 = attributeReference3.TextString == text2;
+                                                bool flag21 = attributeReference3.TextString == index;
                                                 if (flag21)
                                                 {
                                                     flag18 = true;
@@ -3029,122 +3029,122 @@ namespace App.Placeholders
                                     bool flag22 = flag18;
                                     if (flag22)
                                     {
-                                        double num5 = Math.Truncate(blockReference4.Position.X / 450.0);
-                                        double num6 = blockReference4.Position.X - num5 * 450.0;
-                                        int num7 = Convert.ToInt32(num5) + 1;
-                                        text3 = "1";
-                                        text6 = Convert.ToString(num7);
-                                        bool flag23 = blockReference4.Name == "K1NO";
+                                        double pageIndex = Math.Truncate(contact.Position.X / 450.0);
+                                        double xOnPage = contact.Position.X - pageIndex * 450.0;
+                                        int page = Convert.ToInt32(pageIndex) + 1;
+                                        contactNo = "1";
+                                        pageNo = Convert.ToString(page);
+                                        bool flag23 = contact.Name == "K1NO";
                                         if (flag23)
                                         {
-                                            text7 = "NO";
+                                            contactType = "NO";
                                         }
-                                        bool flag24 = blockReference4.Name == "K1NC";
+                                        bool flag24 = contact.Name == "K1NC";
                                         if (flag24)
                                         {
-                                            text7 = "NC";
+                                            contactType = "NC";
                                         }
-                                        bool flag25 = num6 < 20.0;
+                                        bool flag25 = xOnPage < 20.0;
                                         if (flag25)
                                         {
-                                            text8 = "0";
+                                            colNo = "0";
                                         }
-                                        bool flag26 = num6 >= 0.0 && num6 < 39.5;
+                                        bool flag26 = xOnPage >= 0.0 && xOnPage < 39.5;
                                         if (flag26)
                                         {
-                                            text8 = "1";
+                                            colNo = "1";
                                         }
-                                        bool flag27 = num6 >= 39.5 && num6 < 79.0;
+                                        bool flag27 = xOnPage >= 39.5 && xOnPage < 79.0;
                                         if (flag27)
                                         {
-                                            text8 = "2";
+                                            colNo = "2";
                                         }
-                                        bool flag28 = num6 >= 79.0 && num6 < 118.5;
+                                        bool flag28 = xOnPage >= 79.0 && xOnPage < 118.5;
                                         if (flag28)
                                         {
-                                            text8 = "3";
+                                            colNo = "3";
                                         }
-                                        bool flag29 = num6 >= 118.5 && num6 < 158.0;
+                                        bool flag29 = xOnPage >= 118.5 && xOnPage < 158.0;
                                         if (flag29)
                                         {
-                                            text8 = "4";
+                                            colNo = "4";
                                         }
-                                        bool flag30 = num6 >= 158.0 && num6 < 197.5;
+                                        bool flag30 = xOnPage >= 158.0 && xOnPage < 197.5;
                                         if (flag30)
                                         {
-                                            text8 = "5";
+                                            colNo = "5";
                                         }
-                                        bool flag31 = num6 >= 197.5 && num6 < 237.0;
+                                        bool flag31 = xOnPage >= 197.5 && xOnPage < 237.0;
                                         if (flag31)
                                         {
-                                            text8 = "6";
+                                            colNo = "6";
                                         }
-                                        bool flag32 = num6 >= 237.0 && num6 < 276.5;
+                                        bool flag32 = xOnPage >= 237.0 && xOnPage < 276.5;
                                         if (flag32)
                                         {
-                                            text8 = "7";
+                                            colNo = "7";
                                         }
-                                        bool flag33 = num6 >= 276.5 && num6 < 316.0;
+                                        bool flag33 = xOnPage >= 276.5 && xOnPage < 316.0;
                                         if (flag33)
                                         {
-                                            text8 = "8";
+                                            colNo = "8";
                                         }
-                                        bool flag34 = num6 >= 316.0 && num6 < 355.5;
+                                        bool flag34 = xOnPage >= 316.0 && xOnPage < 355.5;
                                         if (flag34)
                                         {
-                                            text8 = "9";
+                                            colNo = "9";
                                         }
-                                        bool flag35 = num6 >= 355.0 && num6 < 395.0;
+                                        bool flag35 = xOnPage >= 355.0 && xOnPage < 395.0;
                                         if (flag35)
                                         {
-                                            text8 = "10";
+                                            colNo = "10";
                                         }
-                                        bool flag36 = text3 == "1" && text7 == "NO";
+                                        bool flag36 = contactNo == "1" && contactType == "NO";
                                         if (flag36)
                                         {
-                                            text5 = ":11,14";
+                                            terminals = ":11,14";
                                         }
-                                        bool flag37 = text3 == "1" && text7 == "NC";
+                                        bool flag37 = contactNo == "1" && contactType == "NC";
                                         if (flag37)
                                         {
-                                            text5 = ":11,12";
+                                            terminals = ":11,12";
                                         }
-                                        bool flag38 = text3 == "2" && text7 == "NO";
+                                        bool flag38 = contactNo == "2" && contactType == "NO";
                                         if (flag38)
                                         {
-                                            text5 = ":21,24";
+                                            terminals = ":21,24";
                                         }
-                                        bool flag39 = text3 == "2" && text7 == "NC";
+                                        bool flag39 = contactNo == "2" && contactType == "NC";
                                         if (flag39)
                                         {
-                                            text5 = ":21,22";
+                                            terminals = ":21,22";
                                         }
-                                        bool flag40 = text3 == "3" && text7 == "NO";
+                                        bool flag40 = contactNo == "3" && contactType == "NO";
                                         if (flag40)
                                         {
-                                            text5 = ":31,34";
+                                            terminals = ":31,34";
                                         }
-                                        bool flag41 = text3 == "3" && text7 == "NC";
+                                        bool flag41 = contactNo == "3" && contactType == "NC";
                                         if (flag41)
                                         {
-                                            text5 = ":31,32";
+                                            terminals = ":31,32";
                                         }
-                                        bool flag42 = text3 == "4" && text7 == "NO";
+                                        bool flag42 = contactNo == "4" && contactType == "NO";
                                         if (flag42)
                                         {
-                                            text5 = ":41,44";
+                                            terminals = ":41,44";
                                         }
-                                        bool flag43 = text3 == "4" && text7 == "NC";
+                                        bool flag43 = contactNo == "4" && contactType == "NC";
                                         if (flag43)
                                         {
-                                            text5 = ":41,42";
+                                            terminals = ":41,42";
                                         }
-                                        bool flag44 = text3 == "5" && text7 == "NO";
+                                        bool flag44 = contactNo == "5" && contactType == "NO";
                                         if (flag44)
                                         {
-                                            text5 = ":13,14";
+                                            terminals = ":13,14";
                                         }
-                                        foreach (ObjectId objectId4 in blockReference4.AttributeCollection)
+                                        foreach (ObjectId objectId4 in contact.AttributeCollection)
                                         {
                                             AttributeReference attributeReference4 = (AttributeReference)transaction.GetObject(objectId4, OpenMode.ForWrite);
                                             bool flag45 = attributeReference4 != null;
@@ -3153,9 +3153,9 @@ namespace App.Placeholders
                                                 bool flag46 = attributeReference4.Tag == "K";
                                                 if (flag46)
                                                 {
-                                                    attributeReference4.TextString = text4;
+                                                    attributeReference4.TextString = relayName;
                                                 }
-                                                bool flag47 = text3 == "1";
+                                                bool flag47 = contactNo == "1";
                                                 if (flag47)
                                                 {
                                                     bool flag48 = attributeReference4.Tag == "Z1";
@@ -3174,7 +3174,7 @@ namespace App.Placeholders
                                                         attributeReference4.TextString = "12";
                                                     }
                                                 }
-                                                bool flag51 = text3 == "2";
+                                                bool flag51 = contactNo == "2";
                                                 if (flag51)
                                                 {
                                                     bool flag52 = attributeReference4.Tag == "Z1";
@@ -3193,7 +3193,7 @@ namespace App.Placeholders
                                                         attributeReference4.TextString = "22";
                                                     }
                                                 }
-                                                bool flag55 = text3 == "3";
+                                                bool flag55 = contactNo == "3";
                                                 if (flag55)
                                                 {
                                                     bool flag56 = attributeReference4.Tag == "Z1";
@@ -3212,7 +3212,7 @@ namespace App.Placeholders
                                                         attributeReference4.TextString = "32";
                                                     }
                                                 }
-                                                bool flag59 = text3 == "4";
+                                                bool flag59 = contactNo == "4";
                                                 if (flag59)
                                                 {
                                                     bool flag60 = attributeReference4.Tag == "Z1";
@@ -3239,40 +3239,40 @@ namespace App.Placeholders
                                             bool flag63 = attributeReference5 != null;
                                             if (flag63)
                                             {
-                                                bool flag64 = text3 == "1";
+                                                bool flag64 = contactNo == "1";
                                                 if (flag64)
                                                 {
                                                     bool flag65 = attributeReference5.Tag == "LAB1";
                                                     if (flag65)
                                                     {
-                                                        attributeReference5.TextString = text6 + text7 + text8 + text5;
+                                                        attributeReference5.TextString = pageNo + contactType + colNo + terminals;
                                                     }
                                                 }
-                                                bool flag66 = text3 == "2";
+                                                bool flag66 = contactNo == "2";
                                                 if (flag66)
                                                 {
                                                     bool flag67 = attributeReference5.Tag == "LAB2";
                                                     if (flag67)
                                                     {
-                                                        attributeReference5.TextString = text6 + text7 + text8 + text5;
+                                                        attributeReference5.TextString = pageNo + contactType + colNo + terminals;
                                                     }
                                                 }
-                                                bool flag68 = text3 == "3";
+                                                bool flag68 = contactNo == "3";
                                                 if (flag68)
                                                 {
                                                     bool flag69 = attributeReference5.Tag == "LAB3";
                                                     if (flag69)
                                                     {
-                                                        attributeReference5.TextString = text6 + text7 + text8 + text5;
+                                                        attributeReference5.TextString = pageNo + contactType + colNo + terminals;
                                                     }
                                                 }
-                                                bool flag70 = text3 == "4";
+                                                bool flag70 = contactNo == "4";
                                                 if (flag70)
                                                 {
                                                     bool flag71 = attributeReference5.Tag == "LAB4";
                                                     if (flag71)
                                                     {
-                                                        attributeReference5.TextString = text6 + text7 + text8 + text5;
+                                                        attributeReference5.TextString = pageNo + contactType + colNo + terminals;
                                                     }
                                                 }
                                             }
@@ -3290,10 +3290,10 @@ namespace App.Placeholders
         public void Fu_MarkContactKV(List<BlockReference> K_List, List<BlockReference> Cont_List)
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database databaseDatabase = document.Database;
+            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
             using (document.LockDocument())
             {
-                using (Transaction transaction = databaseDatabase.TransactionManager.StartTransaction())
+                using (Transaction transaction = db.TransactionManager.StartTransaction())
                 {
                     foreach (BlockReference blockReference in Cont_List)
                     {
@@ -3302,13 +3302,13 @@ namespace App.Placeholders
                         bool flag = blockReference != null && y >= 0.0 && y <= 287.0 && x >= 0.0;
                         if (flag)
                         {
-                            string text = "";
-                            double num = Math.Truncate(x / 450.0);
-                            double num2 = x - num * 450.0;
-                            int num3 = Convert.ToInt32(num) + 1;
+                            string index = "";
+                            double pageIndex = Math.Truncate(x / 450.0);
+                            double xOnPage = x - pageIndex * 450.0;
+                            int page = Convert.ToInt32(pageIndex) + 1;
                             string name = blockReference.Name;
-                            string text2 = Convert.ToString(num3);
-                            string text3 = "";
+                            string pageNo = Convert.ToString(page);
+                            string kvName = "";
                             bool flag2 = false;
                             foreach (ObjectId objectId in blockReference.AttributeCollection)
                             {
@@ -3319,17 +3319,17 @@ namespace App.Placeholders
                                     bool flag4 = attributeReference.Tag == "INDEX";
                                     if (flag4)
                                     {
-                                        text = attributeReference.TextString;
+                                        index = attributeReference.TextString;
                                     }
                                 }
                             }
                             bool flag5 = K_List != null;
                             if (flag5)
                             {
-                                foreach (BlockReference blockReference2 in K_List)
+                                foreach (BlockReference kvBlock in K_List)
                                 {
                                     bool flag6 = false;
-                                    foreach (ObjectId objectId2 in blockReference2.AttributeCollection)
+                                    foreach (ObjectId objectId2 in kvBlock.AttributeCollection)
                                     {
                                         AttributeReference attributeReference2 = (AttributeReference)transaction.GetObject(objectId2, OpenMode.ForWrite);
                                         bool flag7 = attributeReference2 != null;
@@ -3338,7 +3338,7 @@ namespace App.Placeholders
                                             bool flag8 = attributeReference2.Tag == "KV";
                                             if (flag8)
                                             {
-                                                bool flag9 = attributeReference2.TextString == text;
+                                                bool flag9 = attributeReference2.TextString == index;
                                                 if (flag9)
                                                 {
                                                     flag6 = true;
@@ -3350,7 +3350,7 @@ namespace App.Placeholders
                                     bool flag10 = flag6;
                                     if (flag10)
                                     {
-                                        foreach (ObjectId objectId3 in blockReference2.AttributeCollection)
+                                        foreach (ObjectId objectId3 in kvBlock.AttributeCollection)
                                         {
                                             AttributeReference attributeReference3 = (AttributeReference)transaction.GetObject(objectId3, OpenMode.ForWrite);
                                             bool flag11 = attributeReference3 != null;
@@ -3359,19 +3359,19 @@ namespace App.Placeholders
                                                 bool flag12 = attributeReference3.Tag == "PG_4DI";
                                                 if (flag12)
                                                 {
-                                                    attributeReference3.TextString = text2;
+                                                    attributeReference3.TextString = pageNo;
                                                 }
                                                 bool flag13 = attributeReference3.Tag == "KV";
                                                 if (flag13)
                                                 {
-                                                    text3 = attributeReference3.TextString;
+                                                    kvName = attributeReference3.TextString;
                                                 }
                                             }
                                         }
                                     }
                                 }
                             }
-                            bool flag14 = text3 != "" && flag2;
+                            bool flag14 = kvName != "" && flag2;
                             if (flag14)
                             {
                                 foreach (ObjectId objectId4 in blockReference.AttributeCollection)
@@ -3383,7 +3383,7 @@ namespace App.Placeholders
                                         bool flag16 = attributeReference4.Tag == "K";
                                         if (flag16)
                                         {
-                                            attributeReference4.TextString = text3;
+                                            attributeReference4.TextString = kvName;
                                         }
                                         bool flag17 = attributeReference4.Tag == "Z1";
                                         if (flag17)
