@@ -1884,7 +1884,7 @@ namespace App.Placeholders
         public static void MarkingPLC()
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
+            Database db = document.Database;
             List<ObjectId> blockIds = new List<ObjectId>();
             List<BlockReference> allBlockList = new List<BlockReference>();
             List<BlockReference> upperList = new List<BlockReference>();
@@ -1893,8 +1893,8 @@ namespace App.Placeholders
             {
                 using (Transaction transaction = db.TransactionManager.StartTransaction())
                 {
-                    Autodesk.AutoCAD.DatabaseServices.BlockTable blockTable = (Autodesk.AutoCAD.DatabaseServices.BlockTable)db.BlockTableId.GetObject(OpenMode.ForRead);
-                    BlockTableRecord blockTableRecord = (BlockTableRecord)blockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace].GetObject(OpenMode.ForRead);
+                    BlockTable blockTable = (BlockTable)db.BlockTableId.GetObject(OpenMode.ForRead);
+                    BlockTableRecord blockTableRecord = (BlockTableRecord)blockTable[BlockTableRecord.ModelSpace].GetObject(OpenMode.ForRead);
                     foreach (ObjectId objectId in blockTableRecord)
                     {
                         BlockReference blockReference = transaction.GetObject(objectId, OpenMode.ForRead) as BlockReference;
@@ -1935,8 +1935,8 @@ namespace App.Placeholders
                         double[] upperYs = new double[upperBlocks.GetLength(0)];
                         for (int l = 0; l < upperBlocks.GetLength(0); l++)
                         {
-                            upperXs[l] = Convert.ToDouble(upperBlocks[l].Position.X);
-                            upperYs[l] = Convert.ToDouble(upperBlocks[l].Position.Y);
+                            upperXs[l] = upperBlocks[l].Position.X;
+                            upperYs[l] = upperBlocks[l].Position.Y;
                             bool flag4 = upperXs[l] > pageX && upperXs[l] < pageX + 395.0 && upperYs[l] > 143.0 && upperYs[l] < 287.0;
                             if (flag4)
                             {
@@ -1947,7 +1947,7 @@ namespace App.Placeholders
                         double[] pageUpperXs = new double[pageUpper.GetLength(0)];
                         for (int m = 0; m < pageUpper.GetLength(0); m++)
                         {
-                            pageUpperXs[m] = Convert.ToDouble(pageUpper[m].Position.X);
+                            pageUpperXs[m] = pageUpper[m].Position.X;
                         }
                         Array.Sort(pageUpperXs);
                         List<BlockReference> orderedUpperList = new List<BlockReference>();
@@ -1959,7 +1959,7 @@ namespace App.Placeholders
                             }
                             for (int n2 = 0; n2 < pageUpper.GetLength(0); n2++)
                             {
-                                bool flag5 = pageUpperXs[n] == Convert.ToDouble(pageUpper[n2].Position.X);
+                                bool flag5 = pageUpperXs[n] == pageUpper[n2].Position.X;
                                 if (flag5)
                                 {
                                     orderedUpperList.Add(pageUpper[n2]);
@@ -2009,8 +2009,8 @@ namespace App.Placeholders
                         double[] lowerYs = new double[lowerBlocks.GetLength(0)];
                         for (int l2 = 0; l2 < lowerBlocks.GetLength(0); l2++)
                         {
-                            lowerXs[l2] = Convert.ToDouble(lowerBlocks[l2].Position.X);
-                            lowerYs[l2] = Convert.ToDouble(lowerBlocks[l2].Position.Y);
+                            lowerXs[l2] = lowerBlocks[l2].Position.X;
+                            lowerYs[l2] = lowerBlocks[l2].Position.Y;
                             bool flag11 = lowerXs[l2] > pageX && lowerXs[l2] < pageX + 395.0 && lowerYs[l2] > 0.0 && lowerYs[l2] < 143.0;
                             if (flag11)
                             {
@@ -2021,7 +2021,7 @@ namespace App.Placeholders
                         double[] pageLowerXs = new double[pageLower.GetLength(0)];
                         for (int m2 = 0; m2 < pageLower.GetLength(0); m2++)
                         {
-                            pageLowerXs[m2] = Convert.ToDouble(pageLower[m2].Position.X);
+                            pageLowerXs[m2] = pageLower[m2].Position.X;
                         }
                         Array.Sort(pageLowerXs);
                         List<BlockReference> orderedLowerList = new List<BlockReference>();
@@ -2033,7 +2033,7 @@ namespace App.Placeholders
                             }
                             for (int n4 = 0; n4 < pageLower.GetLength(0); n4++)
                             {
-                                bool flag12 = pageLowerXs[n3] == Convert.ToDouble(pageLower[n4].Position.X);
+                                bool flag12 = pageLowerXs[n3] == pageLower[n4].Position.X;
                                 if (flag12)
                                 {
                                     orderedLowerList.Add(pageLower[n4]);
@@ -2087,7 +2087,7 @@ namespace App.Placeholders
         public static void MarkingAO()
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
+            Database db = document.Database;
             List<ObjectId> blockIds = new List<ObjectId>();
             List<BlockReference> allBlockList = new List<BlockReference>();
             List<BlockReference> aoBlocks = new List<BlockReference>();
@@ -2096,8 +2096,8 @@ namespace App.Placeholders
             {
                 using (Transaction transaction = db.TransactionManager.StartTransaction())
                 {
-                    Autodesk.AutoCAD.DatabaseServices.BlockTable blockTable = (Autodesk.AutoCAD.DatabaseServices.BlockTable)db.BlockTableId.GetObject(OpenMode.ForRead);
-                    BlockTableRecord blockTableRecord = (BlockTableRecord)blockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace].GetObject(OpenMode.ForRead);
+                    BlockTable blockTable = (BlockTable)db.BlockTableId.GetObject(OpenMode.ForRead);
+                    BlockTableRecord blockTableRecord = (BlockTableRecord)blockTable[BlockTableRecord.ModelSpace].GetObject(OpenMode.ForRead);
                     foreach (ObjectId objectId in blockTableRecord)
                     {
                         BlockReference blockReference = transaction.GetObject(objectId, OpenMode.ForRead) as BlockReference;
@@ -2247,7 +2247,7 @@ namespace App.Placeholders
         public static void MarkingDI()
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
+            Database db = document.Database;
             List<ObjectId> blockIds = new List<ObjectId>();
             List<BlockReference> allBlockList = new List<BlockReference>();
             List<BlockReference> diBlocks = new List<BlockReference>();
@@ -2262,8 +2262,8 @@ namespace App.Placeholders
             {
                 using (Transaction transaction = db.TransactionManager.StartTransaction())
                 {
-                    Autodesk.AutoCAD.DatabaseServices.BlockTable blockTable = (Autodesk.AutoCAD.DatabaseServices.BlockTable)db.BlockTableId.GetObject(OpenMode.ForRead);
-                    BlockTableRecord blockTableRecord = (BlockTableRecord)blockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace].GetObject(OpenMode.ForRead);
+                    BlockTable blockTable = (BlockTable)db.BlockTableId.GetObject(OpenMode.ForRead);
+                    BlockTableRecord blockTableRecord = (BlockTableRecord)blockTable[BlockTableRecord.ModelSpace].GetObject(OpenMode.ForRead);
                     foreach (ObjectId objectId in blockTableRecord)
                     {
                         BlockReference blockReference = transaction.GetObject(objectId, OpenMode.ForRead) as BlockReference;
@@ -2339,7 +2339,7 @@ namespace App.Placeholders
         public void Fu_MarkContactPLC(List<BlockReference> K_List, List<BlockReference> Cont_List, List<BlockReference> EQ_List)
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
+            Database db = document.Database;
             using (document.LockDocument())
             {
                 using (Transaction transaction = db.TransactionManager.StartTransaction())
@@ -2777,7 +2777,7 @@ namespace App.Placeholders
         public void Fu_MarkContactSA(List<BlockReference> SA_List, List<BlockReference> Cont_List, List<BlockReference> EQ_List)
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
+            Database db = document.Database;
             using (document.LockDocument())
             {
                 using (Transaction transaction = db.TransactionManager.StartTransaction())
@@ -2897,7 +2897,7 @@ namespace App.Placeholders
         public void Fu_MarkContactDOPLC(List<BlockReference> K_List, List<BlockReference> Cont_List, List<BlockReference> EQ_List)
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
+            Database db = document.Database;
             using (document.LockDocument())
             {
                 using (Transaction transaction = db.TransactionManager.StartTransaction())
@@ -3290,7 +3290,7 @@ namespace App.Placeholders
         public void Fu_MarkContactKV(List<BlockReference> K_List, List<BlockReference> Cont_List)
         {
             Document document = AcAp.DocumentManager.MdiActiveDocument;
-            global::Autodesk.AutoCAD.DatabaseServices.Database db = document.Database;
+            Database db = document.Database;
             using (document.LockDocument())
             {
                 using (Transaction transaction = db.TransactionManager.StartTransaction())
