@@ -77,13 +77,13 @@ namespace App.Placeholders
                 double[] phaseCurrents = new double[4]; 
 
 
-                cur1 = Math.Round(BlockLayoutBuilder.InputOneValues.Max(), 2)+2;                      //Опред. номинальный ток по фазам
-                pow1 = Math.Round(BlockLayoutBuilder.InputValues[1], 2)+0.2;                       //Опред. номинальные мощности по фазам
-                cur2 = Math.Round(BlockLayoutBuilder.InputTwoValues.Max(), 2);                       //Опред. номинальный ток 2-го ввода
-                pow2 = Math.Round(BlockLayoutBuilder.InputValues[2], 2);                           //Опред. номинальная мощность 2-го ввода
-                phaseCurrents[1] = BlockLayoutBuilder.InputOneValues[1] + BlockLayoutBuilder.InputTwoValues[1];                      //Опред. номинальные токи
-                phaseCurrents[2] = BlockLayoutBuilder.InputOneValues[2] + BlockLayoutBuilder.InputTwoValues[2];
-                phaseCurrents[3] = BlockLayoutBuilder.InputOneValues[3] + BlockLayoutBuilder.InputTwoValues[3];
+                cur1 = Math.Round(BlockLayoutBuilder.InputOneCurrents.Max(), 2)+2;                      //Опред. номинальный ток по фазам
+                pow1 = Math.Round(BlockLayoutBuilder.InputPowers[1], 2)+0.2;                       //Опред. номинальные мощности по фазам
+                cur2 = Math.Round(BlockLayoutBuilder.InputTwoCurrents.Max(), 2);                       //Опред. номинальный ток 2-го ввода
+                pow2 = Math.Round(BlockLayoutBuilder.InputPowers[2], 2);                           //Опред. номинальная мощность 2-го ввода
+                phaseCurrents[1] = BlockLayoutBuilder.InputOneCurrents[1] + BlockLayoutBuilder.InputTwoCurrents[1];                      //Опред. номинальные токи
+                phaseCurrents[2] = BlockLayoutBuilder.InputOneCurrents[2] + BlockLayoutBuilder.InputTwoCurrents[2];
+                phaseCurrents[3] = BlockLayoutBuilder.InputOneCurrents[3] + BlockLayoutBuilder.InputTwoCurrents[3];
 
 
                 cur2_sdv = cur2+1;                                   

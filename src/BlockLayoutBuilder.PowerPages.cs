@@ -29,9 +29,9 @@ namespace App.Placeholders //начало кода и описание прос�
             //строка 2 - координата Х
             //строка 3 - координата У
 
-            InputOneValues = new double[4]; //ток для выбора ВА по ЦСД ОЛ = ток ввода 1ф для ВА на ввод 1ф и ток однофазной нагрузки для ВА 3Ф 
-            InputTwoValues = new double[4]; //ток для выбора ВА по ЦСД ОЛ = ток ввода 3ф для ВА 3Ф и ток 1ф нагрузки для ВА 1Ф вводы
-            InputValues = new double[4]; //ток для выбора ВА по РТ ОЛ = ток для всех ВА
+            InputOneCurrents = new double[4]; //ток для выбора ВА по ЦСД ОЛ = ток ввода 1ф для ВА на ввод 1ф и ток однофазной нагрузки для ВА 3Ф 
+            InputTwoCurrents = new double[4]; //ток для выбора ВА по ЦСД ОЛ = ток ввода 3ф для ВА 3Ф и ток 1ф нагрузки для ВА 1Ф вводы
+            InputPowers = new double[4]; //ток для выбора ВА по РТ ОЛ = ток для всех ВА
 
             int lastPhase = 3;
             int inputTwoPhases = 1;
@@ -143,9 +143,9 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 128, 7] == "3")
                             {
-                                InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
-                                InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
-                                InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
+                                InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
+                                InputTwoCurrents[2] = InputTwoCurrents[2] + loadCurrent;
+                                InputTwoCurrents[3] = InputTwoCurrents[3] + loadCurrent;
 
                                 sCONFIG[h, 128, 7] = "3" + inputTwoSuffix;
                             }
@@ -154,19 +154,19 @@ namespace App.Placeholders //начало кода и описание прос�
                                 if (lastPhase == 3)
                                 {
                                     lastPhase = 1;
-                                    InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
+                                    InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
                                     sCONFIG[h, 128, 7] = "L1" + inputTwoSuffix;
                                 }
                                 else if (lastPhase == 2)
                                 {
                                     lastPhase = 3;
-                                    InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
+                                    InputTwoCurrents[3] = InputTwoCurrents[3] + loadCurrent;
                                     sCONFIG[h, 128, 7] = "L3" + inputTwoSuffix;
                                 }
                                 else if (lastPhase == 1)
                                 {
                                     lastPhase = 2;
-                                    InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
+                                    InputTwoCurrents[2] = InputTwoCurrents[2] + loadCurrent;
                                     sCONFIG[h, 128, 7] = "L2" + inputTwoSuffix;
                                 }
                             }
@@ -180,7 +180,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + powerValue;
+                                    InputPowers[2] = InputPowers[2] + powerValue;
                                 }
                                 else
                                 {
@@ -206,9 +206,9 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 26, 7] == "3")
                             {
-                                InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
-                                InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
-                                InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
+                                InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
+                                InputTwoCurrents[2] = InputTwoCurrents[2] + loadCurrent;
+                                InputTwoCurrents[3] = InputTwoCurrents[3] + loadCurrent;
                                 sCONFIG[h, 26, 7] = "3" + inputTwoSuffix;
                             }
                             if (sCONFIG[h, 26, 7] == "1")
@@ -216,19 +216,19 @@ namespace App.Placeholders //начало кода и описание прос�
                                 if (lastPhase == 3)
                                 {
                                     lastPhase = 1;
-                                    InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
+                                    InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
                                     sCONFIG[h, 26, 7] = "L1" + inputTwoSuffix;
                                 }
                                 else if (lastPhase == 2)
                                 {
                                     lastPhase = 3;
-                                    InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
+                                    InputTwoCurrents[3] = InputTwoCurrents[3] + loadCurrent;
                                     sCONFIG[h, 26, 7] = "L3" + inputTwoSuffix;
                                 }
                                 else if (lastPhase == 1)
                                 {
                                     lastPhase = 2;
-                                    InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
+                                    InputTwoCurrents[2] = InputTwoCurrents[2] + loadCurrent;
                                     sCONFIG[h, 26, 7] = "L2" + inputTwoSuffix;
                                 }
                             }
@@ -242,7 +242,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + powerValue;
+                                    InputPowers[2] = InputPowers[2] + powerValue;
                                 }
                                 else
                                 {
@@ -268,9 +268,9 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 39, 7] == "3")
                             {
-                                InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
-                                InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
-                                InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
+                                InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
+                                InputTwoCurrents[2] = InputTwoCurrents[2] + loadCurrent;
+                                InputTwoCurrents[3] = InputTwoCurrents[3] + loadCurrent;
                                 sCONFIG[h, 39, 7] = "3" + inputTwoSuffix;
                             }
 
@@ -279,21 +279,21 @@ namespace App.Placeholders //начало кода и описание прос�
                                 if (lastPhase == 3)
                                 {
                                     lastPhase = 1;
-                                    InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
+                                    InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
                                     sCONFIG[h, 39, 7] = "L1" + inputTwoSuffix;
 
                                 }
                                 else if (lastPhase == 2)
                                 {
                                     lastPhase = 3;
-                                    InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
+                                    InputTwoCurrents[3] = InputTwoCurrents[3] + loadCurrent;
                                     sCONFIG[h, 39, 7] = "L3" + inputTwoSuffix;
 
                                 }
                                 else if (lastPhase == 1)
                                 {
                                     lastPhase = 2;
-                                    InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
+                                    InputTwoCurrents[2] = InputTwoCurrents[2] + loadCurrent;
                                     sCONFIG[h, 39, 7] = "L2" + inputTwoSuffix;
 
                                 }
@@ -308,7 +308,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + powerValue;
+                                    InputPowers[2] = InputPowers[2] + powerValue;
                                 }
                                 else
                                 {
@@ -334,9 +334,9 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 65, 7] == "3")
                             {
-                                InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
-                                InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
-                                InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
+                                InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
+                                InputTwoCurrents[2] = InputTwoCurrents[2] + loadCurrent;
+                                InputTwoCurrents[3] = InputTwoCurrents[3] + loadCurrent;
                                 sCONFIG[h, 65, 7] = "3" + inputTwoSuffix;
                             }
 
@@ -345,19 +345,19 @@ namespace App.Placeholders //начало кода и описание прос�
                                 if (lastPhase == 3)
                                 {
                                     lastPhase = 1;
-                                    InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
+                                    InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
                                     sCONFIG[h, 65, 7] = "L1" + inputTwoSuffix;
                                 }
                                 else if (lastPhase == 2)
                                 {
                                     lastPhase = 3;
-                                    InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
+                                    InputTwoCurrents[3] = InputTwoCurrents[3] + loadCurrent;
                                     sCONFIG[h, 65, 7] = "L3" + inputTwoSuffix;
                                 }
                                 else if (lastPhase == 1)
                                 {
                                     lastPhase = 2;
-                                    InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
+                                    InputTwoCurrents[2] = InputTwoCurrents[2] + loadCurrent;
                                     sCONFIG[h, 65, 7] = "L2" + inputTwoSuffix;
                                 }
                             }
@@ -370,7 +370,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + powerValue;
+                                    InputPowers[2] = InputPowers[2] + powerValue;
                                 }
                                 else
                                 {
@@ -398,9 +398,9 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 74, 7] == "3")
                             {
-                                InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
-                                InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
-                                InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
+                                InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
+                                InputTwoCurrents[2] = InputTwoCurrents[2] + loadCurrent;
+                                InputTwoCurrents[3] = InputTwoCurrents[3] + loadCurrent;
                                 sCONFIG[h, 74, 7] = "3" + inputTwoSuffix;
 
                             }
@@ -411,19 +411,19 @@ namespace App.Placeholders //начало кода и описание прос�
                                 if (lastPhase == 3)
                                 {
                                     lastPhase = 1;
-                                    InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
+                                    InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
                                     sCONFIG[h, 74, 7] = "L1" + inputTwoSuffix;
                                 }
                                 else if (lastPhase == 2)
                                 {
                                     lastPhase = 3;
-                                    InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
+                                    InputTwoCurrents[3] = InputTwoCurrents[3] + loadCurrent;
                                     sCONFIG[h, 74, 7] = "L3" + inputTwoSuffix;
                                 }
                                 else if (lastPhase == 1)
                                 {
                                     lastPhase = 2;
-                                    InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
+                                    InputTwoCurrents[2] = InputTwoCurrents[2] + loadCurrent;
                                     sCONFIG[h, 74, 7] = "L2" + inputTwoSuffix;
                                 }
                             }
@@ -437,7 +437,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + powerValue;
+                                    InputPowers[2] = InputPowers[2] + powerValue;
                                 }
                                 else
                                 {
@@ -464,9 +464,9 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 85, 7] == "3")
                             {
-                                InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
-                                InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
-                                InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
+                                InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
+                                InputTwoCurrents[2] = InputTwoCurrents[2] + loadCurrent;
+                                InputTwoCurrents[3] = InputTwoCurrents[3] + loadCurrent;
                                 sCONFIG[h, 85, 7] = "3" + inputTwoSuffix;
 
                             }
@@ -477,19 +477,19 @@ namespace App.Placeholders //начало кода и описание прос�
                                 if (lastPhase == 3)
                                 {
                                     lastPhase = 1;
-                                    InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
+                                    InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
                                     sCONFIG[h, 85, 7] = "L1" + inputTwoSuffix;
                                 }
                                 else if (lastPhase == 2)
                                 {
                                     lastPhase = 3;
-                                    InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
+                                    InputTwoCurrents[3] = InputTwoCurrents[3] + loadCurrent;
                                     sCONFIG[h, 85, 7] = "L3" + inputTwoSuffix;
                                 }
                                 else if (lastPhase == 1)
                                 {
                                     lastPhase = 2;
-                                    InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
+                                    InputTwoCurrents[2] = InputTwoCurrents[2] + loadCurrent;
                                     sCONFIG[h, 85, 7] = "L2" + inputTwoSuffix;
                                 }
                             }
@@ -503,7 +503,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + powerValue;
+                                    InputPowers[2] = InputPowers[2] + powerValue;
                                 }
                                 else
                                 {
@@ -529,9 +529,9 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 98, 7] == "3")
                             {
-                                InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
-                                InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
-                                InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
+                                InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
+                                InputTwoCurrents[2] = InputTwoCurrents[2] + loadCurrent;
+                                InputTwoCurrents[3] = InputTwoCurrents[3] + loadCurrent;
                                 sCONFIG[h, 98, 7] = "3" + inputTwoSuffix;
                             }
 
@@ -540,19 +540,19 @@ namespace App.Placeholders //начало кода и описание прос�
                                 if (lastPhase == 3)
                                 {
                                     lastPhase = 1;
-                                    InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
+                                    InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
                                     sCONFIG[h, 98, 7] = "L1" + inputTwoSuffix;
                                 }
                                 else if (lastPhase == 2)
                                 {
                                     lastPhase = 3;
-                                    InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
+                                    InputTwoCurrents[3] = InputTwoCurrents[3] + loadCurrent;
                                     sCONFIG[h, 98, 7] = "L3" + inputTwoSuffix;
                                 }
                                 else if (lastPhase == 1)
                                 {
                                     lastPhase = 2;
-                                    InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
+                                    InputTwoCurrents[2] = InputTwoCurrents[2] + loadCurrent;
                                     sCONFIG[h, 98, 7] = "L2" + inputTwoSuffix;
                                 }
                             }
@@ -566,7 +566,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + powerValue;
+                                    InputPowers[2] = InputPowers[2] + powerValue;
                                 }
                                 else
                                 {
@@ -594,9 +594,9 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 115, 7] == "3")
                             {
-                                InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
-                                InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
-                                InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
+                                InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
+                                InputTwoCurrents[2] = InputTwoCurrents[2] + loadCurrent;
+                                InputTwoCurrents[3] = InputTwoCurrents[3] + loadCurrent;
                                 sCONFIG[h, 115, 7] = "3" + inputTwoSuffix;
                             }
 
@@ -605,19 +605,19 @@ namespace App.Placeholders //начало кода и описание прос�
                                 if (lastPhase == 3)
                                 {
                                     lastPhase = 1;
-                                    InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
+                                    InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
                                     sCONFIG[h, 115, 7] = "L1" + inputTwoSuffix;
                                 }
                                 else if (lastPhase == 2)
                                 {
                                     lastPhase = 3;
-                                    InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
+                                    InputTwoCurrents[3] = InputTwoCurrents[3] + loadCurrent;
                                     sCONFIG[h, 115, 7] = "L3" + inputTwoSuffix;
                                 }
                                 else if (lastPhase == 1)
                                 {
                                     lastPhase = 2;
-                                    InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
+                                    InputTwoCurrents[2] = InputTwoCurrents[2] + loadCurrent;
                                     sCONFIG[h, 115, 7] = "L2" + inputTwoSuffix;
                                 }
                             }
@@ -631,7 +631,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + powerValue;
+                                    InputPowers[2] = InputPowers[2] + powerValue;
                                 }
                                 else
                                 {
@@ -657,9 +657,9 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 123, 7] == "3")
                             {
-                                InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
-                                InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
-                                InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
+                                InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
+                                InputTwoCurrents[2] = InputTwoCurrents[2] + loadCurrent;
+                                InputTwoCurrents[3] = InputTwoCurrents[3] + loadCurrent;
                                 sCONFIG[h, 123, 7] = "3" + inputTwoSuffix;
                             }
 
@@ -668,21 +668,21 @@ namespace App.Placeholders //начало кода и описание прос�
                                 if (lastPhase == 3)
                                 {
                                     lastPhase = 1;
-                                    InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
+                                    InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
                                     sCONFIG[h, 123, 7] = "L1" + inputTwoSuffix;
 
                                 }
                                 else if (lastPhase == 2)
                                 {
                                     lastPhase = 3;
-                                    InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
+                                    InputTwoCurrents[3] = InputTwoCurrents[3] + loadCurrent;
                                     sCONFIG[h, 123, 7] = "L3" + inputTwoSuffix;
 
                                 }
                                 else if (lastPhase == 1)
                                 {
                                     lastPhase = 2;
-                                    InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
+                                    InputTwoCurrents[2] = InputTwoCurrents[2] + loadCurrent;
                                     sCONFIG[h, 123, 7] = "L2" + inputTwoSuffix;
                                 }
                             }
@@ -696,7 +696,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + powerValue;
+                                    InputPowers[2] = InputPowers[2] + powerValue;
                                 }
                                 else
                                 {
@@ -721,9 +721,9 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 160, 7] == "3")
                             {
-                                InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
-                                InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
-                                InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
+                                InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
+                                InputTwoCurrents[2] = InputTwoCurrents[2] + loadCurrent;
+                                InputTwoCurrents[3] = InputTwoCurrents[3] + loadCurrent;
                                 sCONFIG[h, 160, 7] = "3" + inputTwoSuffix;
                             }
 
@@ -732,21 +732,21 @@ namespace App.Placeholders //начало кода и описание прос�
                                 if (lastPhase == 3)
                                 {
                                     lastPhase = 1;
-                                    InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
+                                    InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
                                     sCONFIG[h, 160, 7] = "L1" + inputTwoSuffix;
 
                                 }
                                 else if (lastPhase == 2)
                                 {
                                     lastPhase = 3;
-                                    InputTwoValues[3] = InputTwoValues[3] + loadCurrent;
+                                    InputTwoCurrents[3] = InputTwoCurrents[3] + loadCurrent;
                                     sCONFIG[h, 160, 7] = "L3" + inputTwoSuffix;
 
                                 }
                                 else if (lastPhase == 1)
                                 {
                                     lastPhase = 2;
-                                    InputTwoValues[2] = InputTwoValues[2] + loadCurrent;
+                                    InputTwoCurrents[2] = InputTwoCurrents[2] + loadCurrent;
                                     sCONFIG[h, 160, 7] = "L2" + inputTwoSuffix;
 
                                 }
@@ -762,7 +762,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + powerValue;
+                                    InputPowers[2] = InputPowers[2] + powerValue;
                                 }
                                 else
                                 {
@@ -799,7 +799,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             }
 
                             sCONFIG[h, 128, 7] = "L1" + inputTwoSuffix;
-                            InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
+                            InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
 
                             if (sCONFIG[h, 128, 6] != "")
                             {
@@ -810,7 +810,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + powerValue;
+                                    InputPowers[2] = InputPowers[2] + powerValue;
                                 }
                                 else
                                 {
@@ -833,7 +833,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 loadCurrent = 0;
                             }
                             sCONFIG[h, 26, 7] = "L1" + inputTwoSuffix;
-                            InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
+                            InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
                             if (sCONFIG[h, 26, 6] != "")
                             {
                                 string powerText = sCONFIG[h, 26, 6].Replace(",", ".");
@@ -843,7 +843,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + powerValue;
+                                    InputPowers[2] = InputPowers[2] + powerValue;
                                 }
                                 else
                                 {
@@ -867,7 +867,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 loadCurrent = 0;
                             }
                             sCONFIG[h, 39, 7] = "L1" + inputTwoSuffix;
-                            InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
+                            InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
                             if (sCONFIG[h, 39, 6] != "")
                             {
                                 string powerText = sCONFIG[h, 39, 6].Replace(",", ".");
@@ -877,7 +877,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + powerValue;
+                                    InputPowers[2] = InputPowers[2] + powerValue;
                                 }
                                 else
                                 {
@@ -901,7 +901,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             }
 
                             sCONFIG[h, 65, 7] = "L1" + inputTwoSuffix;
-                            InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
+                            InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
                             if (sCONFIG[h, 65, 6] != "")
                             {
                                 string powerText = sCONFIG[h, 65, 6].Replace(",", ".");
@@ -911,7 +911,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + powerValue;
+                                    InputPowers[2] = InputPowers[2] + powerValue;
                                 }
                                 else
                                 {
@@ -935,7 +935,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             }
 
                             sCONFIG[h, 74, 7] = "L1" + inputTwoSuffix;
-                            InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
+                            InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
                             if (sCONFIG[h, 74, 6] != "")
                             {
                                 string powerText = sCONFIG[h, 74, 6].Replace(",", ".");
@@ -945,7 +945,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + powerValue;
+                                    InputPowers[2] = InputPowers[2] + powerValue;
                                 }
                                 else
                                 {
@@ -969,7 +969,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             }
 
                             sCONFIG[h, 85, 7] = "L1" + inputTwoSuffix;
-                            InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
+                            InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
                             if (sCONFIG[h, 85, 6] != "")
                             {
                                 string powerText = sCONFIG[h, 85, 6].Replace(",", ".");
@@ -979,7 +979,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + powerValue;
+                                    InputPowers[2] = InputPowers[2] + powerValue;
                                 }
                                 else
                                 {
@@ -1004,7 +1004,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             }
 
                             sCONFIG[h, 98, 7] = "L1" + inputTwoSuffix;
-                            InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
+                            InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
                             if (sCONFIG[h, 98, 6] != "")
                             {
                                 string powerText = sCONFIG[h, 98, 6].Replace(",", ".");
@@ -1014,7 +1014,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + powerValue;
+                                    InputPowers[2] = InputPowers[2] + powerValue;
                                 }
                                 else
                                 {
@@ -1039,7 +1039,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             }
 
                             sCONFIG[h, 115, 7] = "L1" + inputTwoSuffix;
-                            InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
+                            InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
                             if (sCONFIG[h, 115, 6] != "")
                             {
                                 string powerText = sCONFIG[h, 115, 6].Replace(",", ".");
@@ -1049,7 +1049,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + powerValue;
+                                    InputPowers[2] = InputPowers[2] + powerValue;
                                 }
                                 else
                                 {
@@ -1074,7 +1074,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             }
 
                             sCONFIG[h, 123, 7] = "L1" + inputTwoSuffix;
-                            InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
+                            InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
                             if (sCONFIG[h, 123, 6] != "")
                             {
                                 string powerText = sCONFIG[h, 123, 6].Replace(",", ".");
@@ -1084,7 +1084,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + powerValue;
+                                    InputPowers[2] = InputPowers[2] + powerValue;
                                 }
                                 else
                                 {
@@ -1110,7 +1110,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             }
 
                             sCONFIG[h, 160, 7] = "L1" + inputTwoSuffix;
-                            InputTwoValues[1] = InputTwoValues[1] + loadCurrent;
+                            InputTwoCurrents[1] = InputTwoCurrents[1] + loadCurrent;
                             if (sCONFIG[h, 160, 6] != "")
                             {
                                 string powerText = sCONFIG[h, 160, 6].Replace(",", ".");
@@ -1120,7 +1120,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[2] = InputValues[2] + powerValue;
+                                    InputPowers[2] = InputPowers[2] + powerValue;
                                 }
                                 else
                                 {
@@ -1159,9 +1159,9 @@ namespace App.Placeholders //начало кода и описание прос�
 
                             if (sCONFIG[h, 65, 7] == "3")
                             {
-                                InputOneValues[1] = InputOneValues[1] + loadCurrent;
-                                InputOneValues[2] = InputOneValues[2] + loadCurrent;
-                                InputOneValues[3] = InputOneValues[3] + loadCurrent;
+                                InputOneCurrents[1] = InputOneCurrents[1] + loadCurrent;
+                                InputOneCurrents[2] = InputOneCurrents[2] + loadCurrent;
+                                InputOneCurrents[3] = InputOneCurrents[3] + loadCurrent;
                                 sCONFIG[h, 65, 7] = "3_31";
 
                             }
@@ -1171,19 +1171,19 @@ namespace App.Placeholders //начало кода и описание прос�
                                 if (lastPhase == 3)
                                 {
                                     lastPhase = 1;
-                                    InputOneValues[1] = InputOneValues[1] + loadCurrent;
+                                    InputOneCurrents[1] = InputOneCurrents[1] + loadCurrent;
                                     sCONFIG[h, 65, 7] = "L1" + inputOneSuffix;
                                 }
                                 else if (lastPhase == 2)
                                 {
                                     lastPhase = 3;
-                                    InputOneValues[3] = InputOneValues[3] + loadCurrent;
+                                    InputOneCurrents[3] = InputOneCurrents[3] + loadCurrent;
                                     sCONFIG[h, 65, 7] = "L3" + "_31";
                                 }
                                 else if (lastPhase == 1)
                                 {
                                     lastPhase = 2;
-                                    InputOneValues[2] = InputOneValues[2] + loadCurrent;
+                                    InputOneCurrents[2] = InputOneCurrents[2] + loadCurrent;
                                     sCONFIG[h, 65, 7] = "L2" + "_31";
                                 }
                             }
@@ -1197,7 +1197,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[1] = InputValues[1] + powerValue;
+                                    InputPowers[1] = InputPowers[1] + powerValue;
                                 }
                                 else
                                 {
@@ -1230,7 +1230,7 @@ namespace App.Placeholders //начало кода и описание прос�
                             }
                             if (sCONFIG[h, 65, 7] == "1")
                             {
-                                InputOneValues[1] = InputOneValues[1] + loadCurrent;
+                                InputOneCurrents[1] = InputOneCurrents[1] + loadCurrent;
                                 sCONFIG[h, 65, 7] = "L1" + inputOneSuffix;
                             }
 
@@ -1243,7 +1243,7 @@ namespace App.Placeholders //начало кода и описание прос�
                                 {
                                     powerValue = powerNumber;
 
-                                    InputValues[1] = InputValues[1] + powerValue;
+                                    InputPowers[1] = InputPowers[1] + powerValue;
                                 }
                                 else
                                 {
@@ -1516,9 +1516,9 @@ namespace App.Placeholders //начало кода и описание прос�
             double inputTwoCurrent = 0;
             double commonCurrent = 0;
 
-            inputOneCurrent = Math.Round(InputOneValues.Max(), 2) + 2; //какой больше ток - один или три фазы
+            inputOneCurrent = Math.Round(InputOneCurrents.Max(), 2) + 2; //какой больше ток - один или три фазы
 
-            inputTwoCurrent = Math.Round(InputTwoValues.Max(), 2); //какой больше ток по ЦСД
+            inputTwoCurrent = Math.Round(InputTwoCurrents.Max(), 2); //какой больше ток по ЦСД
 
             if (sCONFIG[1, 0, 2] == "1") //один ввод
             {
@@ -1659,8 +1659,8 @@ namespace App.Placeholders //начало кода и описание прос�
                 }
             }
 
-            PrimaryValueKey = "";
-            SecondaryValueKey = "";
+            KV1Name = "";
+            KV2Name = "";
 
 
             string terminalType = sKLEMTYPE[iKlemma, 1];
@@ -1681,7 +1681,7 @@ namespace App.Placeholders //начало кода и описание прос�
 
                         tBlocks[1, 22] = new Tuple<string, double, double, string, string, string, string>("KV", 70.35, 210, "1KV1", "", "", KvTypeTable[iK2Type, 1]);
                     }
-                    PrimaryValueKey = "1KV1"; //глобал
+                    KV1Name = "1KV1"; //глобал
                     sTypeINPUT[0] = "Busbar_3F";
                     sTypeINPUT[1] = "";
                 }
@@ -1710,7 +1710,7 @@ namespace App.Placeholders //начало кода и описание прос�
 
                         tBlocks[1, 22] = new Tuple<string, double, double, string, string, string, string>("KV", 70.35, 210, "1KV1", "", "", KvTypeTable[iK2Type, 1]);
                     }
-                    PrimaryValueKey = "1KV1"; //глобал
+                    KV1Name = "1KV1"; //глобал
                     sTypeINPUT[0] = "Busbar_3F";
                 }
 
@@ -1732,7 +1732,7 @@ namespace App.Placeholders //начало кода и описание прос�
 
                         tBlocks[1, 25] = new Tuple<string, double, double, string, string, string, string>("KV", 334.91, 210, "1KV2", "", "", KvTypeTable[iK2Type, 1]);
                     }
-                    SecondaryValueKey = "1KV2"; //глобал
+                    KV2Name = "1KV2"; //глобал
                     tBlocks[1, 26] = new Tuple<string, double, double, string, string, string, string>("FU", 334.91, 240, "1FU4", "", "", sFUTYPE[iQFType, 1]);
                     sTypeINPUT[1] = "Busbar_3F";
                 }

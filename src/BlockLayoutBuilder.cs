@@ -15,11 +15,11 @@ namespace App.Placeholders
         public static int iSAType = -1;
         public static int iFCType = -1;
         public static int iKlemma = 0;
-        public static string PrimaryValueKey = "";
-        public static string SecondaryValueKey = "";
-        public static double[] InputOneValues { get; set; }
-        public static double[] InputTwoValues { get; set; }
-        public static double[] InputValues { get; set; }
+        public static string KV1Name = "";
+        public static string KV2Name = "";
+        public static double[] InputOneCurrents { get; set; }
+        public static double[] InputTwoCurrents { get; set; }
+        public static double[] InputPowers { get; set; }
         public static string[] sTypeINPUT { get; set; }
     }
 }
