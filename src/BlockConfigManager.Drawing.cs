@@ -53,6 +53,7 @@ namespace App.Placeholders
                     IdMapping idMap = new IdMapping();
                     db.WblockCloneObjects(ObjectIds, db.BlockTableId, idMap, DuplicateRecordCloning.Replace, false);
                 }
+                libDb.Dispose();
 
                 Editor editor = Application.DocumentManager.MdiActiveDocument.Editor;
                 editor.WriteMessage("\nБиблиотека загружена");
@@ -2294,7 +2295,7 @@ namespace App.Placeholders
                         doc.SendStringToExecute("_.FILEDIA 0 ", true, false, true);
                         doc.SendStringToExecute("_.SAVEAS 2013 ", true, false, true);
                         doc.SendStringToExecute(saveNameWin + "\n", false, false, false);
-                        MessageBox.Show("Чертеж сохранен", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        MessageBox.Show("Чертеж будет сохранен", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }
                 catch

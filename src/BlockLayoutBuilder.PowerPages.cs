@@ -1446,7 +1446,7 @@ namespace App.Placeholders //начало кода и описание прос�
                 transformerType = sT1TYPE[1, 4];
             }
 
-            if (controlLoad >= 8.0 && controlLoad < 10.4)
+            if (controlLoad >= 8.0)
             {
                 transformerType = sT1TYPE[1, 5];
             }

@@ -105,7 +105,7 @@ namespace Tests
         public void Ucmenu_DrawsThePowerPages_MarksThem_AndSavesDrawingAndSpecification()
         {
             Assert.Contains("Подготовка данных завершена", build.Messages);
-            Assert.Contains("Чертеж сохранен", build.Messages);
+            Assert.Contains("Чертеж будет сохранен", build.Messages);
             Assert.Contains("Спецификация сохранена", build.Messages);
             Assert.True(build.Hidden);
 
