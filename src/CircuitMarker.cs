@@ -1260,7 +1260,7 @@ namespace App.Placeholders
                             {
                                 columnText = "9";
                             }
-                            bool flag17 = xOnPage >= 355.0 && xOnPage < 395.0;
+                            bool flag17 = xOnPage >= 355.5 && xOnPage < 395.0;
                             if (flag17)
                             {
                                 columnText = "10";
@@ -2421,7 +2421,7 @@ namespace App.Placeholders
                             {
                                 colNo = "9";
                             }
-                            bool flag14 = xOnPage >= 355.0 && xOnPage < 395.0;
+                            bool flag14 = xOnPage >= 355.5 && xOnPage < 395.0;
                             if (flag14)
                             {
                                 colNo = "10";
@@ -2741,7 +2741,7 @@ namespace App.Placeholders
                                     bool flag70 = attributeReference6 != null;
                                     if (flag70)
                                     {
-                                        bool flag71 = attributeReference6.Tag == "K";
+                                        bool flag71 = attributeReference6.Tag == "K" && flag30;
                                         if (flag71)
                                         {
                                             attributeReference6.TextString = relayName;
@@ -3094,7 +3094,7 @@ namespace App.Placeholders
                                         {
                                             colNo = "9";
                                         }
-                                        bool flag35 = xOnPage >= 355.0 && xOnPage < 395.0;
+                                        bool flag35 = xOnPage >= 355.5 && xOnPage < 395.0;
                                         if (flag35)
                                         {
                                             colNo = "10";

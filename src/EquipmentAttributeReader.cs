@@ -188,7 +188,7 @@ namespace App.Placeholders
                                 }
                                 foreach (ObjectId arId in BkArray_2[e].AttributeCollection)
                                 {
-                                    AttributeReference obAr = acTrans.GetObject(arId, OpenMode.ForWrite) as AttributeReference;
+                                    AttributeReference obAr = acTrans.GetObject(arId, OpenMode.ForRead) as AttributeReference;
                                     if (obAr != null)
                                     {
                                         if (obAr.Tag == Attrib1)
